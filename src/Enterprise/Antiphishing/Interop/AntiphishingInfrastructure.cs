@@ -1,0 +1,103 @@
+namespace Enterprise.Antiphishing.Interop
+{
+  using System.Runtime.ExceptionServices;
+  using System.Runtime.InteropServices;
+
+  using Enterprise.AI.Interop;
+  using Enterprise.Antiphishing.Interfaces;
+  using cf.anti_malware;
+  using anti_phishing_facade;
+
+  /// <summary>
+  /// Комплект для обеспечения работы антифишинга.
+  /// </summary>
+  public sealed class AntiphishingInfrastructure : KsnInfrastructure, Enterprise.Eka.Interfaces.IStorageUpdatedNotifier
+  {
+    /// <summary>
+    /// Кэш объектов.
+    /// </summary>
+    private readonly ObjectsCacheHandle m_objectsCache;
+
+    /// <summary>
+    /// Фабрика прокси DataStorage.
+    /// </summary>
+    private readonly DataStorageFactoryHandle m_dataStorageFactory;
+
+    /// <summary>
+    /// Подписка на обновление хранилища данных.
+    /// </summary>
+    private readonly DataStorageSubscriptionHandle m_dataStorageSubscription;
+
+    /// <summary>
+    /// Базы, с которыми инициализировался антифиишинг.
+    /// </summary>
+    private string m_basesPath;
+
+    /// <summary>
+    /// Регистрация предоставляемых клиенту сервисов.
+    /// </summary>
+    private unsafe void RegisterClientProvidedServices()
+    {
+      // The handle lends its pointer through Get without giving it up. The handle still owns the
+      // object and releases it in Dispose.
+      NativeMethods.RegisterObjectsCache((global::eka.IServiceLocator*)this.GetServiceLocator(), this.m_objectsCache.Get());
+      NativeMethods.RegisterDataStorageFactory((global::eka.IServiceLocator*)this.GetServiceLocator(), this.m_dataStorageFactory.Get());
+      NativeMethods.RegisterDataStorageSubscription((global::eka.IServiceLocator*)this.GetServiceLocator(), this.m_dataStorageSubscription.Get());
+    }
+
+    /// <summary>
+    /// Вызывается в начале освобождения ресурсов инфраструктуры.
+    /// </summary>
+    public void OnInfrastructureDisposing()
+    {
+    }
+
+    /// <inheritdoc />
+    [HandleProcessCorruptedStateExceptions]
+    protected sealed override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+      // When disposing is true, each step sits in a finally so the following steps still run if an
+      // earlier one throws.
+      if (disposing)
+      {
+        try
+        {
+          this.OnInfrastructureDisposing();
+        }
+        finally
+        {
+          try
+          {
+            // The base infrastructure is disposed before the objects registered with its service
+            // locator are released. The order inside this chain is subscription, then storage
+            // factory, then objects cache.
+            base.Dispose(true);
+          }
+          finally
+          {
+            try
+            {
+              m_dataStorageSubscription.Dispose();
+            }
+            finally
+            {
+              try
+              {
+                m_dataStorageFactory.Dispose();
+              }
+              finally
+              {
+                m_objectsCache.Dispose();
+              }
+            }
+          }
+        }
+      }
+      else
+      {
+        // The finalizer path forwards only to the base and leaves the handles alone.
+        base.Dispose(false);
+      }
+    }
+  }
+}
