@@ -1,5 +1,4 @@
-namespace Enterprise.Antiphishing.Interop
-{
+using Enterprise.Antiphishing.Interop;
     partial class Module1
     {
         /// <summary>
@@ -2256,4 +2255,3 @@ namespace Enterprise.Antiphishing.Interop
             return ptr;
         }
     }
-}
