@@ -95,13 +95,6 @@ namespace eka
     public struct InvalidArgumentExceptionImpl { }
     public struct InvalidResultException { }
     public struct InvalidResultExceptionImpl { }
-    public struct NativeDataStorageFactory { }
-    public struct NativeDataStorageSubscription { }
-    public struct NativeMailSessionFactory { }
-    public struct NativeObjectsCache { }
-    public struct NativePlainUrlAnalyzerFactory { }
-    public struct NativeUrlAnalyzerFactory { }
-    public struct NativeUrlNormalizer { }
     public struct NoServiceStrategy { }
     public struct NullLock { }
     public struct RegistryRef { }
