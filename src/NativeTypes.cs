@@ -1,35 +1,44 @@
 global using pelnelix = global::eka;
+using System.Runtime.InteropServices;
+
+// Native types of the module with their 32-bit layouts. Sizes come from the offsets the code reads
+// and writes; types the code only passes around (tags, allocators, opaque targets) stay empty.
+// A type whose layout another name shares is marked "layout of X" (C# has no typedef).
+// Strings: data pointer 0, length 4, capacity 8, allocator 12, inline buffer 16 (32 bytes).
+// Vectors: begin 0, end 4, capacity end 8, allocator 12 (16 bytes).
 namespace anti_phishing_facade
 {
     public struct AnalysisConfig
     {
         public struct Config
         {
-            public enum Type : uint { }
+            // Heuristics and Ksn are the two switches GetAnalysisConfig combines.
+            public enum Type : uint { Basic = 0, Heuristics = 1, Ksn = 2, HeuristicsAndKsn = 3 }
         }
     }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] // two ints and a bool (cnq)
     public struct Configuration
     {
         public enum KsnStatisticsModeValue : uint { }
     }
-    public struct DetectedPhishingUrlInfo { }
-    public struct HttpConfiguration { }
-    public struct IHttpPlainUrlAnalyzerFactoryLegacy { }
-    public struct IMailSessionFactoryLegacy { }
-    public struct IMailSessionLegacy { }
-    public struct IPlainUrlAnalyzerLegacy { }
+    [StructLayout(LayoutKind.Sequential, Size = 36)] public struct DetectedPhishingUrlInfo { } // string at 0
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct HttpConfiguration { } // layout of Configuration
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IHttpPlainUrlAnalyzerFactoryLegacy { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IMailSessionFactoryLegacy { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IMailSessionLegacy { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IPlainUrlAnalyzerLegacy { }
     public struct Settings { }
 }
 namespace app_core
 {
     namespace facade
     {
-        public struct IServiceManager { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IServiceManager { }
     }
     namespace service_manager
     {
-        public struct IDataStorageHandler { }
-        public struct IServiceManager { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IDataStorageHandler { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IServiceManager { }
     }
 }
 namespace cf
@@ -38,16 +47,16 @@ namespace cf
     {
         namespace AnalysisConfig
         {
-            public enum Value : uint { }
+            public enum Value : byte { }
         }
-        public struct Configuration { }
+        [StructLayout(LayoutKind.Sequential, Size = 8)] public struct Configuration { } // byte at 0, int at 4
         namespace DetectSource
         {
-            public enum Value : uint { }
+            public enum Value : byte { }
         }
-        public struct IPlainUrlAnalyzerFactoryLegacy { }
-        public struct IPlainUrlAnalyzerLegacy { }
-        public struct Verdict { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IPlainUrlAnalyzerFactoryLegacy { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IPlainUrlAnalyzerLegacy { }
+        [StructLayout(LayoutKind.Sequential, Size = 2)] public struct Verdict { }
     }
     namespace services
     {
@@ -55,129 +64,158 @@ namespace cf
         {
             namespace heuristic
             {
-                public struct HeuristicVerdictInfo { }
+                [StructLayout(LayoutKind.Sequential, Size = 56)] public struct HeuristicVerdictInfo { } // string at 16
             }
         }
     }
 }
 namespace eka
 {
-    public struct AllocatorBinding { }
-    public struct AllocatorRef { }
-    public struct BadQueryInterfaceException { }
-    public struct BadQueryInterfaceExceptionImpl { }
-    public struct CheckFailedException { }
-    public struct CheckFailedExceptionImpl { }
-    public struct CheckResultFailedException { }
-    public struct CheckResultFailedExceptionImpl { }
-    public struct CodeValue { }
-    public struct CreateInstanceException { }
-    public struct CreateInstanceExceptionImpl { }
-    public struct CriticalSection { }
-    public struct DataStorageRef { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct AllocatorBinding { } // two ints, AllocatorRef at 8
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct AllocatorRef { } // layout of abi_v1_allocator
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct BadQueryInterfaceException { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct BadQueryInterfaceExceptionImpl { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct CheckFailedException { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct CheckFailedExceptionImpl { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct CheckResultFailedException { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct CheckResultFailedExceptionImpl { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct CodeValue { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct CreateInstanceException { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct CreateInstanceExceptionImpl { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct CriticalSection { } // a CRITICAL_SECTION
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct DataStorageRef { }
     public struct DefaultMemoryResource { }
-    public struct DirectServiceStrategy { }
-    public struct Exception { }
-    public struct File { }
-    public struct GetInterfaceException { }
-    public struct GetInterfaceExceptionImpl { }
-    public struct IAllocator { }
-    public struct IIO { }
-    public struct IObject { }
-    public struct IServiceLocator { }
-    public struct IServiceRegistry { }
-    public struct IStructMetaInfoRegistry { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)] // layout of et
+    public unsafe struct DirectServiceStrategy { [FieldOffset(0)] public IServiceLocator* serviceLocator; }
+    // Message pointer 12, result 16, message string 24, inner exception 56.
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct Exception { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct File { } // layout of windows.File
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct GetInterfaceException { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct GetInterfaceExceptionImpl { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IAllocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IIO { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IObject { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IServiceLocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IServiceRegistry { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IStructMetaInfoRegistry { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)]
     public struct ITracer
     {
-        public enum TraceLevel : uint { }
+        public enum TraceLevel : uint { Warning }
     }
-    public struct InvalidArgumentException { }
-    public struct InvalidArgumentExceptionImpl { }
-    public struct InvalidResultException { }
-    public struct InvalidResultExceptionImpl { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct InvalidArgumentException { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct InvalidArgumentExceptionImpl { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct InvalidResultException { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct InvalidResultExceptionImpl { }
     public struct NoServiceStrategy { }
     public struct NullLock { }
-    public struct RegistryRef { }
-    public struct ResultCodeException { }
-    public struct ResultCodeExceptionImpl { }
-    public struct RuntimeError { }
-    public struct RuntimeErrorImpl { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct RegistryRef { }
+    [StructLayout(LayoutKind.Sequential, Size = 64)] public struct ResultCodeException { } // Exception, then the code at 60
+    [StructLayout(LayoutKind.Sequential, Size = 64)] public struct ResultCodeExceptionImpl { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct RuntimeError { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct RuntimeErrorImpl { }
     public struct SerObjDescriptor { }
     public struct Serializable { }
-    public struct ServiceLocatorRef { }
-    public struct ServiceManagerRef { }
-    public struct SystemException { }
-    public struct SystemExceptionImpl { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ServiceLocatorRef { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ServiceManagerRef { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct SystemException { }
+    [StructLayout(LayoutKind.Sequential, Size = 60)] public struct SystemExceptionImpl { }
     public struct ZeroCounterA { }
     public struct ZeroCounterB { }
     public struct ZeroCounterC { }
     public struct aam { }
-    public struct aan { }
-    public struct aax { }
-    public struct aay { }
-    public struct aaz { }
-    public struct aba { }
-    public struct abi_v1_allocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct aan { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct aax { } // DirectoryInfo begin, end
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct aay { } // DirectoryInfo begin, end, allocator
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct aaz { } // layout of aax, for DataInfo
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct aba { } // layout of aay, for DataInfo
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct abi_v1_allocator { } // an IAllocator*
     public struct ach { }
     public struct aci { }
-    public struct acj { }
-    public struct ack { }
-    public struct ade { }
-    public struct adf { }
-    public struct adi { }
-    public struct adr { }
-    public struct ads { }
-    public struct aip { }
-    public struct ais { }
-    public struct ajd { }
-    public struct aje { }
-    public struct ajk { }
-    public struct ajz { }
-    public struct aka { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    public unsafe struct acj { [FieldOffset(0)] public ach* Ptr; }
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    public unsafe struct ack { [FieldOffset(0)] public CriticalSection* mxLock; }
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    public unsafe struct ade { [FieldOffset(0)] public storage.IDataStorage* _storage; }
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    public unsafe struct adf { [FieldOffset(0)] public storage.IDataStorageFactory* _ptr; }
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    public struct adi { [FieldOffset(0)] public int _Value; }
+    [StructLayout(LayoutKind.Explicit, Size = 8)]
+    public unsafe struct adr { [FieldOffset(0)] public storage.JournalItemInfo* Ptr; [FieldOffset(4)] public storage.JournalItemInfo* End; }
+    [StructLayout(LayoutKind.Explicit, Size = 12)] // layout of aay: begin, end, allocator
+    public struct ads { [FieldOffset(0)] public int p_0; [FieldOffset(4)] public int p_1; [FieldOffset(8)] public int a_1; }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct aip { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ais { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ajd { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct aje { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] public struct ajk { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct ajz { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct aka { } // begin, end, allocator
     public struct attach_ref_t { }
     namespace datetime
     {
-        public struct TimeSystemError { }
+        [StructLayout(LayoutKind.Sequential, Size = 60)] public struct TimeSystemError { }
     }
     namespace detail
     {
-        public struct FileIO { }
-        public struct RefCounter { }
-        public struct TraceExceptionProcessor { }
+        [StructLayout(LayoutKind.Sequential, Size = 8)] public struct FileIO { } // File at 4
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct RefCounter { }
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct TraceExceptionProcessor { } // tracer, header, level
         public struct TraceStream2 { }
         public struct VoidExceptionProcessor { }
         public struct aaq { }
-        public struct iw { }
-        public struct polymorphic_allocator_base { }
-        public struct zj { }
-        public struct zq { }
+        [StructLayout(LayoutKind.Explicit, Size = 8)]
+        public unsafe struct iw { [FieldOffset(0)] public void** first; [FieldOffset(4)] public char* second; }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct polymorphic_allocator_base { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct zj { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct zq { }
     }
     public struct du { }
-    public struct ed { }
+    [StructLayout(LayoutKind.Explicit, Size = 8)]
+    public unsafe struct ed { [FieldOffset(0)] public char* First; [FieldOffset(4)] public uint Second; }
     public struct ef { }
-    public struct error_code_t { }
-    public struct et { }
-    public struct ev { }
-    public struct fe { }
-    public struct ff { }
-    public struct fg { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct error_code_t { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    public unsafe struct et { [FieldOffset(0)] public IServiceLocator* _serviceLocator; }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct ev { } // layout of wx
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct fe { } // an allocator slot
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ff { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct fg { }
     namespace file_flags
     {
-        public enum AccessMode : uint { }
-        public enum CreateDisposition : uint { }
-        public enum FileFlags : uint { }
-        public enum SeekMethod : uint { }
+        [System.Flags]
+        public enum AccessMode : uint
+        {
+            Read = 0x1, Write = 0x2, Execute = 0x4,
+            ShareRead = 0x10000, ShareWrite = 0x20000, ShareDelete = 0x40000,
+        }
+        public enum CreateDisposition : uint { CreateAlways = 1, CreateNew = 2, OpenAlways = 3, OpenExisting = 4, TruncateExisting = 5 }
+        [System.Flags]
+        public enum FileFlags : uint
+        {
+            ReadOnly = 0x1, Archive = 0x2, Hidden = 0x4, System = 0x8,
+            NoBuffering = 0x10000, RandomAccess = 0x20000, SequentialScan = 0x40000,
+        }
+        public enum SeekMethod : uint { Begin = 0, Current = 1, End = 2 }
     }
     namespace filesystem
     {
-        public struct FileFind { }
+        [StructLayout(LayoutKind.Sequential, Size = 596)] public struct FileFind { } // layout of windows.filesystem.FileFind
     }
-    public struct format_iid { }
-    public struct hd { }
-    public struct ix { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct format_iid { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct hd { } // layout of et
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ix { }
     namespace memory_detail
     {
-        public struct aea { }
+        [StructLayout(LayoutKind.Explicit, Size = 12)]
+        public unsafe struct aea
+        {
+            [FieldOffset(0)] public storage.JournalItemInfo** _Begin;
+            [FieldOffset(4)] public storage.JournalItemInfo** _End;
+            [FieldOffset(8)] public byte _Owns;
+        }
     }
     namespace mpl_v2
     {
@@ -206,102 +244,119 @@ namespace eka
     }
     public struct oe { }
     public struct polymorphic_memory_resource { }
-    public struct qa { }
-    public struct qb { }
-    public struct qc { }
-    public struct qe { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] public struct qa { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct qb { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct qc { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct qe { }
     namespace stream
     {
-        public struct FormatState { }
-        public struct FormatStream { }
-        public struct StreamFill { }
-        public struct StreamString { }
-        public struct StreamValue { }
+        // A value or pointer at 0, then format_options_t at 4.
+        [StructLayout(LayoutKind.Sequential, Size = 28)] public struct FormatState { }
+        [StructLayout(LayoutKind.Sequential, Size = 28)] public struct FormatStream { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct StreamFill { }
+        [StructLayout(LayoutKind.Sequential, Size = 28)] public struct StreamString { }
+        [StructLayout(LayoutKind.Sequential, Size = 28)] public struct StreamValue { }
         namespace detail
         {
-            public struct CountDetail { }
-            public struct StreamTarget { }
-            public struct ValueHolder { }
+            [StructLayout(LayoutKind.Sequential, Size = 4)] public struct CountDetail { }
+            [StructLayout(LayoutKind.Sequential, Size = 28)] public struct StreamTarget { } // layout of FormatStream
+            [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ValueHolder { }
         }
-        public struct format_options_t { }
-        public struct width { }
+        [StructLayout(LayoutKind.Sequential, Size = 24)] public struct format_options_t { } // five ints and a byte flag at 20
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct width { }
     }
-    public struct success_code_t { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct success_code_t { }
     namespace types
     {
-        public struct AllocatedBuffer { }
-        public struct AllocatedRange { }
-        public struct BasicString { }
-        public struct CountedRange { }
-        public struct InlineStorage { }
-        public struct PointerRange { }
-        public struct PointerRangeCopy { }
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct AllocatedBuffer { } // allocator at 12
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct AllocatedRange { } // allocator at 12
+        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct BasicString { } // layout of gg
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct CountedRange { }
+        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct InlineStorage { } // layout of gg
+        [StructLayout(LayoutKind.Sequential, Size = 8)] public struct PointerRange { }
+        [StructLayout(LayoutKind.Sequential, Size = 8)] public struct PointerRangeCopy { }
         public struct RawBlock { }
-        public struct SpanRange { }
-        public struct SpanStorage { }
-        public struct StorageBlock { }
-        public struct StringView { }
-        public struct aaa { }
-        public struct aab { }
-        public struct aac { }
-        public struct adh { }
-        public struct adj { }
-        public struct adk { }
-        public struct ado { }
-        public struct ej { }
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct SpanRange { } // layout of fp
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct SpanStorage { }
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct StorageBlock { } // layout of gv
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct StringView { } // layout of gw
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct aaa { } // allocator at 12
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct aab { } // DirectoryInfo begin, end, capacity end
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct aac { } // DataInfo begin, end, capacity end
+        // JournalItemInfo vector, with adj and ado as its views.
+        [StructLayout(LayoutKind.Explicit, Size = 16)]
+        public unsafe struct adh
+        {
+            [FieldOffset(0)] public storage.JournalItemInfo* _Data;
+            [FieldOffset(4)] public storage.JournalItemInfo* Last;
+            [FieldOffset(8)] public storage.JournalItemInfo* pos;
+        }
+        [StructLayout(LayoutKind.Explicit, Size = 16)]
+        public struct adj { [FieldOffset(0)] public uint First; [FieldOffset(4)] public uint Last; [FieldOffset(8)] public uint pos; }
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct adk { } // allocator at 12
+        [StructLayout(LayoutKind.Explicit, Size = 12)]
+        public unsafe struct ado
+        {
+            [FieldOffset(0)] public storage.JournalItemInfo* _InteriorFirst;
+            [FieldOffset(4)] public storage.JournalItemInfo* _InteriorLast;
+            [FieldOffset(8)] public storage.JournalItemInfo* _ContainerLast;
+        }
+        [StructLayout(LayoutKind.Explicit, Size = 32)] // layout of gg
+        public unsafe struct ej { [FieldOffset(0)] public char* Offset; [FieldOffset(4)] public uint Size; }
         public struct empty_t { }
-        public struct fp { }
-        public struct fz { }
-        public struct gb { }
-        public struct gg { }
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct fp { } // byte vector
+        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct fz { } // layout of gg
+        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct gb { } // layout of gg, narrow chars
+        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct gg { } // 7 chars and terminator inline
         public struct gj { }
-        public struct gl { }
-        public struct gv { }
-        public struct gw { }
-        public struct hn { }
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct gl { } // allocator at 12
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct gv { } // data, allocator, size
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct gw { } // first, length, capacity
+        [StructLayout(LayoutKind.Sequential, Size = 8)] public struct hn { }
         public struct null_t { }
-        public struct pu { }
+        [StructLayout(LayoutKind.Sequential, Size = 8)] public struct pu { }
+        [StructLayout(LayoutKind.Sequential, Size = 40)] // tag, then the value at 8 (up to a string)
         public struct variant_t
         {
-            public struct init_variant_visitor { }
+            [StructLayout(LayoutKind.Sequential, Size = 4)] public struct init_variant_visitor { }
         }
         public struct wa { }
-        public struct zn { }
-        public struct zo { }
-        public struct zx { }
-        public struct zy { }
-        public struct zz { }
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct zn { } // DataInfo vector
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct zo { } // DirectoryInfo vector
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct zx { } // layout of zo
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct zy { } // layout of zn
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct zz { } // allocator at 12
     }
     namespace vector_detail
     {
-        public struct aak { }
-        public struct aal { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct aak { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct aal { }
         public struct inserter_default_1_t { }
     }
-    public struct wh { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct wh { }
     namespace windows
     {
-        public struct CriticalSection { }
-        public struct File { }
+        [StructLayout(LayoutKind.Sequential, Size = 24)] public struct CriticalSection { } // layout of eka.CriticalSection
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct File { }
         namespace filesystem
         {
-            public struct FileFind { }
-            public struct FileType { }
+            [StructLayout(LayoutKind.Sequential, Size = 596)] public struct FileFind { } // handle, then WIN32_FIND_DATAW (592)
+            [StructLayout(LayoutKind.Sequential, Size = 4)] public struct FileType { }
         }
         namespace security
         {
-            public struct SecurityAttributes { }
+            [StructLayout(LayoutKind.Sequential, Size = 12)] public struct SecurityAttributes { }
         }
-        public struct system_result_t { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct system_result_t { }
     }
-    public struct wj { }
-    public struct wx { }
-    public struct xa { }
-    public struct xb { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct wj { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct wx { } // object, descriptor, allocator part at 8
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct xa { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct xb { }
     public struct xj { }
-    public struct yb { }
-    public struct yc { }
-    public struct zp { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct yb { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct yc { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct zp { }
     public struct zw { }
 }
 namespace g
@@ -309,23 +364,24 @@ namespace g
     public struct cq { }
     public struct cr { }
     public struct dv { }
-    public struct iu { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct iu { }
 }
 namespace hash_providers
 {
-    public struct IMD5HashByIOProvider { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IMD5HashByIOProvider { }
 }
 namespace msclr
 {
-    public struct AutoGcRoot { }
-    public struct GcRoot { }
-    public struct hf { }
-    public struct hg { }
-    public struct xk { }
+    // GCHandle slots.
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct AutoGcRoot { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct GcRoot { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct hf { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct hg { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct xk { }
 }
 namespace network_services
 {
-    public struct IUrlNormalizer { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IUrlNormalizer { }
     namespace normalize_mode
     {
         public enum Enum : uint { }
@@ -333,84 +389,103 @@ namespace network_services
 }
 namespace std
 {
-    public struct BufferHandle { }
+    [StructLayout(LayoutKind.Sequential, Size = 64)] public struct BufferHandle { } // StreamBuffer, then mode word at 60
     public struct ErrorState { }
-    public struct LocaleHolder { }
-    public struct MapContainer { }
-    public struct NodeValue { }
-    public struct OutputStream { }
-    public struct SetContainer { }
-    public struct StreamBuffer { }
-    public struct StreamPosition { }
-    public struct StringCompact { }
+    [StructLayout(LayoutKind.Sequential, Size = 56)] public struct LocaleHolder { } // layout of StreamBuffer, locale at 52
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct MapContainer { } // layout of he
+    [StructLayout(LayoutKind.Sequential, Size = 36)] public struct NodeValue { } // layout of jd
+    [StructLayout(LayoutKind.Sequential, Size = 168)] public struct OutputStream { } // stream buffer (BufferHandle) at 104
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct SetContainer { } // layout of hh
+    [StructLayout(LayoutKind.Sequential, Size = 56)] public struct StreamBuffer { } // area pointers 12 to 48, locale at 52
+    [StructLayout(LayoutKind.Sequential, Size = 16)] public struct StreamPosition { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct StringCompact { } // layout of fh
     public struct StringHandle { }
     public struct StringProxy { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] // layout of fh
     public struct StringStorage
     {
-        public struct StorageBuffer { }
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct StorageBuffer { }
     }
     public struct TreeAllocator { }
-    public struct TreeAllocatorBase { }
-    public struct TreeHead { }
-    public struct TreeNode { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct TreeAllocatorBase { } // layout of hl
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct TreeHead { } // layout of hi
+    [StructLayout(LayoutKind.Sequential, Size = 52)] public struct TreeNode { } // layout of iy
     public struct _Container_base0 { }
-    public struct _Container_base12 { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct _Container_base12 { }
     public struct _Fake_allocator { }
     public struct _Fake_proxy_ptr_impl { }
     public struct _Iterator_base0 { }
-    public struct _Iterator_base12 { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct _Iterator_base12 { }
     public struct _One_then_variadic_args_t { }
     public struct _Value_init_tag { }
     public struct _Zero_then_variadic_args_t { }
-    public struct acx { }
-    public struct acy { }
-    public struct adc { }
-    public struct adg { }
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    public unsafe struct acx { [FieldOffset(0)] public iy* _Ptr; }
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    public unsafe struct acy { [FieldOffset(0)] public iy* _Ptr; }
+    [StructLayout(LayoutKind.Sequential, Size = 32)] public struct adc { } // a string, destroyed as eka.types.ej
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    public unsafe struct adg { [FieldOffset(0)] public iy* _Ptr; }
     public struct adn { }
-    public struct adp { }
-    public struct adq { }
-    public struct adu { }
-    public struct adw { }
-    public struct adx { }
-    public struct akb { }
+    [StructLayout(LayoutKind.Explicit, Size = 8)]
+    public unsafe struct adp { [FieldOffset(0)] public iy* _First; [FieldOffset(4)] public uint _Size; }
+    [StructLayout(LayoutKind.Explicit, Size = 4)]
+    public unsafe struct adq { [FieldOffset(0)] public iy* _Ptr; }
+    [StructLayout(LayoutKind.Explicit, Size = 8)]
+    public unsafe struct adu { [FieldOffset(0)] public iy* _Ptr; [FieldOffset(4)] public bool _Val; }
+    [StructLayout(LayoutKind.Explicit, Size = 8)]
+    public unsafe struct adw { [FieldOffset(0)] public hj* _Mypair; [FieldOffset(4)] public iy* _Tptr; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct adx { } // layout of adw
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct akb { }
     public struct ax { }
     public struct bad_alloc { }
     public struct exception { }
-    public struct exception_ptr { }
-    public struct fh { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct exception_ptr { } // two pointers, as the CRT keeps it
+    // Narrow string: 15 chars and terminator inline at 0, size at 16, capacity at 20.
+    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct fh { }
     public struct forward_iterator_tag { }
-    public struct he { }
-    public struct hh { }
-    public struct hi { }
+    [StructLayout(LayoutKind.Explicit, Size = 8)]
+    public unsafe struct he { [FieldOffset(0)] public iy* _First; [FieldOffset(4)] public uint _Size; }
+    [StructLayout(LayoutKind.Explicit, Size = 8)]
+    public unsafe struct hh { [FieldOffset(0)] public iy* _Myhead; [FieldOffset(4)] public uint _Mysize; }
+    [StructLayout(LayoutKind.Explicit, Size = 8)]
+    public unsafe struct hi { [FieldOffset(0)] public iy* _First; [FieldOffset(4)] public uint _Size; }
     public struct hj { }
-    public struct hl { }
-    public struct hw { }
+    [StructLayout(LayoutKind.Explicit, Size = 8)]
+    public unsafe struct hl { [FieldOffset(0)] public iy* _First; [FieldOffset(4)] public uint _Size; }
+    // Wide string: 7 chars and terminator inline at 0, size at 16, capacity at 20.
+    [StructLayout(LayoutKind.Explicit, Size = 24)]
+    public struct hw { [FieldOffset(16)] public uint _Mysize; [FieldOffset(20)] public uint _Myres; }
     public struct ip
     {
-        public struct sentry { }
+        [StructLayout(LayoutKind.Sequential, Size = 8)] public struct sentry { } // state byte at 4
     }
     public struct iq { }
-    public struct iy { }
-    public struct jd { }
+    // Tree node of 52 bytes: links, two flag bytes at 12 and 13, value (jd) at 16.
+    [StructLayout(LayoutKind.Explicit, Size = 52)]
+    public unsafe struct iy { [FieldOffset(0)] public iy* _Left; [FieldOffset(4)] public iy* _Parent; [FieldOffset(8)] public iy* _Right; }
+    [StructLayout(LayoutKind.Sequential, Size = 36)] public struct jd { }
     public struct length_error { }
+    [StructLayout(LayoutKind.Explicit, Size = 24)] // layout of hw
     public struct nk
     {
-        public struct _Bxty { }
+        [FieldOffset(20)] public uint _Myres;
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct _Bxty { }
     }
     public struct nm { }
-    public struct no { }
-    public struct qj { }
-    public struct wg { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct no { } // layout of hw
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct qj { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct wg { } // vectors: first, last, end
     public struct wi { }
-    public struct wv { }
-    public struct wy { }
-    public struct wz { }
-    public struct xc { }
-    public struct xd { }
-    public struct xf { }
-    public struct xg { }
-    public struct xh { }
-    public struct xi { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct wv { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct wy { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct wz { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct xc { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct xd { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct xf { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct xg { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct xh { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct xi { }
 }
 namespace storage
 {
@@ -418,17 +493,18 @@ namespace storage
     {
         public enum Type : uint { }
     }
-    public struct DataInfo { }
-    public struct DirectoryInfo { }
-    public struct IDataStorage { }
-    public struct IDataStorageEvents { }
-    public struct IDataStorageFactory { }
-    public struct IDataStorageSubscription { }
-    public struct JournalItemInfo { }
+    // Records that begin with a string (eka.types.ej).
+    [StructLayout(LayoutKind.Sequential, Size = 40)] public struct DataInfo { }
+    [StructLayout(LayoutKind.Sequential, Size = 32)] public struct DirectoryInfo { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IDataStorage { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IDataStorageEvents { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IDataStorageFactory { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IDataStorageSubscription { }
+    [StructLayout(LayoutKind.Sequential, Size = 36)] public struct JournalItemInfo { }
 }
 namespace Enterprise.Eka.Common
 {
-    public struct EkaObjectsCache { }
+    [StructLayout(LayoutKind.Sequential, Size = 16)] public struct EkaObjectsCache { } // cache root at 8, tracer root at 12
     public struct HashMD5Provider { }
 }
 namespace Enterprise.Antiphishing.Interop
@@ -437,7 +513,7 @@ namespace Enterprise.Antiphishing.Interop
     public struct DataStorageFactory { }
     public struct DataStorageSubscription { }
 }
-public struct ReadableManagedStreamToNativeIioAdapter { }
-public struct LanguageSupport { }
-public struct aky { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] public struct ReadableManagedStreamToNativeIioAdapter { } // stream root at 4
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct LanguageSupport { } // layout of aky
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct aky { } // message root
 public struct datetime_t { }

@@ -1,7 +1,10 @@
+// Stand-in for the product's managed contract assemblies (Enterprise.Antiphishing.Interfaces,
+// Enterprise.Eka.Interfaces, Enterprise.AI.Interop, Enterprise.AI.Interfaces): only the members the library
+// calls or implements. KsnInfrastructure provides the service locator made by the component host stand-in.
 namespace Enterprise.Antiphishing.Interfaces
 {
-    public interface IAntiphishingMailCheckerFacade { }
-    public interface IAntiphishingUrlCheckerFacade { }
+    public interface IAntiphishingMailCheckerFacade : System.IDisposable { }
+    public interface IAntiphishingUrlCheckerFacade : System.IDisposable { }
     public interface IWmufUrlCheckerFacade { }
     public interface IUrlNormalizer { }
     public interface IKsnTimeoutSetter { }
@@ -14,7 +17,7 @@ namespace Enterprise.Eka.Interfaces
     public interface IStorageUpdatedNotifier { }
     public interface IEkaTracer { }
     public interface IObjectsCache { }
-    public class EkaException : System.Exception { public EkaException(string message, uint code) : base(message) { } }
+    public class EkaException : System.Exception { public EkaException(string message, uint code) : base(message) { HResult = unchecked((int)code); } }
 }
 namespace Enterprise.AI.Interfaces
 {
@@ -22,10 +25,22 @@ namespace Enterprise.AI.Interfaces
 }
 namespace Enterprise.AI.Interop
 {
-    public class KsnInfrastructure : System.IDisposable
+    public unsafe class KsnInfrastructure : System.IDisposable
     {
-        public unsafe void* GetServiceLocator() => null;
-        protected virtual void Dispose(bool disposing) { }
-        public void Dispose() { Dispose(true); }
+        private eka.IServiceLocator* m_serviceLocator = ComponentHost.CreateServiceLocator();
+        public void* GetServiceLocator() => m_serviceLocator;
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                ComponentHost.ReleaseServiceLocator(m_serviceLocator);
+                m_serviceLocator = null;
+            }
+        }
+        public void Dispose()
+        {
+            Dispose(true);
+            System.GC.SuppressFinalize(this);
+        }
     }
 }

@@ -34,6 +34,26 @@ namespace Enterprise.Antiphishing.Interop
     private string m_basesPath;
 
     /// <summary>
+    /// Makes the objects cache, the data-storage factory and subscription, and registers them with
+    /// the service locator of the base.
+    /// </summary>
+    /// <param name="objectsCache">Managed objects cache behind the native one.</param>
+    /// <param name="tracer">Tracer of the native objects cache.</param>
+    public unsafe AntiphishingInfrastructure(Enterprise.Eka.Interfaces.IObjectsCache objectsCache, Enterprise.Eka.Interfaces.IEkaTracer tracer)
+    {
+      global::eka.IServiceLocator* serviceLocator = (global::eka.IServiceLocator*)this.GetServiceLocator();
+      global::Enterprise.Eka.Common.EkaObjectsCache* cache = (global::Enterprise.Eka.Common.EkaObjectsCache*)NativeMethods.Allocate(serviceLocator, sizeof(global::eka.NativeObjectsCache));
+      // The GC roots are allocated first: EkaObjectsCacheInit only changes their targets.
+      Module1.ObjectsCacheRootInit((msclr.hg*)((byte*)cache + 8), objectsCache);
+      Module1.TracerRootInit((msclr.hf*)((byte*)cache + 12));
+      Module1.EkaObjectsCacheInit(cache, objectsCache, tracer);
+      this.m_objectsCache = new ObjectsCacheHandle().op_Assign((global::eka.NativeObjectsCache*)cache);
+      this.m_dataStorageFactory = new DataStorageFactoryHandle().op_Assign((global::eka.NativeDataStorageFactory*)NativeMethods.Allocate(serviceLocator, sizeof(global::eka.NativeDataStorageFactory)));
+      this.m_dataStorageSubscription = new DataStorageSubscriptionHandle().op_Assign((global::eka.NativeDataStorageSubscription*)NativeMethods.Allocate(serviceLocator, sizeof(global::eka.NativeDataStorageSubscription)));
+      this.RegisterClientProvidedServices();
+    }
+
+    /// <summary>
     /// Регистрация предоставляемых клиенту сервисов.
     /// </summary>
     private unsafe void RegisterClientProvidedServices()

@@ -24,6 +24,18 @@ namespace Enterprise.Antiphishing.Interop
     private AI.Interfaces.IInfrastructureFacade m_infrastructure;
 
     /// <summary>
+    /// Takes the engine's mail-session factory from the service locator.
+    /// </summary>
+    /// <param name="serviceLocator">The service locator holding the engine's objects.</param>
+    public unsafe AntiphishingMailCheckerFacade(global::eka.IServiceLocator* serviceLocator) : base(serviceLocator)
+    {
+      global::eka.NativeMailSessionFactory factory;
+      factory.Factory = (IMailSessionFactoryLegacy*)NativeMethods.GetInterface(serviceLocator, NativeMethods.MailSessionFactoryId);
+      this.m_mailSessionFactory = new MailSessionFactoryHandle();
+      this.m_mailSessionFactory.op_Assign(&factory);
+    }
+
+    /// <summary>
     /// Получить конфиг эвристик.
     /// </summary>
     /// <param name="ksnSettings">Исходные настройки КСН в антифишинге.</param>

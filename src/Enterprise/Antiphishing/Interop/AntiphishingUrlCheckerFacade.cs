@@ -19,6 +19,18 @@ namespace Enterprise.Antiphishing.Interop
     private readonly UrlAnalyzerFactoryHandle m_urlAnalyzerFactory;
 
     /// <summary>
+    /// Takes the engine's URL analyzer factory from the service locator.
+    /// </summary>
+    /// <param name="serviceLocator">The service locator holding the engine's objects.</param>
+    public unsafe AntiphishingUrlCheckerFacade(global::eka.IServiceLocator* serviceLocator) : base(serviceLocator)
+    {
+      global::eka.NativeUrlAnalyzerFactory factory;
+      factory.Factory = (IHttpPlainUrlAnalyzerFactoryLegacy*)NativeMethods.GetInterface(serviceLocator, NativeMethods.UrlAnalyzerFactoryId);
+      this.m_urlAnalyzerFactory = new UrlAnalyzerFactoryHandle();
+      this.m_urlAnalyzerFactory.op_Assign(&factory);
+    }
+
+    /// <summary>
     /// Обработчик освобождения ресурсов фасада.
     /// </summary>
     public void OnUrlCheckerDisposing()

@@ -17,6 +17,18 @@ namespace Enterprise.Antiphishing.Interop
     private readonly UrlNormalizerHandle m_normalizer;
 
     /// <summary>
+    /// Takes the engine's URL normalizer from the service locator.
+    /// </summary>
+    /// <param name="serviceLocator">The service locator holding the engine's objects.</param>
+    public unsafe UrlNormalizer(global::eka.IServiceLocator* serviceLocator)
+    {
+      global::eka.NativeUrlNormalizer normalizer;
+      normalizer.Normalizer = (global::network_services.IUrlNormalizer*)NativeMethods.GetInterface(serviceLocator, NativeMethods.UrlNormalizerId);
+      this.m_normalizer = new UrlNormalizerHandle();
+      this.m_normalizer.op_Assign(&normalizer);
+    }
+
+    /// <summary>
     /// Обработчик освобождения ресурсов нормализатора.
     /// </summary>
     public void OnUrlNormalizerDisposing()

@@ -19,6 +19,18 @@ namespace Enterprise.Antiphishing.Interop
     private readonly PlainUrlAnalyzerFactoryHandle m_urlAnalyzerFactory;
 
     /// <summary>
+    /// Takes the engine's plain URL analyzer factory from the service locator.
+    /// </summary>
+    /// <param name="serviceLocator">The service locator holding the engine's objects.</param>
+    public unsafe WmufUrlCheckerFacade(global::eka.IServiceLocator* serviceLocator)
+    {
+      global::eka.NativePlainUrlAnalyzerFactory factory;
+      factory.Factory = (IPlainUrlAnalyzerFactoryLegacy*)NativeMethods.GetInterface(serviceLocator, NativeMethods.PlainUrlAnalyzerFactoryId);
+      this.m_urlAnalyzerFactory = new PlainUrlAnalyzerFactoryHandle();
+      this.m_urlAnalyzerFactory.op_Assign(&factory);
+    }
+
+    /// <summary>
     /// Обработчик освобождения ресурсов фасада.
     /// </summary>
     public void OnWmufUrlCheckerDisposing()

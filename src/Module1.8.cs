@@ -1,0 +1,455 @@
+using System;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using CrtImplementationDetails;
+
+namespace System.Runtime.CompilerServices
+{
+	/// <summary>
+	/// Marks the method the runtime runs when the module loads; net48 lacks the attribute and the
+	/// compiler only needs its name.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Method, Inherited = false)]
+	internal sealed class ModuleInitializerAttribute : Attribute
+	{
+	}
+}
+
+internal partial class Module1
+{
+	/// <summary>Set to 1 once the start-up of the module has finished (Initialized).</summary>
+	internal static int bqo;
+
+	/// <summary>Claimed (set to 1) by the first unload event, so the unload work runs once (Uninitialized).</summary>
+	internal static int bqi;
+
+	/// <summary>How many loads of the module are counted and not yet unloaded.</summary>
+	internal static int bqn;
+
+	/// <summary>The per-process start-up has run (InitializedPerProcess).</summary>
+	internal static bool bqm;
+
+	/// <summary>The native start-up stage has run (InitializedNative).</summary>
+	internal static bool bqt;
+
+	/// <summary>The native start-up state was moved on by this module, so _cexit undoes it at exit.</summary>
+	internal static bool bqq;
+
+	/// <summary>The module runs in the default application domain (IsDefaultDomain).</summary>
+	internal static bool bqr;
+
+	/// <summary>The default domain was entered at start-up, so the unload work must leave it (Entered).</summary>
+	internal static bool bqk;
+
+	/// <summary>Progress of the native, vtable, per-appdomain and per-process stages.</summary>
+	internal static Progress bqs, bqp, bqg, bqj;
+
+	/// <summary>The GCHandle (as a pointer) of the lock object; null when no lock is allocated.</summary>
+	internal static unsafe void* brf;
+
+	/// <summary>References held on the lock object.</summary>
+	internal static int brg;
+
+	/// <summary>
+	/// The module's start, run by the runtime when the module loads, as a C++/CLI module
+	/// constructor does: a LanguageSupport on the stack runs the start-up and is destroyed after.
+	/// </summary>
+	[ModuleInitializer]
+	[SecurityCritical]
+	internal static unsafe void ModuleStart()
+	{
+		int languageSupport = 0;
+		LanguageSupport* self = LanguageSupportInit((LanguageSupport*)&languageSupport);
+		try
+		{
+			LanguageSupportInitialize(self);
+		}
+		finally
+		{
+			LanguageSupportDestroy(self);
+		}
+	}
+
+	/// <summary>
+	/// The start-up stages in order. The message is set before each one, so a stage that fails
+	/// reports its own text. This module has no vtable fixups and no native or managed
+	/// initializer tables: each stage records its progress and flags only. The host loads the
+	/// module into one domain, so the process-wide stages run in it too.
+	/// </summary>
+	[SecurityCritical]
+	internal static unsafe void evr(LanguageSupport* self)
+	{
+		aky* message = (aky*)self;
+		bqr = AppDomain.CurrentDomain.IsDefaultAppDomain();
+		LanguageSupportSetMessage(message, "The C++ module failed to load during vtable initialization.\n");
+		bqp = Progress.Started;
+		bqp = Progress.Finished;
+		if (NeedsManagedInitialization())
+		{
+			InitializeDefaultDomain(self);
+		}
+		LanguageSupportSetMessage(message, "The C++ module failed to load during native initialization.\n");
+		bqt = true;
+		// Native start-up may not run inside the native DllMain, nor twice at once.
+		if (!__scrt_is_safe_for_managed_code() || __scrt_current_native_startup_state == __scrt_native_startup_state.initializing)
+		{
+			throw new InvalidOperationException("The module's native start-up cannot run now.");
+		}
+		if (__scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized)
+		{
+			bqs = Progress.Started;
+			__scrt_current_native_startup_state = __scrt_native_startup_state.initializing;
+			__scrt_current_native_startup_state = __scrt_native_startup_state.initialized;
+			bqq = true;
+			bqs = Progress.Finished;
+		}
+		LanguageSupportSetMessage(message, "The C++ module failed to load during process initialization.\n");
+		bqj = Progress.Started;
+		bqm = true;
+		bqj = Progress.Finished;
+		LanguageSupportSetMessage(message, "The C++ module failed to load during appdomain initialization.\n");
+		bqg = Progress.Started;
+		bqg = Progress.Finished;
+		bqo = 1;
+		RegisterUninitializer(self);
+	}
+
+	/// <summary>
+	/// Initializes the default domain: its callback runs there and the domain counts as entered.
+	/// The host loads the module into one domain, so the callback runs in place.
+	/// </summary>
+	[SecuritySafeCritical]
+	internal static unsafe void evd()
+	{
+		DefaultDomainCallback(null);
+		bqk = true;
+	}
+
+	/// <summary>
+	/// The per-process unloading, run when the last domain unloads: the default domain's exit
+	/// callback runs if start-up entered it.
+	/// </summary>
+	[SecurityCritical]
+	internal static unsafe void evu()
+	{
+		if (GetModuleFlag())
+		{
+			DefaultDomainExitCallback(null);
+		}
+	}
+
+	/// <summary>Whether the module was loaded as managed code only (IL only): its start-up is per-process managed.</summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool euz()
+	{
+		PortableExecutableKinds kind;
+		ImageFileMachine machine;
+		typeof(Module1).Module.GetPEKind(out kind, out machine);
+		return (kind & PortableExecutableKinds.ILOnly) != 0;
+	}
+
+	/// <summary>Whether the module was loaded as a mixed module, with native code to start.</summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eva()
+	{
+		return !euz();
+	}
+
+	/// <summary>Gives the lock object: a new GCHandle is recorded in brf, or the existing one retargeted.</summary>
+	[SecurityCritical]
+	internal static unsafe void ewg(object value)
+	{
+		ValueType handle = GetLockHandle();
+		if (handle == null)
+		{
+			brf = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+		}
+		else
+		{
+			GCHandle gcHandle = (GCHandle)handle;
+			gcHandle.Target = value;
+		}
+	}
+
+	/// <summary>The lock object, or null when none is allocated.</summary>
+	[SecurityCritical]
+	internal static object ewh()
+	{
+		ValueType handle = GetLockHandle();
+		return handle != null ? ((GCHandle)handle).Target : null;
+	}
+
+	/// <summary>Frees the lock object's handle and clears brf.</summary>
+	[SecurityCritical]
+	internal static unsafe void ewi()
+	{
+		ValueType handle = GetLockHandle();
+		if (handle != null)
+		{
+			((GCHandle)handle).Free();
+			brf = null;
+		}
+	}
+
+	/// <summary>A vector subscript at or past the size (std::out_of_range).</summary>
+	internal static void cvs()
+	{
+		throw new IndexOutOfRangeException("invalid vector subscript");
+	}
+
+	/// <summary>A capacity above what the 8-byte element vector can hold (std::length_error).</summary>
+	internal static void cvw()
+	{
+		throw new InvalidOperationException("vector too long");
+	}
+
+	/// <summary>A capacity above what the byte vector can hold (std::length_error).</summary>
+	internal static void czo()
+	{
+		throw new InvalidOperationException("vector too long");
+	}
+
+	/// <summary>
+	/// Releases a vector's block (first 0, last 4, end 8): its elements need no destruction and
+	/// the block goes back with its capacity in bytes, the size that chose how it was allocated.
+	/// The three pointers are then cleared.
+	/// </summary>
+	internal static unsafe void cvt(void* self)
+	{
+		int first = *(int*)self;
+		if (first != 0)
+		{
+			DeallocateSized((void*)first, (uint)(*(int*)((byte*)self + 8) - first));
+			*(int*)self = 0;
+			*(int*)((byte*)self + 4) = 0;
+			*(int*)((byte*)self + 8) = 0;
+		}
+	}
+
+	/// <summary>The same release for the vector a guard points at.</summary>
+	internal static unsafe void crr(uint _Ptr)
+	{
+		cvt((void*)_Ptr);
+	}
+
+	/// <summary>Value-initializes (zeroes) _Count 8-byte elements at _Dest and returns their end.</summary>
+	internal static unsafe eka.wh* cyt(eka.wh* _Dest, uint _Count, std.wi* _Al)
+	{
+		FillCharBuffer((char*)_Dest, _Count * 4u, '\0');
+		return (eka.wh*)((byte*)_Dest + _Count * 8u);
+	}
+
+	/// <summary>Copies the object pointer of a variant payload; the module keeps no reference counts.</summary>
+	internal static unsafe void dkp(eka.ix* @out, eka.ix* @in)
+	{
+		*(eka.IObject**)@out = dkq(@in);
+	}
+
+	/// <summary>Copy-constructs a byte vector: its own block of the same size and a copy of the allocator.</summary>
+	internal static unsafe void bvs(eka.types.fp* @out, eka.types.fp* @in)
+	{
+		uint size = (uint)(*(int*)((byte*)@in + 4) - *(int*)@in);
+		eka.abi_v1_allocator* allocator = (eka.abi_v1_allocator*)((byte*)@out + 12);
+		CopyAllocatorHandle(allocator, (eka.abi_v1_allocator*)((byte*)@in + 12));
+		byte* data = size != 0u ? ewu(allocator, size) : null;
+		CopyBytes((byte*)(*(int*)@in), (byte*)(*(int*)((byte*)@in + 4)), data);
+		SetSpanRange((eka.types.SpanStorage*)@out, data, size, size);
+	}
+
+	internal static unsafe void dcs(datetime_t* storage, eka.ix* t)
+	{
+		dkp((eka.ix*)storage, t);
+	}
+
+	internal static unsafe void dcu(eka.types.gb* storage, eka.types.fp* t)
+	{
+		bvs((eka.types.fp*)storage, t);
+	}
+
+	internal static unsafe void dcy(void** storage, eka.fg* t)
+	{
+		*storage = cvn(t);
+	}
+
+	/// <summary>Binds the allocator part at construction; the allocator is stored as given.</summary>
+	internal static unsafe void dkw(eka.fe* self, eka.IAllocator* allocator)
+	{
+		ConstructAllocatorRef((eka.AllocatorRef*)self, default(eka.attach_ref_t), allocator);
+	}
+
+	/// <summary>
+	/// Resizes a byte vector (first 0, last 4, end 8, allocator 12) to n bytes; new bytes are zero.
+	/// A larger block takes the bytes when the spare room is short, and the old block is handed
+	/// back through the buffer that held the new one.
+	/// </summary>
+	internal static unsafe void esi(eka.types.fp* self, uint n)
+	{
+		byte* first = (byte*)(*(int*)self);
+		uint size = (uint)(*(int*)((byte*)self + 4) - (int)first);
+		if (n > size && !ByteVectorHasCapacity(self, n - size))
+		{
+			int* buffer = stackalloc int[3];
+			AllocatedBufferInit((eka.aka*)buffer, (eka.abi_v1_allocator*)((byte*)self + 12), n);
+			CopyBytes(first, first + size, (byte*)buffer[0]);
+			SwapPointers((byte**)self, (byte**)buffer);
+			buffer[1] = *(int*)((byte*)self + 8);
+			first = (byte*)(*(int*)self);
+			SetSpanRange((eka.types.SpanStorage*)self, first, size, n);
+			AllocatedBufferRelease((eka.aka*)buffer);
+		}
+		for (uint i = size; i < n; i++)
+		{
+			first[i] = 0;
+		}
+		*(int*)((byte*)self + 4) = (int)(first + n);
+	}
+
+	/// <summary>n bytes for the allocator slot's owner; the memory comes from the process heap, as for AllocateChars.</summary>
+	internal static unsafe byte* ewu(eka.abi_v1_allocator* allocator, uint n)
+	{
+		byte* block = (byte*)HeapAllocDefault(n);
+		if (block == null)
+		{
+			throw new OutOfMemoryException();
+		}
+		return block;
+	}
+
+	/// <summary>Gives back size bytes at buffer to the allocator (given as its address).</summary>
+	internal static unsafe void eyx(int allocator, uint buffer, uint size)
+	{
+		FreeBytes((eka.abi_v1_allocator*)allocator, (void*)buffer, size);
+	}
+
+	/// <summary>An empty narrow string on its inline buffer (15 chars and the terminator), with no allocator.</summary>
+	internal static unsafe void InitNarrowString(eka.types.gb* self)
+	{
+		*(int*)self = (int)((byte*)self + 16);
+		*(int*)((byte*)self + 4) = 0;
+		*(int*)((byte*)self + 8) = 15;
+		*(int*)((byte*)self + 12) = 0;
+		*((byte*)self + 16) = 0;
+	}
+
+	/// <summary>Narrow string destructor: a heap buffer goes back to its allocator, inline text needs nothing.</summary>
+	internal static unsafe void cre(eka.types.gb* self)
+	{
+		MoveToDeleter((eka.types.InlineStorage*)self, null);
+	}
+
+	/// <summary>Copy-constructs a narrow string: the allocator and the chars of @in.</summary>
+	internal static unsafe void crd(eka.types.gb* @out, eka.types.gb* @in)
+	{
+		InitNarrowString(@out);
+		__assign_allocator((eka.fe*)((byte*)@out + 12), (eka.fe*)((byte*)@in + 12));
+		czw(@out, (sbyte*)(*(int*)@in), (uint)(*(int*)((byte*)@in + 4)));
+	}
+
+	/// <summary>Constructs a narrow string from the chars in [first, last).</summary>
+	internal static unsafe void dfi(eka.types.gb* self, std.qj first, std.qj last, std.forward_iterator_tag iteratorCategory)
+	{
+		InitNarrowString(self);
+		sbyte* begin = dfq(&first);
+		czw(self, begin, (uint)(dfq(&last) - begin));
+	}
+
+	/// <summary>
+	/// Narrow string: replaces erase chars at pos with count copies of ch (czz passes erase 0 and
+	/// pos at the end, which appends). A longer text first moves to a new heap block.
+	/// </summary>
+	internal static unsafe void daa(eka.types.gb* self, sbyte ch, uint count, uint erase, uint pos)
+	{
+		uint length = (uint)(*(int*)((byte*)self + 4));
+		uint newLength = length - erase + count;
+		sbyte* data = (sbyte*)(*(int*)self);
+		if (newLength > (uint)(*(int*)((byte*)self + 8)))
+		{
+			sbyte* block = (sbyte*)ewu((eka.abi_v1_allocator*)((byte*)self + 12), newLength + 1);
+			memmove(block, data, length);
+			MoveToDeleter((eka.types.InlineStorage*)self, null);
+			*(int*)self = (int)block;
+			*(int*)((byte*)self + 8) = (int)newLength;
+			data = block;
+		}
+		memmove(data + pos + count, data + pos + erase, length - pos - erase);
+		for (uint i = 0; i < count; i++)
+		{
+			data[pos + i] = ch;
+		}
+		data[newLength] = 0;
+		*(int*)((byte*)self + 4) = (int)newLength;
+	}
+
+	internal static unsafe void dco(bool* storage, eka.types.gb* t)
+	{
+		crd((eka.types.gb*)storage, t);
+	}
+
+	internal static unsafe void dcq(double* storage, eka.types.ej* t)
+	{
+		bwx((eka.types.ej*)storage, t);
+	}
+
+	/// <summary>Writes n narrow chars to the trace stream, after prefix_len chars of the prefix.</summary>
+	internal static unsafe void ctr(eka.detail.TraceStream2* os, int prefix, uint prefix_len, sbyte* str, uint n)
+	{
+		OutputTraceHelper_Wchars_s3(os, prefix, prefix_len, (int)str, n);
+	}
+
+	/// <summary>
+	/// Manages the C++ exception in flight on this thread (the record __current_exception keeps),
+	/// as eka's trace exception processor does: the thrown object is the module's eka exception and
+	/// its result is returned. With no exception in flight the rethrow has nothing to throw, which
+	/// ends the process (std::terminate). The tracer's interface is not modelled in this module, so
+	/// no trace is written.
+	/// </summary>
+	internal static unsafe int dmn(eka.ITracer* tracer, eka.ITracer.TraceLevel traceLevel, sbyte* traceHeader)
+	{
+		EHExceptionRecord* record = *(EHExceptionRecord**)__current_exception();
+		if (record == null)
+		{
+			terminate();
+		}
+		return GetExceptionResult((eka.Exception*)record->pExceptionObject);
+	}
+
+	/// <summary>
+	/// Inserts n chars into a std::ostream as operator&lt;&lt; does for a std::string. The virtual base
+	/// basic_ios lies at the offset the vbtable at 0 gives: state 8, flags 16, width 32, stream buffer
+	/// 56, fill 64. A stream that is not good fails at once (the sentry); otherwise the text, padded
+	/// to the width before it (after it with the left flag 0x40), goes into the buffer's put area
+	/// (next pointer through 32, room through 48) and the width is reset. Too little room sets badbit (4).
+	/// </summary>
+	internal static unsafe std.ip* eum(std.ip* _Ostr, sbyte* str, uint n)
+	{
+		byte* ios = (byte*)_Ostr + *(int*)(*(int*)_Ostr + 4);
+		int* sentry = stackalloc int[2];
+		sentry[0] = (int)_Ostr;
+		sentry[1] = *(int*)(ios + 8) == 0 ? 1 : 0;
+		long width = *(long*)(ios + 32);
+		uint pad = width > n ? (uint)(width - n) : 0u;
+		int state = 4;
+		if (IsSentryOk((std.ip.sentry*)sentry))
+		{
+			byte* buffer = *(byte**)(ios + 56);
+			sbyte** next = *(sbyte***)(buffer + 32);
+			int* room = *(int**)(buffer + 48);
+			if (*next != null && (uint)*room >= n + pad)
+			{
+				bool left = (*(int*)(ios + 16) & 0x40) != 0;
+				for (uint i = 0; i < n + pad; i++)
+				{
+					bool isPad = left ? i >= n : i < pad;
+					*(*next)++ = isPad ? *(sbyte*)(ios + 64) : str[left ? i : i - pad];
+				}
+				*room -= (int)(n + pad);
+				state = 0;
+			}
+			*(long*)(ios + 32) = 0;
+		}
+		*(int*)(ios + 8) |= state;
+		return _Ostr;
+	}
+}
