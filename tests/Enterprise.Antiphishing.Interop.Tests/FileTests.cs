@@ -132,7 +132,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
             Assert.Equal(0, Module1.SeekFile(file, SeekMethod.End, 0, &pos));
             Assert.Equal(0, Module1.SeekFile(file, Module1.ToSeekMethod(7), 2, &pos));
             Assert.Equal(2ul, pos);
-            Assert.Equal(-2147483578, Module1.SeekFile(file, SeekMethod.Current, -3, &pos));
+            Assert.Equal(unchecked((int)0x80070083), Module1.SeekFile(file, SeekMethod.Current, -3, &pos)); // ERROR_NEGATIVE_SEEK, wrapped
             Assert.Equal(-2147483579, Module1.SetFileSize(file, 1));
             Assert.Equal(-2147483579, Module1.FlushFile(file));
             Assert.Equal(0, Module1.GetFilePosition(file, &pos));
