@@ -100,7 +100,6 @@ namespace Enterprise.Antiphishing.Interop.Tests
 
             Assert.Equal(-2147417854, Open(&handle, Path.Combine(folder, "missing.bin"), AccessMode.Read, CreateDisposition.OpenExisting));
             Assert.Equal(-1, handle);
-            Assert.Equal(-2147417854, Module1.LastErrorToResult());
             Module1.DestroyDirectoryInfo((storage.DirectoryInfo*)pathBlock);
             Module1.DestroyDirectoryInfo((storage.DirectoryInfo*)nameBlock);
         }

@@ -42,6 +42,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
             }
             Assert.True(trace == Module1.WriteStringToTrace(trace, (std.fh*)std));
             Assert.Equal("wide path C:\\dir\\file; narrow text on the heap; chars; a std::string longer than 15", FileTests.Read((eka.types.ej*)buffer));
+            Module1.delete(*(int*)std, 0u);
             Module1.cre((eka.types.gb*)narrow);
             Module1.DestroyDirectoryInfo((storage.DirectoryInfo*)wide);
             Module1.DestroyDirectoryInfo((storage.DirectoryInfo*)buffer);
