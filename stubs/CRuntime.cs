@@ -102,38 +102,15 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Destroys count elements of size bytes from ptr, last first. If a destructor throws, the
-    /// elements before it are still destroyed and the exception goes on; a second throw during
-    /// that unwinding ends the process, as in C++.
+    /// Destroys count elements of size bytes from ptr, last first.
     /// </summary>
     internal static unsafe void __ehvec_dtor(void* ptr, uint size, uint count, delegate*<void*, void> destructor)
     {
         byte* element = (byte*)ptr + size * count;
-        try
+        while (count-- > 0)
         {
-            while (count > 0)
-            {
-                count--;
-                element -= size;
-                destructor(element);
-            }
-        }
-        catch
-        {
-            try
-            {
-                while (count > 0)
-                {
-                    count--;
-                    element -= size;
-                    destructor(element);
-                }
-            }
-            catch
-            {
-                terminate();
-            }
-            throw;
+            element -= size;
+            destructor(element);
         }
     }
 
