@@ -314,7 +314,10 @@ internal partial class Module1
 		IntPtr destination = new IntPtr(*(int*)value);
 		// A null managedValue throws before any resize, because Length is read first.
 		// An empty vector may have no block at all, and Marshal.Copy refuses a null destination.
-		if (managedValue.Length == 0) return;
+		if (managedValue.Length == 0)
+		{
+			return;
+		}
 		Marshal.Copy(managedValue, 0, destination, managedValue.Length);
 	}
 
