@@ -706,12 +706,107 @@ public partial class PlainUrlAnalyzerFactoryHandle : IDisposable
   }
 }
 
-// Reset(ptr): when ptr is not the held object, the held one is released (a null one releases nothing);
-// then ptr is held.
-public partial class ObjectsCacheHandle { public unsafe void Reset(global::eka.NativeObjectsCache* ptr) { if (this.m_ptr != ptr) NativeMethods.ReleaseObjectsCache(this.m_ptr); this.m_ptr = ptr; } }
-public partial class DataStorageFactoryHandle { public unsafe void Reset(global::eka.NativeDataStorageFactory* ptr) { if (this.m_ptr != ptr) NativeMethods.ReleaseDataStorageFactory(this.m_ptr); this.m_ptr = ptr; } }
-public partial class DataStorageSubscriptionHandle { public unsafe void Reset(global::eka.NativeDataStorageSubscription* ptr) { if (this.m_ptr != ptr) NativeMethods.ReleaseDataStorageSubscription(this.m_ptr); this.m_ptr = ptr; } }
-public partial class MailSessionFactoryHandle { public unsafe void Reset(global::anti_phishing_facade.IMailSessionFactoryLegacy* ptr) { if (this.m_ptr != ptr) NativeMethods.Release(this.m_ptr); this.m_ptr = ptr; } }
-public partial class UrlAnalyzerFactoryHandle { public unsafe void Reset(global::anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* ptr) { if (this.m_ptr != ptr) NativeMethods.Release(this.m_ptr); this.m_ptr = ptr; } }
-public partial class UrlNormalizerHandle { public unsafe void Reset(global::network_services.IUrlNormalizer* ptr) { if (this.m_ptr != ptr) NativeMethods.Release(this.m_ptr); this.m_ptr = ptr; } }
-public partial class PlainUrlAnalyzerFactoryHandle { public unsafe void Reset(global::cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* ptr) { if (this.m_ptr != ptr) NativeMethods.Release(this.m_ptr); this.m_ptr = ptr; } }
+public partial class ObjectsCacheHandle
+{
+  /// <summary>
+  /// Releases the held cache unless it is ptr (a null one releases nothing), then holds ptr.
+  /// </summary>
+  public unsafe void Reset(global::eka.NativeObjectsCache* ptr)
+  {
+    if (this.m_ptr != ptr)
+    {
+      NativeMethods.ReleaseObjectsCache(this.m_ptr);
+    }
+    this.m_ptr = ptr;
+  }
+}
+
+public partial class DataStorageFactoryHandle
+{
+  /// <summary>
+  /// Releases the held factory unless it is ptr (a null one releases nothing), then holds ptr.
+  /// </summary>
+  public unsafe void Reset(global::eka.NativeDataStorageFactory* ptr)
+  {
+    if (this.m_ptr != ptr)
+    {
+      NativeMethods.ReleaseDataStorageFactory(this.m_ptr);
+    }
+    this.m_ptr = ptr;
+  }
+}
+
+public partial class DataStorageSubscriptionHandle
+{
+  /// <summary>
+  /// Releases the held subscription unless it is ptr (a null one releases nothing), then holds ptr.
+  /// </summary>
+  public unsafe void Reset(global::eka.NativeDataStorageSubscription* ptr)
+  {
+    if (this.m_ptr != ptr)
+    {
+      NativeMethods.ReleaseDataStorageSubscription(this.m_ptr);
+    }
+    this.m_ptr = ptr;
+  }
+}
+
+public partial class MailSessionFactoryHandle
+{
+  /// <summary>
+  /// Releases the held factory unless it is ptr (a null one releases nothing), then holds ptr.
+  /// </summary>
+  public unsafe void Reset(global::anti_phishing_facade.IMailSessionFactoryLegacy* ptr)
+  {
+    if (this.m_ptr != ptr)
+    {
+      NativeMethods.Release(this.m_ptr);
+    }
+    this.m_ptr = ptr;
+  }
+}
+
+public partial class UrlAnalyzerFactoryHandle
+{
+  /// <summary>
+  /// Releases the held factory unless it is ptr (a null one releases nothing), then holds ptr.
+  /// </summary>
+  public unsafe void Reset(global::anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* ptr)
+  {
+    if (this.m_ptr != ptr)
+    {
+      NativeMethods.Release(this.m_ptr);
+    }
+    this.m_ptr = ptr;
+  }
+}
+
+public partial class UrlNormalizerHandle
+{
+  /// <summary>
+  /// Releases the held normalizer unless it is ptr (a null one releases nothing), then holds ptr.
+  /// </summary>
+  public unsafe void Reset(global::network_services.IUrlNormalizer* ptr)
+  {
+    if (this.m_ptr != ptr)
+    {
+      NativeMethods.Release(this.m_ptr);
+    }
+    this.m_ptr = ptr;
+  }
+}
+
+public partial class PlainUrlAnalyzerFactoryHandle
+{
+  /// <summary>
+  /// Releases the held factory unless it is ptr (a null one releases nothing), then holds ptr.
+  /// </summary>
+  public unsafe void Reset(global::cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* ptr)
+  {
+    if (this.m_ptr != ptr)
+    {
+      NativeMethods.Release(this.m_ptr);
+    }
+    this.m_ptr = ptr;
+  }
+}

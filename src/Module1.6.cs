@@ -75,12 +75,7 @@ HeapFreeDefault((void*)(data));
 /// </summary>
 internal static unsafe storage.JournalItemInfo* eyr(eka.abi_v1_allocator* allocator, uint n)
 {
-storage.JournalItemInfo* block = (storage.JournalItemInfo*)(HeapAllocDefault((uint)(n * 36u)));
-if (block == null)
-{
-throw new OutOfMemoryException();
-}
-return block;
+return (storage.JournalItemInfo*)(ewu((eka.abi_v1_allocator*)(allocator), (uint)(n * 36u)));
 }
 internal static unsafe void eyq(eka.abi_v1_allocator* allocator, uint first, uint n)
 {

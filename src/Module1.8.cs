@@ -250,11 +250,11 @@ internal partial class Module1
 	/// <summary>Copy-constructs a byte vector: its own block of the same size and a copy of the allocator.</summary>
 	internal static unsafe void bvs(eka.types.fp* @out, eka.types.fp* @in)
 	{
-		uint size = (uint)(*(int*)((byte*)@in + 4) - *(int*)@in);
+		uint size = ByteRangeSize((eka.types.pu*)@in);
 		eka.abi_v1_allocator* allocator = (eka.abi_v1_allocator*)((byte*)@out + 12);
 		CopyAllocatorHandle(allocator, (eka.abi_v1_allocator*)((byte*)@in + 12));
 		byte* data = size != 0u ? ewu(allocator, size) : null;
-		CopyBytes((byte*)(*(int*)@in), (byte*)(*(int*)((byte*)@in + 4)), data);
+		CopyBytes(ByteRangeBegin((eka.types.pu*)@in), ByteRangeEnd((eka.types.pu*)@in), data);
 		SetSpanRange((eka.types.SpanStorage*)@out, data, size, size);
 	}
 
@@ -286,8 +286,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void esi(eka.types.fp* self, uint n)
 	{
-		byte* first = (byte*)(*(int*)self);
-		uint size = (uint)(*(int*)((byte*)self + 4) - (int)first);
+		byte* first = ByteVectorData(self);
+		uint size = ByteRangeSize((eka.types.pu*)self);
 		if (n > size && !ByteVectorHasCapacity(self, n - size))
 		{
 			int* buffer = stackalloc int[3];
@@ -295,7 +295,7 @@ internal partial class Module1
 			CopyBytes(first, first + size, (byte*)buffer[0]);
 			SwapPointers((byte**)self, (byte**)buffer);
 			buffer[1] = *(int*)((byte*)self + 8);
-			first = (byte*)(*(int*)self);
+			first = ByteVectorData(self);
 			SetSpanRange((eka.types.SpanStorage*)self, first, size, n);
 			AllocatedBufferRelease((eka.aka*)buffer);
 		}

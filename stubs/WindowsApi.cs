@@ -67,7 +67,7 @@ internal partial class Module1
 {
     private const uint ERROR_FILE_NOT_FOUND = 2, ERROR_ACCESS_DENIED = 5, ERROR_INVALID_HANDLE = 6,
         ERROR_NO_MORE_FILES = 18, ERROR_GEN_FAILURE = 31, ERROR_INVALID_PARAMETER = 87,
-        ERROR_NEGATIVE_SEEK = 131, ERROR_ALREADY_EXISTS = 183;
+        ERROR_NEGATIVE_SEEK = 131;
 
     [ThreadStatic] private static uint win32LastError;
 
@@ -136,9 +136,7 @@ internal partial class Module1
     /// (0x20000000) reads, GENERIC_WRITE (0x40000000) writes, no access bits open for reading only;
     /// FILE_SHARE_READ/WRITE/DELETE (1/2/4) equal FileShare's values and the dispositions CREATE_NEW 1,
     /// CREATE_ALWAYS 2, OPEN_EXISTING 3, OPEN_ALWAYS 4, TRUNCATE_EXISTING 5 equal FileMode's.
-    /// FILE_ATTRIBUTE_READONLY marks a file it creates; FILE_FLAG_RANDOM_ACCESS and
-    /// FILE_FLAG_SEQUENTIAL_SCAN become FileOptions. Returns -1 with the last error set on failure;
-    /// CREATE_ALWAYS and OPEN_ALWAYS set ERROR_ALREADY_EXISTS (183) or 0 on success, as Windows does.
+    /// FILE_ATTRIBUTE_READONLY marks a file it creates. Returns -1 with the last error set on failure.
     /// </summary>
     internal static unsafe void* CreateFileW(char* lpFileName, uint dwDesiredAccess, uint dwShareMode, _SECURITY_ATTRIBUTES* lpSecurityAttributes, uint dwCreationDisposition, uint dwFlagsAndAttributes, void* hTemplateFile)
     {
@@ -152,15 +150,6 @@ internal partial class Module1
         bool read = (dwDesiredAccess & 0xA0000000) != 0, write = (dwDesiredAccess & 0x40000000) != 0;
         FileAccess access = write ? (read ? FileAccess.ReadWrite : FileAccess.Write) : FileAccess.Read;
         FileShare share = (FileShare)(dwShareMode & 7);
-        FileOptions options = FileOptions.None;
-        if ((dwFlagsAndAttributes & 0x10000000) != 0)
-        {
-            options |= FileOptions.RandomAccess;
-        }
-        if ((dwFlagsAndAttributes & 0x08000000) != 0)
-        {
-            options |= FileOptions.SequentialScan;
-        }
         try
         {
             bool existed = File.Exists(path);
@@ -171,14 +160,10 @@ internal partial class Module1
                 new FileStream(path, mode, FileAccess.Write, share).Dispose();
                 mode = FileMode.Open;
             }
-            FileStream stream = new FileStream(path, mode, access, share, 4096, options);
+            FileStream stream = new FileStream(path, mode, access, share);
             if (!existed && (dwFlagsAndAttributes & 1) != 0)
             {
                 File.SetAttributes(path, FileAttributes.ReadOnly);
-            }
-            if (dwCreationDisposition == 2 || dwCreationDisposition == 4)
-            {
-                win32LastError = existed ? ERROR_ALREADY_EXISTS : 0;
             }
             return (void*)Win32AddHandle(stream);
         }

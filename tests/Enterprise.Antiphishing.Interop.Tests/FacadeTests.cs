@@ -17,7 +17,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
         private sealed class Tracer : IEkaTracer { }
 
         [Fact]
-        public void Infrastructure_RegistersItsObjects_AndDisposeFreesThemAfterTheBase()
+        public void InfrastructureRegistersItsObjectsAndDisposeFreesThemAfterTheBase()
         {
             ObjectsCache objectsCache = new ObjectsCache();
             Tracer tracer = new Tracer();
@@ -37,25 +37,25 @@ namespace Enterprise.Antiphishing.Interop.Tests
         }
 
         [Fact]
-        public void MailCheckerFacade_TakesTheMailSessionFactory_AndDisposeReleasesItOnce()
+        public void MailCheckerFacadeTakesTheMailSessionFactoryAndDisposeReleasesItOnce()
         {
             AssertDisposeReleasesOnce(NativeMethods.MailSessionFactoryId, serviceLocator => new AntiphishingMailCheckerFacade((eka.IServiceLocator*)serviceLocator));
         }
 
         [Fact]
-        public void UrlCheckerFacade_TakesTheUrlAnalyzerFactory_AndDisposeReleasesItOnce()
+        public void UrlCheckerFacadeTakesTheUrlAnalyzerFactoryAndDisposeReleasesItOnce()
         {
             AssertDisposeReleasesOnce(NativeMethods.UrlAnalyzerFactoryId, serviceLocator => new AntiphishingUrlCheckerFacade((eka.IServiceLocator*)serviceLocator));
         }
 
         [Fact]
-        public void WmufUrlCheckerFacade_TakesThePlainUrlAnalyzerFactory_AndDisposeReleasesItOnce()
+        public void WmufUrlCheckerFacadeTakesThePlainUrlAnalyzerFactoryAndDisposeReleasesItOnce()
         {
             AssertDisposeReleasesOnce(NativeMethods.PlainUrlAnalyzerFactoryId, serviceLocator => new WmufUrlCheckerFacade((eka.IServiceLocator*)serviceLocator));
         }
 
         [Fact]
-        public void UrlNormalizer_TakesTheNormalizer_AndDisposeReleasesItOnce()
+        public void UrlNormalizerTakesTheNormalizerAndDisposeReleasesItOnce()
         {
             AssertDisposeReleasesOnce(NativeMethods.UrlNormalizerId, serviceLocator => new UrlNormalizer((eka.IServiceLocator*)serviceLocator));
         }

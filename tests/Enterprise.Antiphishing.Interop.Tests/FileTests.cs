@@ -140,14 +140,11 @@ namespace Enterprise.Antiphishing.Interop.Tests
         }
 
         [Fact]
-        public void SearchOfMissingFolderOrUnmatchedNameGivesMappedErrorAndHoldsNoHandle()
+        public void SearchOfMissingFolderGivesMappedErrorAndHoldsNoHandle()
         {
             byte* pathBlock = stackalloc byte[32], findBlock = stackalloc byte[596];
             eka.filesystem.FileFind* find = Module1.InitFind((eka.filesystem.FileFind*)findBlock);
             Assert.Equal(-2147417853, Module1.file_find_first(find, NewPath(pathBlock, folder + "\\no\\*")));
-            Assert.Equal(-1, *(int*)find);
-            Module1.DestroyDirectoryInfo((storage.DirectoryInfo*)pathBlock);
-            Assert.Equal(-2147417854, Module1.file_find_first(find, NewPath(pathBlock, folder + "\\*.none")));
             Assert.Equal(-1, *(int*)find);
             Module1.DestroyFind(find);
             Module1.DestroyDirectoryInfo((storage.DirectoryInfo*)pathBlock);

@@ -21,7 +21,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
         }
 
         [Fact]
-        public void EngineHandle_LendsItsObject_AndReleasesItOnce()
+        public void EngineHandleLendsItsObjectAndReleasesItOnce()
         {
             eka.NativeMailSessionFactory factory;
             factory.Factory = (anti_phishing_facade.IMailSessionFactoryLegacy*)Engine(m_serviceLocator, NativeMethods.MailSessionFactoryId);
@@ -39,7 +39,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
         }
 
         [Fact]
-        public void ModuleObjectHandle_LendsItsObject_AndFreesItOnceThroughNativeMethods()
+        public void ModuleObjectHandleLendsItsObjectAndFreesItOnceThroughNativeMethods()
         {
             eka.NativeDataStorageFactory* factory = (eka.NativeDataStorageFactory*)NativeMethods.Allocate(m_serviceLocator, sizeof(eka.NativeDataStorageFactory));
             DataStorageFactoryHandle handle = new DataStorageFactoryHandle().op_Assign(factory);
@@ -53,51 +53,33 @@ namespace Enterprise.Antiphishing.Interop.Tests
         }
 
         [Fact]
-        public void Reset_WithAnotherObject_ReleasesTheHeldOneOnly()
+        public void AssignReleasesTheHeldObjectOnlyWhenAnotherComes()
         {
-            eka.IServiceLocator* other = ComponentHost.CreateServiceLocator();
-            try
-            {
-                network_services.IUrlNormalizer* first = (network_services.IUrlNormalizer*)Engine(m_serviceLocator, NativeMethods.UrlNormalizerId);
-                network_services.IUrlNormalizer* second = (network_services.IUrlNormalizer*)Engine(other, NativeMethods.UrlNormalizerId);
-                UrlNormalizerHandle handle = new UrlNormalizerHandle();
-                handle.Reset(first);
-                handle.Reset(second);
-                Assert.Equal(1, ComponentHost.Releases(first));
-                Assert.Equal(0, ComponentHost.Releases(second));
-                Assert.True(handle.op_MemberSelection() == second);
+            // The host's engine objects all have one shape: another service's object is a second normalizer.
+            eka.NativeUrlNormalizer normalizer, other;
+            normalizer.Normalizer = (network_services.IUrlNormalizer*)Engine(m_serviceLocator, NativeMethods.UrlNormalizerId);
+            other.Normalizer = (network_services.IUrlNormalizer*)Engine(m_serviceLocator, NativeMethods.PlainUrlAnalyzerFactoryId);
+            UrlNormalizerHandle engineHandle = new UrlNormalizerHandle();
+            engineHandle.op_Assign(&normalizer);
+            engineHandle.op_Assign(&normalizer);
+            Assert.Equal(0, ComponentHost.Releases(normalizer.Normalizer));
+            engineHandle.op_Assign(&other);
+            Assert.Equal(1, ComponentHost.Releases(normalizer.Normalizer));
+            Assert.True(engineHandle.op_MemberSelection() == other.Normalizer);
+            engineHandle.Dispose();
 
-                void* held = NativeMethods.Allocate(m_serviceLocator, sizeof(eka.NativeDataStorageFactory));
-                void* next = NativeMethods.Allocate(m_serviceLocator, sizeof(eka.NativeDataStorageFactory));
-                ComponentHost.Log.Clear();
-                DataStorageFactoryHandle factoryHandle = new DataStorageFactoryHandle().op_Assign((eka.NativeDataStorageFactory*)held).op_Assign((eka.NativeDataStorageFactory*)next);
-                Assert.Equal(new[] { $"freed 0x{(int)held:X8}" }, ComponentHost.Log);
-                factoryHandle.Dispose();
-            }
-            finally
-            {
-                ComponentHost.ReleaseServiceLocator(other);
-            }
-        }
-
-        [Fact]
-        public void Reset_WithTheHeldObject_ReleasesNothing()
-        {
-            cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* engine = (cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy*)Engine(m_serviceLocator, NativeMethods.PlainUrlAnalyzerFactoryId);
-            PlainUrlAnalyzerFactoryHandle engineHandle = new PlainUrlAnalyzerFactoryHandle();
-            engineHandle.Reset(engine);
-            engineHandle.Reset(engine);
-            Assert.Equal(0, ComponentHost.Releases(engine));
-
-            eka.NativeDataStorageSubscription* subscription = (eka.NativeDataStorageSubscription*)NativeMethods.Allocate(m_serviceLocator, sizeof(eka.NativeDataStorageSubscription));
+            void* held = NativeMethods.Allocate(m_serviceLocator, sizeof(eka.NativeDataStorageSubscription));
+            void* next = NativeMethods.Allocate(m_serviceLocator, sizeof(eka.NativeDataStorageSubscription));
             ComponentHost.Log.Clear();
-            DataStorageSubscriptionHandle handle = new DataStorageSubscriptionHandle().op_Assign(subscription).op_Assign(subscription);
+            DataStorageSubscriptionHandle handle = new DataStorageSubscriptionHandle().op_Assign((eka.NativeDataStorageSubscription*)held).op_Assign((eka.NativeDataStorageSubscription*)held);
             Assert.Empty(ComponentHost.Log);
+            handle.op_Assign((eka.NativeDataStorageSubscription*)next);
+            Assert.Equal(new[] { $"freed 0x{(int)held:X8}" }, ComponentHost.Log);
             handle.Dispose();
         }
 
         [Fact]
-        public void EmptyHandles_ReleaseNothing()
+        public void EmptyHandlesReleaseNothing()
         {
             // A locator without the service hands out null; the handle then holds nothing.
             eka.NativeUrlAnalyzerFactory missing;

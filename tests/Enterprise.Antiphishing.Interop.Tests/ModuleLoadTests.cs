@@ -34,19 +34,15 @@ namespace Enterprise.Antiphishing.Interop.Tests
         }
 
         [Fact]
-        public void ToStringGivesBothSections()
+        public void ToStringGivesBothSectionsEmptyForNull()
         {
             var e = new ModuleLoadExceptionHandlerException("load", new InvalidOperationException("first"), new ArgumentException("second"));
             string text = e.ToString();
             Assert.StartsWith("\n" + typeof(ModuleLoadExceptionHandlerException) + ": load\n--- Start of primary exception ---\nSystem.InvalidOperationException: first", text);
             Assert.Contains("--- End of primary exception ---\n\n--- Start of nested exception ---\nSystem.ArgumentException: second", text);
             Assert.EndsWith("\n--- End of nested exception ---\n", text);
-        }
 
-        [Fact]
-        public void ToStringGivesEmptySectionsForNull()
-        {
-            var e = new ModuleLoadExceptionHandlerException("load", null, null);
+            e = new ModuleLoadExceptionHandlerException("load", null, null);
             Assert.Equal("\n" + typeof(ModuleLoadExceptionHandlerException) + ": load\n--- Start of primary exception ---\n\n--- End of primary exception ---\n\n--- Start of nested exception ---\n\n--- End of nested exception ---\n", e.ToString());
         }
 
@@ -95,6 +91,9 @@ namespace Enterprise.Antiphishing.Interop.Tests
         [Fact]
         public void ModuleStartsAndUnloads()
         {
+            // The module ran its start when it was loaded.
+            Assert.Equal(1, Module1.bqo);
+            Assert.Equal(Progress.Finished, Module1.bqg);
             using (new ModuleState())
             {
                 int slot = 0;

@@ -34,7 +34,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
         }
 
         [Fact]
-        public void SeekGivesPositionAndSizeFromStream()
+        public void SeekFromBeginCurrentAndEndGivesPositionAndSizeFromStream()
         {
             var stream = new MemoryStream(new byte[10]);
             using (var adapter = new Adapter(stream))
@@ -42,26 +42,14 @@ namespace Enterprise.Antiphishing.Interop.Tests
                 ulong pos = 0, size = 0;
                 Assert.Equal(0, Module1.StreamAdapterSetPosition(adapter.Self, 0u, 3, &pos));
                 Assert.Equal(3ul, pos);
-                Assert.Equal(3L, stream.Position);
-                Assert.Equal(0, Module1.StreamAdapterGetPosition(adapter.Self, &pos));
-                Assert.Equal(0, Module1.StreamAdapterGetSize(adapter.Self, &size));
-                Assert.Equal(3ul, pos);
-                Assert.Equal(10ul, size);
-            }
-        }
-
-        [Fact]
-        public void SeekFromCurrentAndEnd()
-        {
-            var stream = new MemoryStream(new byte[10]);
-            stream.Position = 4;
-            using (var adapter = new Adapter(stream))
-            {
-                ulong pos = 0;
                 Assert.Equal(0, Module1.StreamAdapterSetPosition(adapter.Self, 1u, 2, &pos));
-                Assert.Equal(6ul, pos);
+                Assert.Equal(5ul, pos);
                 Assert.Equal(0, Module1.StreamAdapterSetPosition(adapter.Self, 2u, -3, null));
                 Assert.Equal(7L, stream.Position);
+                Assert.Equal(0, Module1.StreamAdapterGetPosition(adapter.Self, &pos));
+                Assert.Equal(0, Module1.StreamAdapterGetSize(adapter.Self, &size));
+                Assert.Equal(7ul, pos);
+                Assert.Equal(10ul, size);
             }
         }
 

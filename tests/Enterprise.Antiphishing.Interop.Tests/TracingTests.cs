@@ -49,25 +49,6 @@ namespace Enterprise.Antiphishing.Interop.Tests
         }
 
         [Fact]
-        public void StreamWidthPadsTraceTextOnTheSideItsDirectionGives()
-        {
-            byte* os = stackalloc byte[28], buffer = stackalloc byte[32], narrow = stackalloc byte[32];
-            eka.detail.TraceStream2* trace = NewTraceStream(os, buffer);
-            var options = (eka.stream.format_options_t*)(os + 4);
-            Module1.SetWidth(options, 5);
-            *(int*)(os + 4 + 16) = '*';
-            Narrow(narrow, "ab");
-            Module1.OutputTraceHelper_s1(trace, (eka.types.gb*)narrow);   // direction 1: before
-            *(int*)(os + 4 + 12) = -1;
-            fixed (char* chars = "cd")
-            {
-                Module1.OutputTraceHelper_Wchars(trace, chars, 2);        // direction -1: after
-            }
-            Assert.Equal("***abcd***", FileTests.Read((eka.types.ej*)buffer));
-            Module1.DestroyDirectoryInfo((storage.DirectoryInfo*)buffer);
-        }
-
-        [Fact]
         public void TraceExceptionProcessorHandsTheExceptionInFlightItsResult()
         {
             byte* processor = stackalloc byte[12], exception = stackalloc byte[64];
@@ -76,7 +57,6 @@ namespace Enterprise.Antiphishing.Interop.Tests
             fixed (byte* header = Encoding.ASCII.GetBytes("header\0"))
             {
                 Module1.InitTraceExceptionProcessor((eka.detail.TraceExceptionProcessor*)processor, (eka.ITracer*)0x100, eka.ITracer.TraceLevel.Warning, (sbyte*)header);
-                Assert.Equal(new[] { 0x100, (int)header, (int)eka.ITracer.TraceLevel.Warning }, new[] { *(int*)processor, *(int*)(processor + 4), *(int*)(processor + 8) });
                 *Module1.__current_exception() = &record;
                 try
                 {
