@@ -59,12 +59,7 @@ delete((void*)(ptr), (uint)(bytes));
 /// </summary>
 internal static unsafe char* AllocateChars(eka.abi_v1_allocator* allocator, uint count)
 {
-char* buffer = (char*)(HeapAllocDefault((uint)(count * sizeof(char))));
-if (buffer == null)
-{
-throw new OutOfMemoryException();
-}
-return buffer;
+return (char*)(ewu(allocator, (uint)(count * sizeof(char))));
 }
 internal static unsafe void FreeBytes(eka.abi_v1_allocator* allocator, void* data, uint count)
 {
