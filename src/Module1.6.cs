@@ -38,6 +38,14 @@ internal static void eip()
 throw new InvalidOperationException("map/set too long");
 }
 /// <summary>
+/// Growth of a container's capacity: at least doubled, up to maxSize, and never below needed.
+/// </summary>
+internal static uint GrowCapacity(uint capacity, uint needed, uint maxSize)
+{
+uint newCapacity = capacity > maxSize / 2 ? maxSize : capacity * 2;
+return newCapacity < needed ? needed : newCapacity;
+}
+/// <summary>
 /// Frees a block made by AllocateSized, efr or AllocateStringBuffer: from 4096 bytes on, the block
 /// came from AllocateAligned, which keeps the raw pointer just below the aligned one and asked for 35
 /// bytes more.
@@ -181,11 +189,7 @@ if (n > elq(self) - size)
 {
 ckx();
 }
-uint newCapacity = capacity > elq(self) / 2 ? elq(self) : capacity * 2;
-if (newCapacity < size + n)
-{
-newCapacity = size + n;
-}
+uint newCapacity = GrowCapacity(capacity, size + n, elq(self));
 eka.abi_v1_allocator* allocator = (eka.abi_v1_allocator*)(nint.Add((nint)self, 12));
 storage.JournalItemInfo* block = eyr(allocator, newCapacity);
 emd(inserter, eoh(data, last, block), n);
@@ -242,11 +246,7 @@ if (n <= capacity)
 {
 return;
 }
-uint newCapacity = capacity > GetMaxSize(self) / 2 ? GetMaxSize(self) : capacity * 2;
-if (newCapacity < n)
-{
-newCapacity = n;
-}
+uint newCapacity = GrowCapacity(capacity, n, GetMaxSize(self));
 char* buffer = AllocateChars(self, newCapacity);
 uint length = (uint)(*(int*)(nint.Add((nint)self, 4)));
 CopyChars(buffer, (char*)(*(int*)(self)), length);

@@ -164,8 +164,7 @@ internal static unsafe eka.types.fz* assign(eka.types.fz* a, char* s, uint n) {
     return a;
 }
 internal static unsafe eka.types.fz* __assign(eka.types.fz* a, char* s, uint n) {
-    AssignChars((eka.types.BasicString*)a, s, n);
-    return a;
+    return assign(a, s, n);
 }
 internal static unsafe void __string_buffer_append_null(eka.types.fz* a, int ch, uint count, uint erase, uint pos) {
     AppendFillChars((eka.types.BasicString*)a, (char)ch, count, erase, pos);
@@ -246,10 +245,7 @@ internal static unsafe void __grow_records(nint a, int source, uint n, int strid
     if (n > maxSize - size) {
         ckx();
     }
-    uint newCapacity = capacity > maxSize / 2 ? maxSize : capacity * 2;
-    if (newCapacity < size + n) {
-        newCapacity = size + n;
-    }
+    uint newCapacity = GrowCapacity(capacity, size + n, maxSize);
     eka.abi_v1_allocator* allocator = (eka.abi_v1_allocator*)(a + 12);
     nint block = (nint)ewu(allocator, newCapacity * (uint)stride);
     nint last = block + (int)size * stride;
