@@ -395,10 +395,10 @@ internal partial class Module1 {
 			__string = @string;
 		}
 		// The native copy is ANSI, so characters outside the current code page are lost. The
-		// length passed on is the managed character count, which matches the ANSI byte count only
-		// for single-byte code pages.
+		// length passed on is the ANSI byte count, which is larger than the character count in
+		// multi-byte code pages.
 		sbyte* _ptr_string = (sbyte*)(void*)(System.IntPtr)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(__string);
-		uint _ptr_stringLength = (uint)__string.Length;
+		uint _ptr_stringLength = GetStringLength(_ptr_string);
 		czw(outputString, _ptr_string, _ptr_stringLength);
 		// czw must copy the bytes before this point, because the HGlobal buffer is freed right
 		// after the call and outputString must not keep a pointer into it.

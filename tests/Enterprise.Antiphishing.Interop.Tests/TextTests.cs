@@ -34,6 +34,11 @@ namespace Enterprise.Antiphishing.Interop.Tests
         {
             RoundTrip("Aé€😀");        // 1-, 2-, 3- and 4-byte characters, 5 chars: inline
             RoundTrip("Aé€😀Aé€😀");   // 10 chars: heap
+            byte* narrow = stackalloc byte[32];
+            Module1.InitNarrowString((eka.types.gb*)narrow);
+            Module1.cue("Aé€", (eka.types.gb*)narrow); // ANSI copy: every byte of a multi-byte code page
+            Assert.Equal("Aé€", System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(IntPtr*)narrow, *(int*)(narrow + 4)));
+            Module1.cre((eka.types.gb*)narrow);
         }
 
         private static void RoundTrip(string text)
