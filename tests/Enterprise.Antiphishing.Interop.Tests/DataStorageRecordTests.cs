@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Enterprise.Antiphishing.Interop.Tests
 {
-    /// <summary>J14: DirectoryInfo (32 bytes) and DataInfo (40 bytes) records in their vectors, and the data-storage calls.</summary>
+    /// <summary>DirectoryInfo (32 bytes) and DataInfo (40 bytes) records in their vectors, and the data-storage calls.</summary>
     public unsafe class DataStorageRecordTests
     {
         // Vector: begin 0, end 4, capacity end 8, allocator 12.

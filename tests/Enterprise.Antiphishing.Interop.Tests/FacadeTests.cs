@@ -6,7 +6,7 @@ using Xunit;
 namespace Enterprise.Antiphishing.Interop.Tests
 {
     /// <summary>
-    /// J1–J5: the infrastructure and the facades start over the component host's service locator and
+    /// The infrastructure and the facades start over the component host's service locator and
     /// release what they took when disposed.
     /// </summary>
     [Collection("ComponentHost")]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Enterprise.Antiphishing.Interop.Tests
 {
-    /// <summary>J12: files opened with mapped access, their holders, folder search, file types, paths.</summary>
+    /// <summary>Files opened with mapped access, their holders, folder search, file types, paths.</summary>
     public unsafe class FileTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "apfiles" + Guid.NewGuid().ToString("N"));

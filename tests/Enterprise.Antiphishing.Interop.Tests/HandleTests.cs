@@ -3,7 +3,7 @@ using Xunit;
 namespace Enterprise.Antiphishing.Interop.Tests
 {
     /// <summary>
-    /// J6: the owning handles lend what they were given, report validity and release it exactly once.
+    /// The owning handles lend what they were given, report validity and release it exactly once.
     /// </summary>
     [Collection("ComponentHost")]
     public unsafe class HandleTests : System.IDisposable

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Enterprise.Antiphishing.Interop.Tests
 {
-    /// <summary>J15: allocators, tree nodes, vectors, owning pointers and critical sections.</summary>
+    /// <summary>Allocators, tree nodes, vectors, owning pointers and critical sections.</summary>
     public unsafe class MemoryTests
     {
         private static storage.JournalItemInfo* Item(byte* vector, int index)

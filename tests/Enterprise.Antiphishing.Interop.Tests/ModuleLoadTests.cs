@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Enterprise.Antiphishing.Interop.Tests
 {
-    /// <summary>J7 (module load errors) and J8 (module start and unload).</summary>
+    /// <summary>Module load errors, and the module's start and unload.</summary>
     public unsafe class ModuleLoadTests
     {
         private const string NestedMessage = "A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n";

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Enterprise.Antiphishing.Interop.Tests
 {
-    /// <summary>J10: the native objects cache's bridge to the managed cache and tracer.</summary>
+    /// <summary>The native objects cache's bridge to the managed cache and tracer.</summary>
     public unsafe class ObjectsCacheTests
     {
         private sealed class Cache : IObjectsCache

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Enterprise.Antiphishing.Interop.Tests
 {
-    /// <summary>J13: Win32 errors and HRESULTs mapped to results, and failed results thrown as EkaException.</summary>
+    /// <summary>Win32 errors and HRESULTs mapped to results, and failed results thrown as EkaException.</summary>
     public unsafe class ResultTests
     {
         private static EkaException Check(int code, string text)

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Enterprise.Antiphishing.Interop.Tests
 {
-    /// <summary>J9: the read-only adapter of a managed stream, held through the GC root at offset 4.</summary>
+    /// <summary>The read-only adapter of a managed stream, held through the GC root at offset 4.</summary>
     public unsafe class StreamAdapterTests
     {
         private const int NotImplemented = -2147483582, InvalidArgument = -2147483578, NotInitialized = -2147483541;

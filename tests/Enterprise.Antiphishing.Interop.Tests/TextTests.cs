@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Enterprise.Antiphishing.Interop.Tests
 {
-    /// <summary>J11: native strings, UTF-8/UTF-16 encoding, formatting into streams, managed conversion.</summary>
+    /// <summary>Native strings, UTF-8/UTF-16 encoding, formatting into streams, managed conversion.</summary>
     public unsafe class TextTests
     {
         // A native wide string (32 bytes): data 0, length 4, capacity 8, allocator 12, inline chars 16.

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Enterprise.Antiphishing.Interop.Tests
 {
-    /// <summary>J16: text written to a trace stream (its wide buffer at 0, format options at 4) and the trace exception processor.</summary>
+    /// <summary>Text written to a trace stream (its wide buffer at 0, format options at 4) and the trace exception processor.</summary>
     public unsafe class TracingTests
     {
         private static eka.detail.TraceStream2* NewTraceStream(byte* os, byte* buffer)
