@@ -2,11 +2,11 @@ using System;
 using System.Runtime.InteropServices;
 
 internal partial class Module1 {
-    internal static unsafe void* __arg_ptr_to_ret(eka.detail.zq* a) {
+    internal static unsafe void* __arg_ptr_to_ret(eka.detail.FindHandle* a) {
     return (void*)*(int*)a;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool __is_valid(eka.detail.zq* a) {
+internal static unsafe bool __is_valid(eka.detail.FindHandle* a) {
     int b;
     // -1 is the invalid value for search handles. Every other value, including 0, counts as valid.
     if (*(int*)a == -1) {
@@ -17,7 +17,7 @@ internal static unsafe bool __is_valid(eka.detail.zq* a) {
     }
     return (byte)b != 0;
 }
-internal static unsafe int __close_valid(eka.detail.zq* a) {
+internal static unsafe int __close_valid(eka.detail.FindHandle* a) {
     int b;
     uint c = (uint)(*(int*)a);
     int d;
@@ -47,7 +47,7 @@ internal static unsafe int __close_valid(eka.detail.zq* a) {
     }
     return b;
 }
-internal static unsafe void __close_if_valid(eka.detail.zq* a) {
+internal static unsafe void __close_if_valid(eka.detail.FindHandle* a) {
     uint b = (uint)(*(int*)a);
     int c;
     if (b == uint.MaxValue) {
@@ -62,15 +62,15 @@ internal static unsafe void __close_if_valid(eka.detail.zq* a) {
         __unwrap_and_throw(GetLastError());
     }
 }
-internal static unsafe eka.detail.zq* __assign(eka.detail.zq* a, void* h) {
+internal static unsafe eka.detail.FindHandle* __assign(eka.detail.FindHandle* a, void* h) {
     *(int*)a = (int)h;
     return a;
 }
-internal static unsafe void* __arg_ptr_to_ret(eka.detail.zj* a) {
+internal static unsafe void* __arg_ptr_to_ret(eka.detail.FileHandle* a) {
     return (void*)*(int*)a;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool __is_valid(eka.detail.zj* a) {
+internal static unsafe bool __is_valid(eka.detail.FileHandle* a) {
     // -1 is the invalid marker here, in line with invalid_handle(), and 0 is treated as a real
     // handle.
     int b;
@@ -86,12 +86,12 @@ internal static unsafe bool __is_valid(eka.detail.zj* a) {
 /// Any handle held now is closed before the new one is stored, so replacing a handle never leaks
 /// the old one. A close failure throws before the new value is written.
 /// </summary>
-internal static unsafe eka.detail.zj* reset(eka.detail.zj* a, void* handle) {
+internal static unsafe eka.detail.FileHandle* reset(eka.detail.FileHandle* a, void* handle) {
     __close_valid(a);
     *(int*)a = (int)handle;
     return a;
 }
-internal static unsafe int __close_valid(eka.detail.zj* a) {
+internal static unsafe int __close_valid(eka.detail.FileHandle* a) {
     int b;
     uint c = (uint)(*(int*)a);
     int d;
@@ -120,7 +120,7 @@ internal static unsafe int __close_valid(eka.detail.zj* a) {
     }
     return b;
 }
-internal static unsafe void __close_if_valid(eka.detail.zj* a) {
+internal static unsafe void __close_if_valid(eka.detail.FileHandle* a) {
     uint b = (uint)(*(int*)a);
     int c;
     if (b == uint.MaxValue) {
@@ -134,17 +134,17 @@ internal static unsafe void __close_if_valid(eka.detail.zj* a) {
         __unwrap_and_throw(GetLastError());
     }
 }
-internal static unsafe eka.detail.zj* __assign(eka.detail.zj* a, void* h) {
+internal static unsafe eka.detail.FileHandle* __assign(eka.detail.FileHandle* a, void* h) {
     *(int*)a = (int)h;
     return a;
 }
 internal static unsafe void* invalid_handle() {
     return (void*)(-1);
 }
-internal static unsafe uint count(eka.oe* a) {
+internal static unsafe uint count(eka.ZeroServiceRefCounter* a) {
     return 0;
 }
-internal static unsafe uint get_service_ref_count(eka.oe* a) {
+internal static unsafe uint get_service_ref_count(eka.ZeroServiceRefCounter* a) {
     return 0;
 }
 internal static unsafe eka.xj* _copy_with_sl(eka.xj* a, eka.IServiceLocator* sl) {
@@ -169,12 +169,12 @@ internal static unsafe uint __strlen(char* p) {
     }
     return a;
 }
-internal static unsafe eka.ed* local_ptr(eka.ed* a, char* data, uint size) {
+internal static unsafe eka.WideCharSpan* local_ptr(eka.WideCharSpan* a, char* data, uint size) {
     *(int*)a = (int)data;
     *(int*)((nint)a + 4) = (int)size;
     return a;
 }
-internal static unsafe void __destroy(eka.types.zx* a) {
+internal static unsafe void __destroy(eka.types.DirectoryInfoVectorStorage* a) {
     uint b = (uint)(*(int*)a);
     int c;
     if (b == 0) {
@@ -191,12 +191,12 @@ internal static unsafe void __destroy(eka.types.zx* a) {
         __deallocate_directory_infos((eka.abi_v1_allocator*)((nint)a + 12), (storage.DirectoryInfo*)b, (uint)((int)((uint)(*(int*)((nint)a + 8)) - b) >> 5));
     }
 }
-internal static unsafe void init(eka.types.zo* a) {
+internal static unsafe void init(eka.types.DirectoryInfoVector* a) {
 }
-internal static unsafe eka.types.aab* get_info_els(eka.types.zo* a) {
-    return (eka.types.aab*)a;
+internal static unsafe eka.types.DirectoryInfoVectorPointers* get_info_els(eka.types.DirectoryInfoVector* a) {
+    return (eka.types.DirectoryInfoVectorPointers*)a;
 }
-internal static unsafe void __destroy(eka.types.zy* a) {
+internal static unsafe void __destroy(eka.types.DataInfoVectorStorage* a) {
     uint b = (uint)(*(int*)a);
     int c;
     if (b == 0) {
@@ -211,34 +211,34 @@ internal static unsafe void __destroy(eka.types.zy* a) {
         __deallocate_data_infos((eka.abi_v1_allocator*)((nint)a + 12), (storage.DataInfo*)b, (uint)((*(int*)((nint)a + 8) - (int)b) / 40));
     }
 }
-internal static unsafe void init(eka.types.zn* a) {
+internal static unsafe void init(eka.types.DataInfoVector* a) {
 }
-internal static unsafe eka.types.aac* get_data_els(eka.types.zn* a) {
-    return (eka.types.aac*)a;
+internal static unsafe eka.types.DataInfoVectorPointers* get_data_els(eka.types.DataInfoVector* a) {
+    return (eka.types.DataInfoVectorPointers*)a;
 }
-internal static unsafe eka.IIO* _detach(eka.zp* a) {
+internal static unsafe eka.IIO* _detach(eka.IOPtr* a) {
     // The pointer is handed out and the field is zeroed, so the holder no longer refers to the
     // object.
     int b = *(int*)a;
     *(int*)a = 0;
     return (eka.IIO*)b;
 }
-internal static unsafe void* __release(eka.detail.zq* a) {
+internal static unsafe void* __release(eka.detail.FindHandle* a) {
     // Ownership goes to the caller. The holder becomes invalid (-1), so it will not close the
     // handle itself.
     int b = *(int*)a;
     *(int*)a = -1;
     return (void*)b;
 }
-internal static unsafe void* native(eka.detail.zq* a) {
+internal static unsafe void* native(eka.detail.FindHandle* a) {
     return (void*)*(int*)a;
 }
-internal static unsafe void* __release(eka.detail.zj* a) {
+internal static unsafe void* __release(eka.detail.FileHandle* a) {
     int b = *(int*)a;
     *(int*)a = -1;
     return (void*)b;
 }
-internal static unsafe void* native(eka.detail.zj* a) {
+internal static unsafe void* native(eka.detail.FileHandle* a) {
     return (void*)*(int*)a;
 }
 internal static unsafe int CloseHandleFastCheck_real(void* h) {
@@ -267,7 +267,7 @@ internal static unsafe void Trace_Flush(eka.zw* a) {
 internal static unsafe void OutputTraceHelper_Wchar(char* c, [MarshalAs(UnmanagedType.U2)] char d) {
     *c = d;
 }
-internal static unsafe void _release_data(eka.types.gg* a, eka.types.gv* deleter) {
+internal static unsafe void _release_data(eka.types.InlineWideStorage* a, eka.types.CharBlockDeleter* deleter) {
     uint b = (uint)(*(int*)((nint)a + 8));
     uint c, d;
     int e;
@@ -285,7 +285,7 @@ internal static unsafe void _release_data(eka.types.gg* a, eka.types.gv* deleter
         if (deleter != null) {
             char* f;
             uint h;
-            eka.types.gg* n = (eka.types.gg*)((nint)a + 12);
+            eka.types.InlineWideStorage* n = (eka.types.InlineWideStorage*)((nint)a + 12);
             h = b;
             f = (char*)*(int*)a;
             d = (uint)(*(int*)deleter);
@@ -306,18 +306,18 @@ internal static unsafe void _release_data(eka.types.gg* a, eka.types.gv* deleter
         }
     }
 }
-internal static unsafe uint max_size(eka.types.fz* a) {
+internal static unsafe uint max_size(eka.types.ResizableWideString* a) {
     return 2147483647;
 }
-internal static unsafe void reserve(eka.types.fz* a) {
+internal static unsafe void reserve(eka.types.ResizableWideString* a) {
 }
-internal static unsafe eka.types.gw* as_raw(eka.types.fz* a) {
-    return (eka.types.gw*)a;
+internal static unsafe eka.types.RawWideString* as_raw(eka.types.ResizableWideString* a) {
+    return (eka.types.RawWideString*)a;
 }
-internal static unsafe uint length(eka.types.gb* a) {
+internal static unsafe uint length(eka.types.NarrowString* a) {
     return (uint)(*(int*)((nint)a + 8));
 }
-internal static unsafe void _move(eka.types.gv* a, char* data, eka.abi_v1_allocator* alloc, uint size) {
+internal static unsafe void _move(eka.types.CharBlockDeleter* a, char* data, eka.abi_v1_allocator* alloc, uint size) {
     uint b;
     uint c = (uint)(*(int*)a);
     if (c != 0) {
@@ -330,7 +330,7 @@ internal static unsafe void _move(eka.types.gv* a, char* data, eka.abi_v1_alloca
     *(int*)((nint)a + 4) = (int)alloc;
     *(int*)((nint)a + 8) = (int)size;
 }
-internal static unsafe void _clean_data(eka.types.gv* a) {
+internal static unsafe void _clean_data(eka.types.CharBlockDeleter* a) {
     uint b;
     uint c = (uint)(*(int*)a);
     if (c != 0) {
@@ -340,19 +340,19 @@ internal static unsafe void _clean_data(eka.types.gv* a) {
         }
     }
 }
-internal static unsafe eka.types.gv* init(eka.types.gv* a) {
+internal static unsafe eka.types.CharBlockDeleter* init(eka.types.CharBlockDeleter* a) {
     *(int*)a = 0;
     *(int*)((nint)a + 4) = 0;
     *(int*)((nint)a + 8) = 0;
     return a;
 }
-internal static unsafe void init(eka.types.zx* a) {
+internal static unsafe void init(eka.types.DirectoryInfoVectorStorage* a) {
     *(int*)a = 0;
     *(int*)((nint)a + 4) = 0;
     *(int*)((nint)a + 8) = 0;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool is_initialized(eka.types.zx* a) {
+internal static unsafe bool is_initialized(eka.types.DirectoryInfoVectorStorage* a) {
     int b;
     if (*(int*)a == 0) {
         b = 0;
@@ -362,21 +362,21 @@ internal static unsafe bool is_initialized(eka.types.zx* a) {
     }
     return (byte)b != 0;
 }
-internal static unsafe eka.types.zz* init_with(eka.types.zz* b, eka.abi_v1_allocator* a) {
+internal static unsafe eka.types.DirectoryInfoVectorAllocatorPart* init_with(eka.types.DirectoryInfoVectorAllocatorPart* b, eka.abi_v1_allocator* a) {
     eka.abi_v1_allocator* c = (eka.abi_v1_allocator*)((nint)b + 12);
-    __assign_allocator((eka.fe*)c, (eka.fe*)a);
+    __assign_allocator((eka.AllocatorSlot*)c, (eka.AllocatorSlot*)a);
     return b;
 }
-internal static unsafe uint length(eka.types.aab* a) {
+internal static unsafe uint length(eka.types.DirectoryInfoVectorPointers* a) {
     return (uint)(*(int*)((nint)a + 8) - *(int*)a >> 5);
 }
-internal static unsafe void init(eka.types.zy* a) {
+internal static unsafe void init(eka.types.DataInfoVectorStorage* a) {
     *(int*)a = 0;
     *(int*)((nint)a + 4) = 0;
     *(int*)((nint)a + 8) = 0;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool is_initialized(eka.types.zy* a) {
+internal static unsafe bool is_initialized(eka.types.DataInfoVectorStorage* a) {
     int b;
     if (*(int*)a == 0) {
         b = 0;
@@ -386,12 +386,12 @@ internal static unsafe bool is_initialized(eka.types.zy* a) {
     }
     return (byte)b != 0;
 }
-internal static unsafe eka.types.aaa* init_with(eka.types.aaa* b, eka.abi_v1_allocator* a) {
+internal static unsafe eka.types.DataInfoVectorAllocatorPart* init_with(eka.types.DataInfoVectorAllocatorPart* b, eka.abi_v1_allocator* a) {
     eka.abi_v1_allocator* c = (eka.abi_v1_allocator*)((nint)b + 12);
-    __assign_allocator((eka.fe*)c, (eka.fe*)a);
+    __assign_allocator((eka.AllocatorSlot*)c, (eka.AllocatorSlot*)a);
     return b;
 }
-internal static unsafe uint length(eka.types.aac* a) {
+internal static unsafe uint length(eka.types.DataInfoVectorPointers* a) {
     // The count is (end - begin) / 40, the DataInfo size in bytes.
     return (uint)((*(int*)((nint)a + 8) - *(int*)a) / 40);
 }
@@ -406,7 +406,7 @@ internal static unsafe char* move(char* s, char* p, uint n) {
     memmove((void*)s, (void*)p, n << 1);
     return s;
 }
-internal static unsafe void init(eka.types.gg* a) {
+internal static unsafe void init(eka.types.InlineWideStorage* a) {
     *(int*)a = (int)((nint)a + 16);
     *(int*)((nint)a + 4) = 0;
     *(int*)((nint)a + 8) = 7;
@@ -414,7 +414,7 @@ internal static unsafe void init(eka.types.gg* a) {
 internal static void unreachable() {
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool allocated(eka.types.gg* a) {
+internal static unsafe bool allocated(eka.types.InlineWideStorage* a) {
     int b;
     // True only for heap storage. The inline buffer at offset 16 never counts as allocated.
     if ((uint)(*(int*)((nint)a + 8)) > 0u && !(*(int*)a == (nint)a + 16)) {
@@ -427,18 +427,18 @@ internal static unsafe bool allocated(eka.types.gg* a) {
 }
 internal static unsafe eka.types.gl* init_with(eka.types.gl* b, eka.abi_v1_allocator* a) {
     eka.abi_v1_allocator* c = (eka.abi_v1_allocator*)((nint)b + 12);
-    __assign_allocator((eka.fe*)c, (eka.fe*)a);
+    __assign_allocator((eka.AllocatorSlot*)c, (eka.AllocatorSlot*)a);
     return b;
 }
-internal static unsafe void init(eka.types.gw* a, char* first, uint n) {
+internal static unsafe void init(eka.types.RawWideString* a, char* first, uint n) {
     *(int*)a = (int)first;
     *(int*)((nint)a + 4) = 0;
     *(int*)((nint)a + 8) = (int)n;
 }
-internal static unsafe uint length(eka.types.gw* a) {
+internal static unsafe uint length(eka.types.RawWideString* a) {
     return (uint)(*(int*)((nint)a + 8));
 }
-internal static unsafe void __destroy(eka.types.gv* a) {
+internal static unsafe void __destroy(eka.types.CharBlockDeleter* a) {
     uint b;
     uint c = (uint)(*(int*)a);
     if (c != 0) {
@@ -448,20 +448,20 @@ internal static unsafe void __destroy(eka.types.gv* a) {
         }
     }
 }
-internal static unsafe void init(eka.types.aab* a, storage.DirectoryInfo* storage, uint n) {
+internal static unsafe void init(eka.types.DirectoryInfoVectorPointers* a, storage.DirectoryInfo* storage, uint n) {
     *(int*)a = (int)storage;
     *(int*)((nint)a + 4) = (int)storage;
     *(int*)((nint)a + 8) = (int)((int)n * 32 + (nint)storage);
 }
-internal static unsafe void init(eka.types.aac* a, storage.DataInfo* storage, uint n) {
+internal static unsafe void init(eka.types.DataInfoVectorPointers* a, storage.DataInfo* storage, uint n) {
     *(int*)a = (int)storage;
     *(int*)((nint)a + 4) = (int)storage;
     *(int*)((nint)a + 8) = (int)((int)n * 40 + (nint)storage);
 }
-internal static unsafe char* data(eka.types.gg* a) {
+internal static unsafe char* data(eka.types.InlineWideStorage* a) {
     return (char*)((nint)a + 16);
 }
-internal static unsafe char* __reserve_internal(eka.types.fz* a, uint capacity) {
+internal static unsafe char* __reserve_internal(eka.types.ResizableWideString* a, uint capacity) {
     nint b;
     if (a != null) {
         b = (nint)a + 12;
@@ -474,17 +474,17 @@ internal static unsafe char* __reserve_internal(eka.types.fz* a, uint capacity) 
     // passed.
     return __allocate_chars((eka.abi_v1_allocator*)b, capacity + 1);
 }
-internal static unsafe void init(eka.types.aab* a, storage.DirectoryInfo* storage, uint size, uint capacity) {
+internal static unsafe void init(eka.types.DirectoryInfoVectorPointers* a, storage.DirectoryInfo* storage, uint size, uint capacity) {
     *(int*)a = (int)storage;
     *(int*)((nint)a + 4) = (int)((int)size * 32 + (nint)storage);
     *(int*)((nint)a + 8) = (int)((int)capacity * 32 + (nint)storage);
 }
-internal static unsafe void init(eka.types.aac* a, storage.DataInfo* storage, uint size, uint capacity) {
+internal static unsafe void init(eka.types.DataInfoVectorPointers* a, storage.DataInfo* storage, uint size, uint capacity) {
     *(int*)a = (int)storage;
     *(int*)((nint)a + 4) = (int)((int)size * 40 + (nint)storage);
     *(int*)((nint)a + 8) = (int)((int)capacity * 40 + (nint)storage);
 }
-internal static unsafe eka.abi_v1_allocator* alloc_ptr(eka.types.fz* a) {
+internal static unsafe eka.abi_v1_allocator* alloc_ptr(eka.types.ResizableWideString* a) {
     nint b;
     if (a != null) {
         b = (nint)a + 12;
@@ -494,7 +494,7 @@ internal static unsafe eka.abi_v1_allocator* alloc_ptr(eka.types.fz* a) {
     }
     return (eka.abi_v1_allocator*)b;
 }
-internal static unsafe eka.types.hn* init(eka.types.hn* a, char* begin, char* end) {
+internal static unsafe eka.types.WideCharRange* init(eka.types.WideCharRange* a, char* begin, char* end) {
     *(int*)a = (int)begin;
     *(int*)((nint)a + 4) = (int)end;
     return a;
@@ -511,7 +511,7 @@ internal static unsafe void _verify(char* condition, sbyte* message) {
 internal static unsafe char* c_str(char* ptr) {
     return ptr;
 }
-internal static unsafe string InteropConvert(eka.types.ej* str) {
+internal static unsafe string InteropConvert(eka.types.WideString* str) {
     return InteropConvert((char*)*(int*)str);
 }
 internal static unsafe void _verify([MarshalAs(UnmanagedType.U1)] bool condition, sbyte* message) {
@@ -519,17 +519,17 @@ internal static unsafe void _verify([MarshalAs(UnmanagedType.U1)] bool condition
         throw new ArgumentException(new string(message));
     }
 }
-internal static unsafe int file_find_first(eka.filesystem.FileFind* a, eka.types.ej* path) {
+internal static unsafe int file_find_first(eka.filesystem.FileFind* a, eka.types.WideString* path) {
     return windows_file_find_first((eka.windows.filesystem.FileFind*)a, path);
 }
-internal static unsafe eka.types.ej* append_path(eka.types.ej* to, eka.types.ej* other) {
+internal static unsafe eka.types.WideString* append_path(eka.types.WideString* to, eka.types.WideString* other) {
     return append_path_with_slash_hack(to, other);
 }
-internal static unsafe int GetFileSize(eka.types.ej* path, ulong* size) {
+internal static unsafe int GetFileSize(eka.types.WideString* path, ulong* size) {
     return windows_get_file_size(path, size);
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool ends_with_slash(eka.types.ej* a, g.cq* b) {
+internal static unsafe bool ends_with_slash(eka.types.WideString* a, g.PathSeparatorChars* b) {
     int c;
     // A nonzero result from last_path_symbol is read as the path ending in a separator.
     if (last_path_symbol(a, (char*)b) == 0) {
@@ -541,7 +541,7 @@ internal static unsafe bool ends_with_slash(eka.types.ej* a, g.cq* b) {
     return (byte)c != 0;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool ends_with_slash(eka.types.ej* a, g.cr* b) {
+internal static unsafe bool ends_with_slash(eka.types.WideString* a, g.PathSeparatorCharsAlt* b) {
     int c;
     if (last_path_symbol(a, (char*)b) == 0) {
         c = 0;
@@ -551,7 +551,7 @@ internal static unsafe bool ends_with_slash(eka.types.ej* a, g.cr* b) {
     }
     return (byte)c != 0;
 }
-internal static unsafe eka.detail.TraceStream2* OutputTraceHelper(eka.detail.TraceStream2* os, eka.types.ej* str) {
+internal static unsafe eka.detail.TraceStream2* OutputTraceHelper(eka.detail.TraceStream2* os, eka.types.WideString* str) {
     // The data pointer is at offset 0 and the length at offset 4, so no terminator scan is needed.
     OutputTraceHelper_Wchars(os, 0, 0, (char*)*(int*)str, (uint)(*(int*)((nint)str + 4)));
     return os;
@@ -560,7 +560,7 @@ internal static unsafe void _rel_deep(storage.DirectoryInfo* begin, storage.Dire
     storage.DirectoryInfo* a = begin;
     if ((nint)begin != (nint)end) {
         do {
-            __destroy_string((eka.types.ej*)a);
+            __destroy_string((eka.types.WideString*)a);
             a = (storage.DirectoryInfo*)((nint)a + 32);
         }
         while ((nint)a != (nint)end);
@@ -575,7 +575,7 @@ internal static unsafe void _rel_deep(storage.DataInfo* begin, storage.DataInfo*
     storage.DataInfo* a = begin;
     if ((nint)begin != (nint)end) {
         do {
-            __destroy_string((eka.types.ej*)a);
+            __destroy_string((eka.types.WideString*)a);
             a = (storage.DataInfo*)((nint)a + 40);
         }
         while ((nint)a != (nint)end);
@@ -595,7 +595,7 @@ internal static unsafe eka.NoServiceStrategy* del(eka.NoServiceStrategy* a, eka.
 /// <summary>
 /// Unlike __strlen, this dereferences p at once, so p must not be null.
 /// </summary>
-internal static unsafe uint strlen(eka.mpl_v2.dl __unnamed000, char* p) {
+internal static unsafe uint strlen(eka.mpl_v2.WideCharTraitsTag __unnamed000, char* p) {
     uint a = 0;
     if (*(ushort*)p != 0) {
         do {
@@ -606,11 +606,11 @@ internal static unsafe uint strlen(eka.mpl_v2.dl __unnamed000, char* p) {
     }
     return a;
 }
-internal static unsafe eka.vector_detail.aak* vector_inserter(eka.vector_detail.aak* a, storage.DirectoryInfo* element) {
+internal static unsafe eka.vector_detail.DirectoryInfoCopyInserter* vector_inserter(eka.vector_detail.DirectoryInfoCopyInserter* a, storage.DirectoryInfo* element) {
     *(int*)a = (int)element;
     return a;
 }
-internal static unsafe eka.vector_detail.aal* vector_inserter(eka.vector_detail.aal* a, storage.DataInfo* element) {
+internal static unsafe eka.vector_detail.DataInfoCopyInserter* vector_inserter(eka.vector_detail.DataInfoCopyInserter* a, storage.DataInfo* element) {
     *(int*)a = (int)element;
     return a;
 }
@@ -643,17 +643,17 @@ internal static unsafe eka.aam* _exchange(eka.aam** val, eka.aam* newVal) {
     *val = newVal;
     return a;
 }
-internal static unsafe int stat(eka.types.ej* a, g.cq* b) {
+internal static unsafe int stat(eka.types.WideString* a, g.PathSeparatorChars* b) {
     return last_path_symbol(a, (char*)b);
 }
-internal static unsafe int stat(eka.types.ej* a, g.cr* b) {
+internal static unsafe int stat(eka.types.WideString* a, g.PathSeparatorCharsAlt* b) {
     return last_path_symbol(a, (char*)b);
 }
-internal static unsafe int append(sbyte** @in, eka.types.ej* @out, uint outOffset) {
+internal static unsafe int append(sbyte** @in, eka.types.WideString* @out, uint outOffset) {
     return append_shorten_path(@in, @out, outOffset);
 }
-internal static unsafe eka.detail.TraceStream2* OutputTraceHelper_s1(eka.detail.TraceStream2* os, eka.types.gb* str) {
-    OutputTraceHelper_Wchars_s3(os, 0, 0, *(int*)str, (uint)(*(int*)((nint)str + 4)));
+internal static unsafe eka.detail.TraceStream2* OutputTraceHelperNarrowString(eka.detail.TraceStream2* os, eka.types.NarrowString* str) {
+    OutputTraceHelperNarrowChars(os, 0, 0, *(int*)str, (uint)(*(int*)((nint)str + 4)));
     return os;
 }
 internal static unsafe void _details(eka.detail.VoidExceptionProcessor* a, eka.ResultCodeException* A_0) {
@@ -671,16 +671,16 @@ internal static unsafe void _check(char* condition, sbyte* message) {
         throw new ArgumentException(new string(message));
     }
 }
-internal static unsafe int windows_file_find_name(eka.windows.filesystem.FileFind* a, eka.types.ej* path) {
+internal static unsafe int windows_file_find_name(eka.windows.filesystem.FileFind* a, eka.types.WideString* path) {
     // The found name is read from offset 48 of the search state and copied into path.
     char* b = (char*)((nint)a + 48);
     assign_path(path, b, path_length(b));
     return 0;
 }
-internal static unsafe eka.types.ej* __append_path(eka.types.ej* to, eka.types.ej* other) {
+internal static unsafe eka.types.WideString* __append_path(eka.types.WideString* to, eka.types.WideString* other) {
     return append_path_with_slash_hack(to, other);
 }
-internal static unsafe void _vector_move_down_objects(eka.types.zn* a, eka.vector_detail.aal* inserter, uint n) {
+internal static unsafe void _vector_move_down_objects(eka.types.DataInfoVector* a, eka.vector_detail.DataInfoCopyInserter* inserter, uint n) {
     // 107374182 is the largest count whose byte size, n * 40, still fits in 32 bits. A larger n
     // skips the in-place path.
     if (n <= 107374182) {
@@ -711,7 +711,7 @@ internal static unsafe void _vector_move_down_objects(eka.types.zn* a, eka.vecto
     }
     _construct_at_end(a, inserter, n);
 }
-internal static unsafe void _vector_move_down_objects(eka.types.zo* a, eka.vector_detail.aak* inserter, uint n) {
+internal static unsafe void _vector_move_down_objects(eka.types.DirectoryInfoVector* a, eka.vector_detail.DirectoryInfoCopyInserter* inserter, uint n) {
     // 134217727 is 2^32 / 32 - 1, which keeps n * 32 inside 32 bits.
     if (n <= 134217727) {
         uint a1;
@@ -742,7 +742,7 @@ internal static unsafe void _rel_vector(storage.DirectoryInfo* begin, storage.Di
     storage.DirectoryInfo* a = begin;
     if ((nint)begin != (nint)end) {
         do {
-            __destroy_string((eka.types.ej*)a);
+            __destroy_string((eka.types.WideString*)a);
             a = (storage.DirectoryInfo*)((nint)a + 32);
         }
         while ((nint)a != (nint)end);
@@ -755,7 +755,7 @@ internal static unsafe void _rel_vector(storage.DataInfo* begin, storage.DataInf
     storage.DataInfo* a = begin;
     if ((nint)begin != (nint)end) {
         do {
-            __destroy_string((eka.types.ej*)a);
+            __destroy_string((eka.types.WideString*)a);
             a = (storage.DataInfo*)((nint)a + 40);
         }
         while ((nint)a != (nint)end);
@@ -768,7 +768,7 @@ internal static unsafe uint _release(eka.detail.FileIO* obj, uint refs, void* __
     return refs;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool reserve(eka.types.zo* a, uint n) {
+internal static unsafe bool reserve(eka.types.DirectoryInfoVector* a, uint n) {
     // A count above max_size is refused before n * 32 is computed, so the multiplication cannot
     // wrap. The result reports whether the spare capacity already fits n records. This call
     // allocates nothing.
@@ -785,7 +785,7 @@ internal static unsafe bool reserve(eka.types.zo* a, uint n) {
     return (byte)b != 0;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool reserve(eka.types.zn* a, uint n) {
+internal static unsafe bool reserve(eka.types.DataInfoVector* a, uint n) {
     // The same limit applies for 40-byte records: above 107374182, n * 40 would overflow.
     if (n > 107374182) {
         return false;
@@ -803,56 +803,56 @@ internal static unsafe bool reserve(eka.types.zn* a, uint n) {
 /// This is the same order as the other reset: close the old search handle first, then store the new
 /// one.
 /// </summary>
-internal static unsafe eka.detail.zq* reset(eka.detail.zq* a, void* handle) {
+internal static unsafe eka.detail.FindHandle* reset(eka.detail.FindHandle* a, void* handle) {
     __close_valid(a);
     *(int*)a = (int)handle;
     return a;
 }
-internal static unsafe char* c_str(eka.types.fz* a) {
+internal static unsafe char* c_str(eka.types.ResizableWideString* a) {
     return (char*)*(int*)a;
 }
-internal static unsafe eka.types.fz* assign(eka.types.fz* a, char* s) {
+internal static unsafe eka.types.ResizableWideString* assign(eka.types.ResizableWideString* a, char* s) {
     assign(a, s, __strlen(s));
     return a;
 }
-internal static unsafe char* at(eka.types.fz* a, uint pos) {
+internal static unsafe char* at(eka.types.ResizableWideString* a, uint pos) {
     // pos is a char index, scaled by 2 to get a byte offset from the data pointer at offset 0.
     // There is no bounds check.
     return (char*)((int)(pos * 2) + *(int*)a);
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool empty(eka.types.fz* a) {
+internal static unsafe bool empty(eka.types.ResizableWideString* a) {
     return (byte)(*(int*)((nint)a + 4) == 0 ? 1 : 0) != 0;
 }
-internal static unsafe uint length(eka.types.fz* a) {
+internal static unsafe uint length(eka.types.ResizableWideString* a) {
     return (uint)(*(int*)((nint)a + 4));
 }
-internal static unsafe eka.types.fz* __assign(eka.types.fz* a, char* s) {
+internal static unsafe eka.types.ResizableWideString* __assign(eka.types.ResizableWideString* a, char* s) {
     __assign(a, s, __strlen(s));
     return a;
 }
 internal static unsafe void file_io_close(eka.detail.FileIO* a) {
     eka.File* a1 = (eka.File*)((nint)a + 4);
-    __close_if_valid((eka.detail.zj*)a1);
+    __close_if_valid((eka.detail.FileHandle*)a1);
 }
-internal static unsafe uint max_size(eka.types.zo* a) {
+internal static unsafe uint max_size(eka.types.DirectoryInfoVector* a) {
     return 134217727;
 }
-internal static unsafe eka.types.aab* raw(eka.types.zo* a) {
-    return (eka.types.aab*)a;
+internal static unsafe eka.types.DirectoryInfoVectorPointers* raw(eka.types.DirectoryInfoVector* a) {
+    return (eka.types.DirectoryInfoVectorPointers*)a;
 }
-internal static unsafe uint max_size(eka.types.zn* a) {
+internal static unsafe uint max_size(eka.types.DataInfoVector* a) {
     return 107374182;
 }
-internal static unsafe eka.types.aac* raw(eka.types.zn* a) {
-    return (eka.types.aac*)a;
+internal static unsafe eka.types.DataInfoVectorPointers* raw(eka.types.DataInfoVector* a) {
+    return (eka.types.DataInfoVectorPointers*)a;
 }
-internal static unsafe eka.types.gw* raw(eka.types.fz* a) {
-    return (eka.types.gw*)a;
+internal static unsafe eka.types.RawWideString* raw(eka.types.ResizableWideString* a) {
+    return (eka.types.RawWideString*)a;
 }
 internal static unsafe void _swap(eka.detail.aaq* a) {
 }
-internal static unsafe void resize(eka.types.fz* a, uint new_size) {
+internal static unsafe void resize(eka.types.ResizableWideString* a, uint new_size) {
     uint b = (uint)(*(int*)((nint)a + 4));
     // Growing appends null chars through the buffer routine. Shrinking only lowers the length at
     // offset 4 and frees nothing.
@@ -863,29 +863,29 @@ internal static unsafe void resize(eka.types.fz* a, uint new_size) {
         *(int*)((nint)a + 4) = (int)new_size;
     }
 }
-internal static unsafe int _normalize_common(eka.du __unnamed000, eka.types.ej* a, g.cq* b) {
+internal static unsafe int _normalize_common(eka.du __unnamed000, eka.types.WideString* a, g.PathSeparatorChars* b) {
     return last_path_symbol(a, (char*)b);
 }
-internal static unsafe int _normalize_common(eka.du __unnamed000, eka.types.ej* a, g.cr* b) {
+internal static unsafe int _normalize_common(eka.du __unnamed000, eka.types.WideString* a, g.PathSeparatorCharsAlt* b) {
     return last_path_symbol(a, (char*)b);
 }
-internal static unsafe int get_full_path_name_old(char* inPath, eka.types.ej* outPath) {
+internal static unsafe int get_full_path_name_old(char* inPath, eka.types.WideString* outPath) {
     assign_path(outPath, inPath, path_length(inPath));
     return 0;
 }
-internal static unsafe int get_full_path_name(eka.types.ej* inPath, char** outPath) {
+internal static unsafe int get_full_path_name(eka.types.WideString* inPath, char** outPath) {
     *(int*)outPath = *(int*)inPath;
     return 0;
 }
 internal static unsafe char* raw(char* path) {
     return path;
 }
-internal static unsafe void _rel_deep(eka.vector_detail.aal* a, storage.DataInfo* ptr, uint n) {
+internal static unsafe void _rel_deep(eka.vector_detail.DataInfoCopyInserter* a, storage.DataInfo* ptr, uint n) {
     if (n != 0) {
         _vector_detail_copy_data(ptr, (storage.DataInfo*)((int)(n * 40) + (nint)ptr), *(int*)a);
     }
 }
-internal static unsafe void _rel_deep(eka.vector_detail.aak* a, storage.DirectoryInfo* ptr, uint n) {
+internal static unsafe void _rel_deep(eka.vector_detail.DirectoryInfoCopyInserter* a, storage.DirectoryInfo* ptr, uint n) {
     if (n != 0) {
         _vector_detail_copy_data(ptr, (storage.DirectoryInfo*)((int)(n * 32) + (nint)ptr), *(int*)a);
     }
@@ -894,7 +894,7 @@ internal static unsafe void _destroy_range(storage.DirectoryInfo* begin, storage
     storage.DirectoryInfo* a = begin;
     if ((nint)begin != (nint)end) {
         do {
-            __destroy_string((eka.types.ej*)a);
+            __destroy_string((eka.types.WideString*)a);
             a = (storage.DirectoryInfo*)((nint)a + 32);
         }
         while ((nint)a != (nint)end);
@@ -904,16 +904,16 @@ internal static unsafe void _destroy_range(storage.DataInfo* begin, storage.Data
     storage.DataInfo* a = begin;
     if ((nint)begin != (nint)end) {
         do {
-            __destroy_string((eka.types.ej*)a);
+            __destroy_string((eka.types.WideString*)a);
             a = (storage.DataInfo*)((nint)a + 40);
         }
         while ((nint)a != (nint)end);
     }
 }
-internal static unsafe void init(eka.aax* a) {
+internal static unsafe void init(eka.DirectoryInfoRangeGuard* a) {
     *(int*)a = 0;
 }
-internal static unsafe void _destroy(eka.aax* a) {
+internal static unsafe void _destroy(eka.DirectoryInfoRangeGuard* a) {
     storage.DirectoryInfo* a1, a2, a3;
     uint b = (uint)(*(int*)a);
     if (b != 0) {
@@ -926,19 +926,19 @@ internal static unsafe void _destroy(eka.aax* a) {
                 // construction order. The pointer steps back before each destroy, so the last call
                 // covers the record at begin.
                 a1 = (storage.DirectoryInfo*)((nint)a1 - 32);
-                __destroy_string((eka.types.ej*)a1);
+                __destroy_string((eka.types.WideString*)a1);
             }
             while ((nint)a1 != (nint)a2);
         }
     }
 }
-internal static unsafe eka.aax* reset(eka.aax* a, storage.DirectoryInfo* begin, storage.DirectoryInfo* end) {
+internal static unsafe eka.DirectoryInfoRangeGuard* reset(eka.DirectoryInfoRangeGuard* a, storage.DirectoryInfo* begin, storage.DirectoryInfo* end) {
     *(int*)a = (int)begin;
     *(int*)((nint)a + 4) = (int)end;
     return a;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool is_initialized(eka.aay* a) {
+internal static unsafe bool is_initialized(eka.DirectoryInfoBlockGuard* a) {
     int b;
     if (*(int*)a == 0) {
         b = 0;
@@ -948,7 +948,7 @@ internal static unsafe bool is_initialized(eka.aay* a) {
     }
     return (byte)b != 0;
 }
-internal static unsafe void _destroy(eka.aay* a) {
+internal static unsafe void _destroy(eka.DirectoryInfoBlockGuard* a) {
     uint b = (uint)(*(int*)a);
     if (b != 0) {
         // Here the allocator is stored at offset 8, unlike the vector types, where it sits inside
@@ -956,7 +956,7 @@ internal static unsafe void _destroy(eka.aay* a) {
         __deallocate_directory_infos((eka.abi_v1_allocator*)*(int*)((nint)a + 8), (storage.DirectoryInfo*)b, (uint)((int)((uint)(*(int*)((nint)a + 4)) - b) >> 5));
     }
 }
-internal static unsafe eka.aay* reset(eka.aay* a, eka.abi_v1_allocator* allocator, uint n) {
+internal static unsafe eka.DirectoryInfoBlockGuard* reset(eka.DirectoryInfoBlockGuard* a, eka.abi_v1_allocator* allocator, uint n) {
     // The end is set to begin + n * 32. For example, n = 4 records span 128 bytes. The allocator
     // is kept so _destroy can free the block with it.
     storage.DirectoryInfo* b = __allocate_directory_infos(allocator, n);
@@ -965,10 +965,10 @@ internal static unsafe eka.aay* reset(eka.aay* a, eka.abi_v1_allocator* allocato
     *(int*)((nint)a + 8) = (int)allocator;
     return a;
 }
-internal static unsafe void init(eka.aaz* a) {
+internal static unsafe void init(eka.DataInfoRangeGuard* a) {
     *(int*)a = 0;
 }
-internal static unsafe void _destroy(eka.aaz* a) {
+internal static unsafe void _destroy(eka.DataInfoRangeGuard* a) {
     storage.DataInfo* a1, a2, a3;
     uint b = (uint)(*(int*)a);
     if (b != 0) {
@@ -979,19 +979,19 @@ internal static unsafe void _destroy(eka.aaz* a) {
             do {
                 // The walk goes backward in 40-byte steps, and the first record is destroyed last.
                 a1 = (storage.DataInfo*)((nint)a1 - 40);
-                __destroy_string((eka.types.ej*)a1);
+                __destroy_string((eka.types.WideString*)a1);
             }
             while ((nint)a1 != (nint)a2);
         }
     }
 }
-internal static unsafe eka.aaz* reset(eka.aaz* a, storage.DataInfo* begin, storage.DataInfo* end) {
+internal static unsafe eka.DataInfoRangeGuard* reset(eka.DataInfoRangeGuard* a, storage.DataInfo* begin, storage.DataInfo* end) {
     *(int*)a = (int)begin;
     *(int*)((nint)a + 4) = (int)end;
     return a;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool is_initialized(eka.aba* a) {
+internal static unsafe bool is_initialized(eka.DataInfoBlockGuard* a) {
     int b;
     if (*(int*)a == 0) {
         b = 0;

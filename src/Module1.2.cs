@@ -51,8 +51,8 @@ internal partial class Module1
         string text = @string ?? string.Empty;
         char* buffer = (char*)Marshal.StringToHGlobalUni(text).ToPointer();
         uint length = (uint)text.Length;
-        byx(outputString, buffer, length);
-        // The temporary native copy is freed right after byx returns, so byx must not keep the
+        AppendCharsWithCount(outputString, buffer, length);
+        // The temporary native copy is freed right after AppendCharsWithCount returns, so AppendCharsWithCount must not keep the
         // buffer pointer.
         Marshal.FreeHGlobal((IntPtr)buffer);
     }
@@ -84,7 +84,7 @@ internal partial class Module1
     /// <summary>
     /// The range covers exactly one uint, starting at r and ending 4 bytes later.
     /// </summary>
-    internal static unsafe pelnelix.types.PointerRange* InitRangeFromPointer(pelnelix.types.PointerRange* self, g.iu* r)
+    internal static unsafe pelnelix.types.PointerRange* InitRangeFromPointer(pelnelix.types.PointerRange* self, g.SingleUintArray* r)
     {
         *(uint**)self = (uint*)r;
         *(uint**)((byte*)self + 4) = (uint*)((byte*)r + 4);
@@ -187,7 +187,7 @@ internal partial class Module1
 
     internal static unsafe pelnelix.abi_v1_allocator* CopyAllocatorHandle(pelnelix.abi_v1_allocator* self, pelnelix.abi_v1_allocator* other)
     {
-        clz((pelnelix.AllocatorRef*)self, (pelnelix.AllocatorRef*)other);
+        AssignAllocatorRef((pelnelix.AllocatorRef*)self, (pelnelix.AllocatorRef*)other);
         return self;
     }
 
@@ -195,7 +195,7 @@ internal partial class Module1
     /// The sentry's state is the byte at offset 4, and any nonzero value counts as ok.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsSentryOk(std.ip.sentry* sentry)
+    internal static unsafe bool IsSentryOk(std.NarrowOutputStream.sentry* sentry)
     {
         return *((byte*)sentry + 4) != 0;
     }
@@ -233,7 +233,7 @@ internal partial class Module1
 
     internal static unsafe pelnelix.types.BasicString* AppendChars(pelnelix.types.BasicString* self, char* s, uint n)
     {
-        byx(self, s, n);
+        AppendCharsWithCount(self, s, n);
         return self;
     }
 
@@ -280,7 +280,7 @@ internal partial class Module1
     /// <summary>
     /// The stream holds the string pointer at offset 0 and its format options at offset 4.
     /// </summary>
-    internal static unsafe pelnelix.stream.FormatStream* FormatCStringToStream(pelnelix.stream.FormatStream* os, g.dv* arg)
+    internal static unsafe pelnelix.stream.FormatStream* FormatCStringToStream(pelnelix.stream.FormatStream* os, g.NarrowCharArray* arg)
     {
         FormatCString(*(pelnelix.types.BasicString**)os, (pelnelix.stream.format_options_t*)((byte*)os + 4), (sbyte*)arg);
         return os;
@@ -317,7 +317,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe pelnelix.types.PointerRange* InitRangeCopy(pelnelix.types.PointerRange* self, g.iu* r)
+    internal static unsafe pelnelix.types.PointerRange* InitRangeCopy(pelnelix.types.PointerRange* self, g.SingleUintArray* r)
     {
         *(uint**)self = (uint*)r;
         *(uint**)((byte*)self + 4) = (uint*)((byte*)r + 4);
@@ -334,7 +334,7 @@ internal partial class Module1
         return @out + count;
     }
 
-    internal static unsafe pelnelix.IServiceLocator* ConstructServiceLocatorRef(std.ax unusedSelector, pelnelix.IServiceLocator* @object, pelnelix.mpl_v2.dw unusedTag)
+    internal static unsafe pelnelix.IServiceLocator* ConstructServiceLocatorRef(std.IdentityCastTag unusedSelector, pelnelix.IServiceLocator* @object, pelnelix.mpl_v2.ServiceLocatorTag unusedTag)
     {
         return @object;
     }
@@ -353,7 +353,7 @@ internal partial class Module1
     internal static unsafe void FreeTreeNode(std.TreeAllocator* allocator, std.TreeNode* node)
     {
         std.NodeValue* value = (std.NodeValue*)((byte*)node + 16);
-        bwz((pelnelix.types.BasicString*)value);
+        DestroyWideString((pelnelix.types.BasicString*)value);
         delete((void*)node, 52u);
     }
 
@@ -449,7 +449,7 @@ internal partial class Module1
         if (padLeft && padLength != 0u)
         {
             // This is the first write, so the count is assigned rather than added.
-            written = chn(os, padLength, *(uint*)((byte*)options + 16), new pelnelix.mpl_v2.dy());
+            written = WriteRepeatedCodePoint(os, padLength, *(uint*)((byte*)options + 16), new pelnelix.mpl_v2.WideOutputTag());
         }
         if (prefix_len != 0u)
         {
@@ -458,12 +458,12 @@ internal partial class Module1
         }
         if (padMiddle && padLength != 0u)
         {
-            written += chn(os, padLength, *(uint*)((byte*)options + 16), new pelnelix.mpl_v2.dy());
+            written += WriteRepeatedCodePoint(os, padLength, *(uint*)((byte*)options + 16), new pelnelix.mpl_v2.WideOutputTag());
         }
-        written += cho(os, str, n, new pelnelix.mpl_v2.dy());
+        written += WriteWidenedChars(os, str, n, new pelnelix.mpl_v2.WideOutputTag());
         if (padRight && padLength != 0u)
         {
-            written += chn(os, padLength, *(uint*)((byte*)options + 16), new pelnelix.mpl_v2.dy());
+            written += WriteRepeatedCodePoint(os, padLength, *(uint*)((byte*)options + 16), new pelnelix.mpl_v2.WideOutputTag());
         }
         return written;
     }
@@ -473,12 +473,12 @@ internal partial class Module1
         return (char*)intPtr.ToPointer();
     }
 
-    internal static unsafe app_core.service_manager.IServiceManager* ConstructServiceManager(std.ax unusedSelector, app_core.service_manager.IServiceManager* @object, pelnelix.mpl_v2.eb unusedTag)
+    internal static unsafe app_core.service_manager.IServiceManager* ConstructServiceManager(std.IdentityCastTag unusedSelector, app_core.service_manager.IServiceManager* @object, pelnelix.mpl_v2.ServiceManagerTag unusedTag)
     {
         return @object;
     }
 
-    internal static unsafe app_core.service_manager.IDataStorageHandler* ConstructStorageHandler(std.ax unusedSelector, app_core.service_manager.IDataStorageHandler* @object, pelnelix.mpl_v2.ec unusedTag)
+    internal static unsafe app_core.service_manager.IDataStorageHandler* ConstructStorageHandler(std.IdentityCastTag unusedSelector, app_core.service_manager.IDataStorageHandler* @object, pelnelix.mpl_v2.DataStorageHandlerTag unusedTag)
     {
         return @object;
     }
@@ -488,12 +488,12 @@ internal partial class Module1
         return @object;
     }
 
-    internal static unsafe uint* GetRangeBeginPointer(g.iu* r)
+    internal static unsafe uint* GetRangeBeginPointer(g.SingleUintArray* r)
     {
         return (uint*)r;
     }
 
-    internal static unsafe uint* GetRangeEndPointer(g.iu* r)
+    internal static unsafe uint* GetRangeEndPointer(g.SingleUintArray* r)
     {
         return (uint*)((byte*)r + 4);
     }
@@ -515,7 +515,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyNodeValueWithAllocator(std.TreeAllocator* allocator, std.NodeValue* value)
     {
-        bwz((pelnelix.types.BasicString*)value);
+        DestroyWideString((pelnelix.types.BasicString*)value);
     }
 
     internal static unsafe char* CopyCharsOut(char* begin, char* end, char* @out)
@@ -534,7 +534,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void* DeleteNodeValue(std.NodeValue* self, uint flags)
     {
-        bwz((pelnelix.types.BasicString*)self);
+        DestroyWideString((pelnelix.types.BasicString*)self);
         if ((flags & 1u) != 0u)
         {
             delete((void*)self, 36u);
@@ -544,7 +544,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyNodeValue(std.NodeValue* self)
     {
-        bwz((pelnelix.types.BasicString*)self);
+        DestroyWideString((pelnelix.types.BasicString*)self);
     }
 
     internal static unsafe uint WriteWideChars(pelnelix.types.BasicString* stream, char* str, uint n)
@@ -559,13 +559,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The size and data pointer are read after cgx, so they reflect whatever that call left. A
+    /// The size and data pointer are read after EnsureCapacity, so they reflect whatever that call left. A
     /// target shorter than the current size truncates without filling. The write at data[n] needs
     /// room for n + 1 chars.
     /// </summary>
     internal static unsafe void FillStringChars(pelnelix.types.BasicString* self, uint n, char c)
     {
-        cgx(self, n);
+        EnsureCapacity(self, n);
         uint size = *(uint*)((byte*)self + 4);
         char* data = *(char**)self;
         if (n > size)
@@ -602,12 +602,12 @@ internal partial class Module1
 
     internal static unsafe uint WriteUintFill(pelnelix.types.BasicString* stream, uint n, uint ch)
     {
-        return chn(stream, n, ch, new pelnelix.mpl_v2.dy());
+        return WriteRepeatedCodePoint(stream, n, ch, new pelnelix.mpl_v2.WideOutputTag());
     }
 
     internal static unsafe uint WriteNarrowChars(pelnelix.types.BasicString* stream, sbyte* str, uint n)
     {
-        return cho(stream, str, n, new pelnelix.mpl_v2.dy());
+        return WriteWidenedChars(stream, str, n, new pelnelix.mpl_v2.WideOutputTag());
     }
 
     /// <summary>
@@ -625,7 +625,7 @@ internal partial class Module1
         uint padLength = width > n + prefix_len ? width - n - prefix_len : 0u;
         if (padLeft && padLength != 0u)
         {
-            written = chn(os, padLength, *(uint*)((byte*)options + 16), new pelnelix.mpl_v2.dy());
+            written = WriteRepeatedCodePoint(os, padLength, *(uint*)((byte*)options + 16), new pelnelix.mpl_v2.WideOutputTag());
         }
         if (prefix_len != 0u)
         {
@@ -634,13 +634,13 @@ internal partial class Module1
         }
         if (padMiddle && padLength != 0u)
         {
-            written += chn(os, padLength, *(uint*)((byte*)options + 16), new pelnelix.mpl_v2.dy());
+            written += WriteRepeatedCodePoint(os, padLength, *(uint*)((byte*)options + 16), new pelnelix.mpl_v2.WideOutputTag());
         }
         AppendCharRangeTagged(os, str, str + n, new std.forward_iterator_tag());
         written += n;
         if (padRight && padLength != 0u)
         {
-            written += chn(os, padLength, *(uint*)((byte*)options + 16), new pelnelix.mpl_v2.dy());
+            written += WriteRepeatedCodePoint(os, padLength, *(uint*)((byte*)options + 16), new pelnelix.mpl_v2.WideOutputTag());
         }
         return written;
     }
@@ -648,7 +648,7 @@ internal partial class Module1
     internal static unsafe uint FormatUint(pelnelix.types.BasicString* os, pelnelix.stream.format_options_t* options, uint value)
     {
         uint radix = *(uint*)((byte*)options + 4);
-        return cgg(os, options, value, radix, null, 0u);
+        return FormatUintInRadix(os, options, value, radix, null, 0u);
     }
 
     /// <summary>
@@ -659,17 +659,17 @@ internal partial class Module1
         return (int)(last - first);
     }
 
-    internal static unsafe pelnelix.IServiceRegistry* ConstructServiceRegistry(std.ax unusedSelector, pelnelix.IServiceRegistry* @object, pelnelix.mpl_v2.ee unusedTag)
+    internal static unsafe pelnelix.IServiceRegistry* ConstructServiceRegistry(std.IdentityCastTag unusedSelector, pelnelix.IServiceRegistry* @object, pelnelix.mpl_v2.ServiceRegistryTag unusedTag)
     {
         return @object;
     }
 
-    internal static unsafe uint* GetRangeFirstPointer(g.iu* r)
+    internal static unsafe uint* GetRangeFirstPointer(g.SingleUintArray* r)
     {
         return (uint*)r;
     }
 
-    internal static unsafe uint* GetRangeLastPointer(g.iu* r)
+    internal static unsafe uint* GetRangeLastPointer(g.SingleUintArray* r)
     {
         return (uint*)((byte*)r + 4);
     }
@@ -693,7 +693,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe void FillWideChars(pelnelix.mpl_v2.dl unusedTag, char* s, uint n, char c)
+    internal static unsafe void FillWideChars(pelnelix.mpl_v2.WideCharTraitsTag unusedTag, char* s, uint n, char c)
     {
         for (; n != 0u; --n, ++s)
         {
@@ -732,19 +732,19 @@ internal partial class Module1
         return wc > 0x10FFFFu ? 0u : 2u;
     }
 
-    internal static unsafe uint* GetRangeFirstAddress(g.iu* range)
+    internal static unsafe uint* GetRangeFirstAddress(g.SingleUintArray* range)
     {
         return (uint*)range;
     }
 
-    internal static unsafe uint* GetRangeLastAddress(g.iu* range)
+    internal static unsafe uint* GetRangeLastAddress(g.SingleUintArray* range)
     {
         return (uint*)((byte*)range + 4);
     }
 
     /// <summary>
     /// The count is in chars. Data is written starting at data + size, followed by a terminator, so
-    /// after the cag call the buffer must hold count + 1 more chars. An empty range leaves the
+    /// after the EnsureExtraCapacity call the buffer must hold count + 1 more chars. An empty range leaves the
     /// string and its terminator untouched.
     /// </summary>
     internal static unsafe void AppendCharRangeTagged(pelnelix.types.BasicString* self, char* first, char* last, std.forward_iterator_tag unusedTag)
@@ -752,7 +752,7 @@ internal partial class Module1
         uint count = (uint)(last - first);
         if (count > 0u)
         {
-            cag(self, 0, count);
+            EnsureExtraCapacity(self, 0, count);
             uint size = *(uint*)((byte*)self + 4);
             char* dest = *(char**)self + size;
             for (; first != last; ++first, ++dest)
@@ -910,7 +910,7 @@ internal partial class Module1
         {
             ++end;
         }
-        return cjq(self, ptr, (uint)(end - ptr));
+        return ConstructStdString(self, ptr, (uint)(end - ptr));
     }
 
     internal static unsafe void NoOpFakeProxy(std._Fake_proxy_ptr_impl* self)
@@ -980,7 +980,7 @@ internal partial class Module1
         }
         else if (count != 0u)
         {
-            buffer = AllocateRaw2(count);
+            buffer = OperatorNew(count);
         }
         else
         {
@@ -1031,7 +1031,7 @@ internal partial class Module1
         {
             ++end;
         }
-        return ckk(self, ptr, (uint)(end - ptr));
+        return AssignStdString(self, ptr, (uint)(end - ptr));
     }
 
     internal static unsafe uint* MaxUintPointer(uint* left, uint* right)
@@ -1065,9 +1065,9 @@ internal partial class Module1
         // catches a request too large to pad. Example: bytes 0xFFFFFFF0 gives total 0x13.
         if (total <= bytes)
         {
-            ckx();
+            ThrowBadArrayNewLength();
         }
-        void* raw = AllocateRaw2(total);
+        void* raw = OperatorNew(total);
         if (raw != null)
         {
             void* aligned = (void*)(((ulong)raw + 35UL) & ~31UL);
@@ -1080,7 +1080,7 @@ internal partial class Module1
 
     internal static unsafe void* AllocateRaw(uint bytes)
     {
-        return AllocateRaw2(bytes);
+        return OperatorNew(bytes);
     }
 
     /// <summary>
@@ -1094,7 +1094,7 @@ internal partial class Module1
         }
         if (bytes != 0u)
         {
-            return AllocateRaw2(bytes);
+            return OperatorNew(bytes);
         }
         return null;
     }
@@ -1215,7 +1215,7 @@ internal partial class Module1
         return arg;
     }
 
-    internal static unsafe pelnelix.IAllocator* ConstructAllocator(std.ax unusedSelector, pelnelix.IAllocator* @object, pelnelix.mpl_v2.bp unusedTag)
+    internal static unsafe pelnelix.IAllocator* ConstructAllocator(std.IdentityCastTag unusedSelector, pelnelix.IAllocator* @object, pelnelix.mpl_v2.AllocatorTag unusedTag)
     {
         return @object;
     }

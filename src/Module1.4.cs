@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-    internal static void efi(std.hw* self, uint _Newsize, [MarshalAs(UnmanagedType.U2)] char _Ch)
+    internal static void ResizeWideString(std.WideString* self, uint _Newsize, [MarshalAs(UnmanagedType.U2)] char _Ch)
     {
         char* buffer;
         // A size of 8 or more in _Myres means the characters live in a separate heap buffer whose
@@ -26,11 +26,11 @@ internal unsafe partial class Module1
         {
             // Growing appends (_Newsize - oldSize) copies of _Ch, e.g. size 3 to 5 appends two
             // characters.
-            efh(self, _Newsize - oldSize, _Ch);
+            AppendFillStdWideString(self, _Newsize - oldSize, _Ch);
         }
     }
 
-    internal static char* efj(std.nk* self)
+    internal static char* GetWideStorageData(std.WideStringVal* self)
     {
         char* buffer = (char*)self;
         bool isLarge = 8u <= self->_Myres;
@@ -41,50 +41,50 @@ internal unsafe partial class Module1
         return buffer;
     }
 
-    internal static uint efm(std.nm* allocator)
+    internal static uint GetWideCharAllocatorMaxSize(std.WideCharAllocator* allocator)
     {
         return 2147483647u;
     }
 
-    internal static std.nm* efn(std.no* self)
+    internal static std.WideCharAllocator* GetWideStringCompactAllocator(std.WideStringAllocatorPair* self)
     {
-        return (std.nm*)self;
+        return (std.WideCharAllocator*)self;
     }
 
-    internal static std.nm* efo(std.hw* self)
+    internal static std.WideCharAllocator* GetWideStringAllocator(std.WideString* self)
     {
-        return (std.nm*)self;
+        return (std.WideCharAllocator*)self;
     }
 
-    internal static uint efp(std.hw* self)
+    internal static uint GetWideStringMaxSize(std.WideString* self)
     {
         return 2147483646u;
     }
 
-    internal static uint efq(uint _Count)
+    internal static uint GetWideCharByteCount(uint _Count)
     {
         // Counts above 2147483647 would overflow when doubled to a byte count in a 32-bit uint, so
-        // ckx is called first.
+        // ThrowBadArrayNewLength is called first.
         if (_Count > 2147483647u)
         {
-            ckx();
+            ThrowBadArrayNewLength();
         }
         return _Count << 1;
     }
 
-    internal static char* efr(std.nm* self, uint _Count)
+    internal static char* AllocateWideChars(std.WideCharAllocator* self, uint _Count)
     {
         if (_Count > 2147483647u)
         {
-            ckx();
+            ThrowBadArrayNewLength();
         }
         uint byteCount = _Count * 2u;
         void* memory;
-        // Requests of 4096 bytes or more go through ckq instead of plain new. A zero count
+        // Requests of 4096 bytes or more go through AllocateLargeBlock instead of plain new. A zero count
         // allocates nothing and yields null.
         if (byteCount >= 4096u)
         {
-            memory = ckq(byteCount);
+            memory = AllocateLargeBlock(byteCount);
         }
         else if (byteCount != 0u)
         {
@@ -97,34 +97,34 @@ internal unsafe partial class Module1
         return (char*)memory;
     }
 
-    internal static char** eft(char** _Val)
+    internal static char** PassThroughCharPointerRef(char** _Val)
     {
         return _Val;
     }
 
-    internal static char** efu(char** _Arg)
+    internal static char** PassThroughCharPointerArg(char** _Arg)
     {
         return _Arg;
     }
 
-    internal static void efv(char** _Obj, char** source)
+    internal static void CopyCharPointer(char** _Obj, char** source)
     {
         *_Obj = *source;
     }
 
-    internal static eka.detail.iw* efx(eka.detail.iw* self, void** value)
+    internal static eka.detail.SavedPointerSlot* InitPointerSlotPair(eka.detail.SavedPointerSlot* self, void** value)
     {
         self->first = value;
         self->second = (char*)(*value);
         return self;
     }
 
-    internal static void** efy(void** _Arg)
+    internal static void** PassThroughVoidPointerArg(void** _Arg)
     {
         return _Arg;
     }
 
-    internal static void* efz(void** value, void** newValue)
+    internal static void* ExchangeVoidPointer(void** value, void** newValue)
     {
         // Only 32 bits are exchanged, so the pointer values are assumed to be 32 bits wide.
         int previous = *(int*)value;
@@ -132,17 +132,17 @@ internal unsafe partial class Module1
         return (void*)previous;
     }
 
-    internal static void** ega(void** _Arg)
+    internal static void** PassThroughVoidPointerArgAlt(void** _Arg)
     {
         return _Arg;
     }
 
-    internal static char* egb(char* _Ptr)
+    internal static char* PassThroughCharPointer(char* _Ptr)
     {
         return _Ptr;
     }
 
-    internal static char* fde(std.nk* self)
+    internal static char* GetWideStorageDataAlt(std.WideStringVal* self)
     {
         char* buffer = (char*)self;
         bool isLarge = 8u <= self->_Myres;
@@ -153,7 +153,7 @@ internal unsafe partial class Module1
         return buffer;
     }
 
-    internal static char* egc(std.hw* self)
+    internal static char* GetWideStringData(std.WideString* self)
     {
         char* buffer = (char*)self;
         bool isLarge = 8u <= self->_Myres;
@@ -164,74 +164,74 @@ internal unsafe partial class Module1
         return buffer;
     }
 
-    internal static std.nm* egd(std.nm* _Arg)
+    internal static std.WideCharAllocator* PassThroughWideCharAllocator(std.WideCharAllocator* _Arg)
     {
         return _Arg;
     }
 
-    internal static std.nm* egf(std.nm* _Arg)
+    internal static std.WideCharAllocator* PassThroughWideCharAllocatorAlt(std.WideCharAllocator* _Arg)
     {
         return _Arg;
     }
 
-    internal static std.nk* egg(std.nk* _Val)
+    internal static std.WideStringVal* PassThroughWideStringStorage(std.WideStringVal* _Val)
     {
         return _Val;
     }
 
-    internal static std.nk* egh(std.nk* _Val)
+    internal static std.WideStringVal* PassThroughWideStringStorageAlt(std.WideStringVal* _Val)
     {
         return _Val;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool egl(std.nk* self)
+    internal static bool IsLongWideStringStorage(std.WideStringVal* self)
     {
         return 8u <= self->_Myres;
     }
 
-    internal static std.nm* fdf(std.no* self)
+    internal static std.WideCharAllocator* GetWideStringCompactAllocatorAlt(std.WideStringAllocatorPair* self)
     {
-        return (std.nm*)self;
+        return (std.WideCharAllocator*)self;
     }
 
-    internal static std.nm* fdg(std.hw* self)
+    internal static std.WideCharAllocator* GetWideStringAllocatorAlt(std.WideString* self)
     {
-        return (std.nm*)self;
+        return (std.WideCharAllocator*)self;
     }
 
-    internal static void egm(char** _Obj)
+    internal static void NoOpCharPointerRef(char** _Obj)
     {
     }
 
-    internal static std.nm* egq(std.nm* self)
-    {
-        return self;
-    }
-
-    internal static std.nk._Bxty* egr(std.nk._Bxty* self)
+    internal static std.WideCharAllocator* PassThroughWideCharAllocatorThird(std.WideCharAllocator* self)
     {
         return self;
     }
 
-    internal static void egu(std.nk._Bxty* self)
+    internal static std.WideStringVal._Bxty* PassThroughWideStorageBuffer(std.WideStringVal._Bxty* self)
+    {
+        return self;
+    }
+
+    internal static void NoOpWideStorageBuffer(std.WideStringVal._Bxty* self)
     {
     }
 
-    internal static void egv(std.nk* self)
+    internal static void NoOpWideStringStorage(std.WideStringVal* self)
     {
     }
 
-    internal static void egw(std.no* self)
+    internal static void NoOpWideStringCompact(std.WideStringAllocatorPair* self)
     {
     }
 
-    internal static void efe(char* _Left, char* _Right)
+    internal static void AssignChar(char* _Left, char* _Right)
     {
         *_Left = *_Right;
     }
 
-    internal static void egx(std.hw* self)
+    internal static void ResetWideStringState(std.WideString* self)
     {
         self->_Mysize = 0;
         // The reset leaves the string empty in inline mode: capacity 7 is below the 8 threshold,
@@ -240,60 +240,60 @@ internal unsafe partial class Module1
         *(ushort*)self = 0;
     }
 
-    internal static eka.DirectServiceStrategy* egy(eka.DirectServiceStrategy* self, eka.IServiceLocator* pLocator)
+    internal static eka.DirectServiceStrategy* ConstructDirectServiceStrategy(eka.DirectServiceStrategy* self, eka.IServiceLocator* pLocator)
     {
-        Module1.eie((eka.et*)self, pLocator);
+        Module1.InitStrategyServiceLocator((eka.ServiceStrategyBase*)self, pLocator);
         return self;
     }
 
-    internal static eka.IServiceLocator* egz(eka.DirectServiceStrategy* self)
+    internal static eka.IServiceLocator* GetDirectStrategyServiceLocator(eka.DirectServiceStrategy* self)
     {
         return self->serviceLocator;
     }
 
-    internal static eka.windows.CriticalSection* ehc(eka.windows.CriticalSection* self)
+    internal static eka.windows.CriticalSection* ConstructWindowsCriticalSection(eka.windows.CriticalSection* self)
     {
         InitializeCriticalSection((_RTL_CRITICAL_SECTION*)self);
         return self;
     }
 
-    internal static void ehd(eka.windows.CriticalSection* self)
+    internal static void LockWindowsCriticalSection(eka.windows.CriticalSection* self)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)self);
     }
 
-    internal static void ehe(eka.windows.CriticalSection* self)
+    internal static void UnlockWindowsCriticalSection(eka.windows.CriticalSection* self)
     {
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)self);
     }
 
-    internal static eka.CriticalSection* ehf(eka.CriticalSection* self)
+    internal static eka.CriticalSection* ConstructCriticalSection(eka.CriticalSection* self)
     {
         InitializeCriticalSection((_RTL_CRITICAL_SECTION*)self);
         return self;
     }
 
-    internal static void ehg(eka.CriticalSection* self)
+    internal static void LockCriticalSection(eka.CriticalSection* self)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)self);
     }
 
-    internal static void ehh(eka.CriticalSection* self)
+    internal static void UnlockCriticalSection(eka.CriticalSection* self)
     {
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)self);
     }
 
-    internal static storage.IDataStorageFactory* ehl(storage.IDataStorageFactory* self)
+    internal static storage.IDataStorageFactory* PassThroughDataStorageFactory(storage.IDataStorageFactory* self)
     {
         return self;
     }
 
-    internal static uint ehp(eka.aci* self)
+    internal static uint ehp(eka.ZeroCounterD* self)
     {
         return 0u;
     }
 
-    internal static uint ehq(eka.aci* self)
+    internal static uint ehq(eka.ZeroCounterD* self)
     {
         return 0u;
     }
@@ -303,27 +303,27 @@ internal unsafe partial class Module1
         return self->Ptr;
     }
 
-    internal static void eht(eka.ack* self)
+    internal static void DestroyLockGuard(eka.CriticalSectionGuard* self)
     {
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)self->mxLock);
     }
 
-    internal static eka.ack* ehu(eka.ack* self, eka.CriticalSection* mxLock)
+    internal static eka.CriticalSectionGuard* ConstructLockGuard(eka.CriticalSectionGuard* self, eka.CriticalSection* mxLock)
     {
-        // The lock is recorded before it is entered, so eht leaves the same critical section this
+        // The lock is recorded before it is entered, so DestroyLockGuard leaves the same critical section this
         // guard entered.
         self->mxLock = mxLock;
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)mxLock);
         return self;
     }
 
-    internal static eka.hd* ehv(eka.hd* self, eka.IServiceLocator* sl)
+    internal static eka.ServiceLocatorStrategy* ConstructStrategyWithLocator(eka.ServiceLocatorStrategy* self, eka.IServiceLocator* sl)
     {
-        Module1.eie((eka.et*)self, sl);
+        Module1.InitStrategyServiceLocator((eka.ServiceStrategyBase*)self, sl);
         return self;
     }
 
-    internal static eka.IServiceLocator* ehw(eka.et* self)
+    internal static eka.IServiceLocator* GetStrategyServiceLocator(eka.ServiceStrategyBase* self)
     {
         return self->_serviceLocator;
     }
@@ -337,12 +337,12 @@ internal unsafe partial class Module1
         return self->Ptr;
     }
 
-    internal static void eib(eka.CriticalSection* sync)
+    internal static void ReleaseCriticalSection(eka.CriticalSection* sync)
     {
         LeaveCriticalSection((_RTL_CRITICAL_SECTION*)sync);
     }
 
-    internal static void eic(eka.CriticalSection* sync)
+    internal static void AcquireCriticalSection(eka.CriticalSection* sync)
     {
         EnterCriticalSection((_RTL_CRITICAL_SECTION*)sync);
     }
@@ -352,173 +352,173 @@ internal unsafe partial class Module1
         return @object;
     }
 
-    internal static eka.ach* eik(std.ax tag, eka.ach* @object, eka.mpl_v2.acf policy)
+    internal static eka.ach* eik(std.IdentityCastTag tag, eka.ach* @object, eka.mpl_v2.acf policy)
     {
         return @object;
     }
 
-    internal static eka.vector_detail.inserter_default_1_t* eio(eka.vector_detail.inserter_default_1_t* self)
+    internal static eka.vector_detail.inserter_default_1_t* PassThroughDefaultInserter(eka.vector_detail.inserter_default_1_t* self)
     {
         return self;
     }
 
-    internal static storage.IDataStorageSubscription* eir(storage.IDataStorageSubscription* self)
+    internal static storage.IDataStorageSubscription* PassThroughDataStorageSubscription(storage.IDataStorageSubscription* self)
     {
         return self;
     }
 
-    internal static void eit(std.adc* self)
+    internal static void DestroyStdString(std.EkaStringHolder* self)
     {
-        Module1.bwz((eka.types.ej*)self);
+        Module1.DestroyWideString((eka.types.WideString*)self);
     }
 
-    internal static storage.IDataStorage** eiy(eka.ade* self)
+    internal static storage.IDataStorage** AsDataStorageSlot(eka.DataStoragePtr* self)
     {
         return (storage.IDataStorage**)self;
     }
 
-    internal static storage.IDataStorage* eiz(eka.ade* self)
+    internal static storage.IDataStorage* GetDataStorage(eka.DataStoragePtr* self)
     {
         return self->_storage;
     }
 
-    internal static eka.ade* ejb(eka.ade* self)
+    internal static eka.DataStoragePtr* ResetDataStorageRef(eka.DataStoragePtr* self)
     {
         self->_storage = null;
         return self;
     }
 
-    internal static storage.IDataStorageFactory* ejc(eka.adf* self)
+    internal static storage.IDataStorageFactory* GetDataStorageFactory(eka.DataStorageFactoryPtr* self)
     {
         return self->_ptr;
     }
 
-    internal static std.acx* eje(std.acx* self)
+    internal static std.StringMapIterator* IncrementTreeIterator(std.StringMapIterator* self)
     {
-        Module1.ekc((std.acy*)self);
+        Module1.AdvanceTreeIterator((std.StringMapUncheckedConstIterator*)self);
         return self;
     }
 
-    internal static std.jd* ejf(std.acx* self)
+    internal static std.StringMapEntry* GetTreeIteratorValue(std.StringMapIterator* self)
     {
         // A node's stored value starts 16 bytes into the node, after the link fields.
-        return (std.jd*)((byte*)self->_Ptr + 16);
+        return (std.StringMapEntry*)((byte*)self->_Ptr + 16);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ejg(std.adg* self, std.adg* _Right)
+    internal static bool TreeConstIteratorNotEqual(std.StringMapConstIterator* self, std.StringMapConstIterator* _Right)
     {
         return self->_Ptr != _Right->_Ptr;
     }
 
-    internal static std.adg* ejh(std.adg* self)
+    internal static std.StringMapConstIterator* IncrementTreeConstIterator(std.StringMapConstIterator* self)
     {
-        Module1.ekc((std.acy*)self);
+        Module1.AdvanceTreeIterator((std.StringMapUncheckedConstIterator*)self);
         return self;
     }
 
-    internal static std.jd* eji(std.adg* self)
+    internal static std.StringMapEntry* GetTreeConstIteratorValue(std.StringMapConstIterator* self)
     {
-        return (std.jd*)((byte*)self->_Ptr + 16);
+        return (std.StringMapEntry*)((byte*)self->_Ptr + 16);
     }
 
-    internal static std.he* ejj(std.he* self)
+    internal static std.StringMap* ConstructEmptyTree(std.StringMap* self)
     {
         self->_First = null;
         self->_Size = 0u;
         // The head field is cleared before the sentinel is allocated, so the object never holds a
         // stale head pointer if allocation fails.
-        self->_First = Module1.ele((std.hj*)self);
+        self->_First = Module1.BuildTreeHeadNode((std.StringMapNodeAllocator*)self);
         return self;
     }
 
-    internal static std.acx* ejk(std.hh* self, std.acx* result)
+    internal static std.StringMapIterator* GetTreeEnd(std.StringMapTree* self, std.StringMapIterator* result)
     {
         result->_Ptr = self->_Myhead;
         return result;
     }
 
-    internal static storage.JournalItemInfo* ejm(eka.types.adh* self, uint n)
+    internal static storage.JournalItemInfo* GetJournalItemAt(eka.types.JournalItemVector* self, uint n)
     {
         // The n-th journal item lies n * 36 bytes from _Data, e.g. n = 2 is at byte 72.
         return (storage.JournalItemInfo*)((byte*)self->_Data + n * 36u);
     }
 
-    internal static eka.adi* ejq(eka.adi* self, storage.ChangeStatus.Type value)
+    internal static eka.ChangeStatusValue* SetChangeStatus(eka.ChangeStatusValue* self, storage.ChangeStatus.Type value)
     {
         self->_Value = (int)value;
         return self;
     }
 
-    internal static std.acx* ejr(std.acx* self, std.iy* node, std.hi* list)
+    internal static std.StringMapIterator* ConstructTreeIterator(std.StringMapIterator* self, std.StringMapNode* node, std.StringMapTreeVal* list)
     {
         self->_Ptr = node;
         return self;
     }
 
-    internal static std.adg* ejt(std.adg* self, std.iy* node, std.hi* list)
+    internal static std.StringMapConstIterator* ConstructTreeConstIterator(std.StringMapConstIterator* self, std.StringMapNode* node, std.StringMapTreeVal* list)
     {
         self->_Ptr = node;
         return self;
     }
 
-    internal static std.jd* ejv(std.jd* _Val)
+    internal static std.StringMapEntry* PassThroughTreeNodeValue(std.StringMapEntry* _Val)
     {
         return _Val;
     }
 
-    internal static std.jd* ejw(std.jd* _Val)
+    internal static std.StringMapEntry* PassThroughTreeNodeValueAlt(std.StringMapEntry* _Val)
     {
         return _Val;
     }
 
-    internal static storage.IDataStorageFactory* ejx(eka.adf* self)
+    internal static storage.IDataStorageFactory* GetDataStorageFactoryAlt(eka.DataStorageFactoryPtr* self)
     {
         return self->_ptr;
     }
 
-    internal static std.jd* ejy(std.acx* self)
+    internal static std.StringMapEntry* GetTreeIteratorValueAlt(std.StringMapIterator* self)
     {
-        return (std.jd*)((byte*)self->_Ptr + 16);
+        return (std.StringMapEntry*)((byte*)self->_Ptr + 16);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ejz(std.adg* self, std.adg* _Right)
+    internal static bool TreeConstIteratorEqual(std.StringMapConstIterator* self, std.StringMapConstIterator* _Right)
     {
         return self->_Ptr == _Right->_Ptr;
     }
 
-    internal static std.jd* ekb(std.adg* self)
+    internal static std.StringMapEntry* GetTreeConstIteratorValueAlt(std.StringMapConstIterator* self)
     {
-        return (std.jd*)((byte*)self->_Ptr + 16);
+        return (std.StringMapEntry*)((byte*)self->_Ptr + 16);
     }
 
-    internal static std.acy* ekd(std.acy* self, std.iy* _Pnode, std.hi* _Plist)
+    internal static std.StringMapUncheckedConstIterator* ConstructTreeBaseIterator(std.StringMapUncheckedConstIterator* self, std.StringMapNode* _Pnode, std.StringMapTreeVal* _Plist)
     {
         self->_Ptr = _Pnode;
         return self;
     }
 
-    internal static std.hh* eke(std.hh* self, std.adn* _Parg)
+    internal static std.StringMapTree* ConstructTreeWithComparator(std.StringMapTree* self, std.StringLess* _Parg)
     {
         self->_Myhead = null;
         self->_Mysize = 0u;
-        self->_Myhead = Module1.ele((std.hj*)self);
+        self->_Myhead = Module1.BuildTreeHeadNode((std.StringMapNodeAllocator*)self);
         return self;
     }
 
-    internal static void ekf(eka.types.adj* self)
+    internal static void FreeJournalVectorStorage(eka.types.JournalItemVectorStorage* self)
     {
         uint first = self->First;
         if (first != 0u)
         {
             // The element count freed is derived from the capacity end, not the size, e.g. (pos -
             // First) = 360 bytes gives 10 slots.
-            Module1.eyq((eka.abi_v1_allocator*)((byte*)self + 12), first, ((uint)self->pos - first) / 36u);
+            Module1.FreeJournalItems((eka.abi_v1_allocator*)((byte*)self + 12), first, ((uint)self->pos - first) / 36u);
         }
     }
 
-    internal static void ekh(eka.types.adh* self)
+    internal static void ClearJournalItems(eka.types.JournalItemVector* self)
     {
         // Every element between _Data and Last is destroyed, then Last is reset to _Data. The
         // block and its capacity are kept.
@@ -529,7 +529,7 @@ internal unsafe partial class Module1
         {
             do
             {
-                Module1.bwz((eka.types.ej*)current);
+                Module1.DestroyWideString((eka.types.WideString*)current);
                 current = (storage.JournalItemInfo*)((byte*)current + 36);
             }
             while (current != end);
@@ -537,21 +537,21 @@ internal unsafe partial class Module1
         self->Last = self->_Data;
     }
 
-    internal static void eki(eka.types.adh* self)
+    internal static void NoOpJournalItemVector(eka.types.JournalItemVector* self)
     {
     }
 
-    internal static eka.types.ado* ekj(eka.types.adh* self)
+    internal static eka.types.JournalItemVectorPointers* AsJournalVectorBounds(eka.types.JournalItemVector* self)
     {
-        return (eka.types.ado*)self;
+        return (eka.types.JournalItemVectorPointers*)self;
     }
 
-    internal static void ekl(std.hh* self)
+    internal static void AllocateTreeHead(std.StringMapTree* self)
     {
-        self->_Myhead = Module1.ele((std.hj*)self);
+        self->_Myhead = Module1.BuildTreeHeadNode((std.StringMapNodeAllocator*)self);
     }
 
-    internal static void ekm(eka.types.adj* self)
+    internal static void ResetJournalVectorPointers(eka.types.JournalItemVectorStorage* self)
     {
         self->First = 0u;
         self->Last = 0u;
@@ -559,32 +559,32 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ekn(eka.types.adj* self)
+    internal static bool HasJournalVectorStorage(eka.types.JournalItemVectorStorage* self)
     {
         return 0u != self->First;
     }
 
-    internal static eka.types.adk* eko(eka.types.adk* self, eka.abi_v1_allocator* source)
+    internal static eka.types.JournalItemVectorAllocatorPart* InitJournalVectorAllocator(eka.types.JournalItemVectorAllocatorPart* self, eka.abi_v1_allocator* source)
     {
         eka.abi_v1_allocator* allocatorSlot = (eka.abi_v1_allocator*)((byte*)self + 12);
-        cmc((eka.fe*)allocatorSlot, (eka.fe*)source);
+        AssignAllocatorSlot((eka.AllocatorSlot*)allocatorSlot, (eka.AllocatorSlot*)source);
         return self;
     }
 
-    internal static uint ekp(eka.types.ado* self)
+    internal static uint GetJournalVectorCapacity(eka.types.JournalItemVectorPointers* self)
     {
         // This gives capacity in elements: the full block length divided by the 36-byte item size.
         return (uint)(((byte*)self->_ContainerLast - (byte*)self->_InteriorFirst) / 36);
     }
 
-    internal static void ekq(eka.types.ado* self, storage.JournalItemInfo* storage, uint n)
+    internal static void SetJournalVectorStorage(eka.types.JournalItemVectorPointers* self, storage.JournalItemInfo* storage, uint n)
     {
         self->_InteriorFirst = storage;
         self->_InteriorLast = storage;
         self->_ContainerLast = (global::storage.JournalItemInfo*)((byte*)storage + n * 36u);
     }
 
-    internal static void ekr(eka.types.ado* self, storage.JournalItemInfo* storage, uint size, uint capacity)
+    internal static void SetJournalVectorStorageAndSize(eka.types.JournalItemVectorPointers* self, storage.JournalItemInfo* storage, uint size, uint capacity)
     {
         self->_InteriorFirst = storage;
         // size must not exceed capacity, otherwise the used end would lie past the block end.
@@ -593,12 +593,12 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool eks(eka.types.ej* self, eka.types.ej* other)
+    internal static bool BasicStringEquals(eka.types.WideString* self, eka.types.WideString* other)
     {
-        return dyo(self, other) == 0;
+        return CompareWideStrings(self, other) == 0;
     }
 
-    internal static eka.adf* ekx(eka.adf* self, eka.adf* p)
+    internal static eka.DataStorageFactoryPtr* ConstructDataStorageFactoryRef(eka.DataStorageFactoryPtr* self, eka.DataStorageFactoryPtr* p)
     {
         // The source is read before it is cleared. This keeps moving an object onto itself from
         // losing the pointer.
@@ -608,25 +608,25 @@ internal unsafe partial class Module1
         return self;
     }
 
-    internal static void ela(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
+    internal static void DestroyJournalItemsForward(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
     {
-        // Unlike enf, this destroys forward, from begin up to end.
+        // Unlike DestroyJournalItemsReverse, this destroys forward, from begin up to end.
         storage.JournalItemInfo* current = begin;
         if (begin != end)
         {
             do
             {
-                bwz((eka.types.ej*)current);
+                DestroyWideString((eka.types.WideString*)current);
                 current = (storage.JournalItemInfo*)((byte*)current + 36);
             }
             while (current != end);
         }
     }
 
-    internal static void elb(eka.types.adh* self, eka.vector_detail.inserter_default_1_t* inserter, uint n)
+    internal static void AppendDefaultJournalItems(eka.types.JournalItemVector* self, eka.vector_detail.inserter_default_1_t* inserter, uint n)
     {
         // 119304647 is the largest count whose byte size fits in a uint: 119304647 * 36 =
-        // 4294967292. Larger counts skip the fast path and go to eme.
+        // 4294967292. Larger counts skip the fast path and go to GrowAndAppendJournalItems.
         if (n <= 119304647u)
         {
             storage.JournalItemInfo* position = self->Last;
@@ -638,23 +638,23 @@ internal unsafe partial class Module1
             {
                 if (n != 0u)
                 {
-                    // The new slots are filled in place by eog before Last moves. That way Last
+                    // The new slots are filled in place by InitJournalItems before Last moves. That way Last
                     // never covers an unfilled slot.
-                    eog(position, (storage.JournalItemInfo*)((byte*)position + byteCount));
+                    InitJournalItems(position, (storage.JournalItemInfo*)((byte*)position + byteCount));
                 }
                 self->Last = (storage.JournalItemInfo*)((byte*)self->Last + byteCount);
                 return;
             }
         }
-        eme(self, inserter, n);
+        GrowAndAppendJournalItems(self, inserter, n);
     }
 
-    internal static std.jd* elc(std.jd* _Val)
+    internal static std.StringMapEntry* PassThroughTreeNodeValueThird(std.StringMapEntry* _Val)
     {
         return _Val;
     }
 
-    internal static std.adp* eld(std.adp* self, std._One_then_variadic_args_t tag, std.adn* _Val1, std._Zero_then_variadic_args_t* rest)
+    internal static std.StringMapComparePair* ConstructEmptyTreeComparePair(std.StringMapComparePair* self, std._One_then_variadic_args_t tag, std.StringLess* _Val1, std._Zero_then_variadic_args_t* rest)
     {
         std._Zero_then_variadic_args_t restTag = *rest;
         self->_First = null;
@@ -662,11 +662,11 @@ internal unsafe partial class Module1
         return self;
     }
 
-    internal static std.iy* ele(std.hj* _Al)
+    internal static std.StringMapNode* BuildTreeHeadNode(std.StringMapNodeAllocator* _Al)
     {
         // This builds the sentinel head of an empty tree. Parent, left and right all point back to
         // the head, and the two flag bytes at offsets 12 and 13 are set to 1.
-        std.iy* head = elk(_Al, 1u);
+        std.StringMapNode* head = AllocateTreeNodes(_Al, 1u);
         head->_Parent = head;
         head->_Left = head;
         head->_Right = head;
@@ -675,7 +675,7 @@ internal unsafe partial class Module1
         return head;
     }
 
-    internal static storage.IDataStorageFactory* elf(eka.adf* self)
+    internal static storage.IDataStorageFactory* DetachDataStorageFactory(eka.DataStorageFactoryPtr* self)
     {
         // Ownership passes to the caller, and this object no longer refers to the factory.
         storage.IDataStorageFactory* factory = self->_ptr;
@@ -683,30 +683,30 @@ internal unsafe partial class Module1
         return factory;
     }
 
-    internal static storage.IDataStorageFactory** elg(eka.adf* self)
+    internal static storage.IDataStorageFactory** AsDataStorageFactorySlot(eka.DataStorageFactoryPtr* self)
     {
         return (storage.IDataStorageFactory**)self;
     }
 
-    internal static eka.adf* elh(eka.adf* self)
+    internal static eka.DataStorageFactoryPtr* ResetDataStorageFactoryRef(eka.DataStorageFactoryPtr* self)
     {
         self->_ptr = null;
         return self;
     }
 
-    internal static std.adq* eli(std.acx* self, std.adq* result)
+    internal static std.StringMapUncheckedIterator* CopyTreeIteratorNode(std.StringMapIterator* self, std.StringMapUncheckedIterator* result)
     {
-        result->_Ptr = (std.iy*)self->_Ptr;
+        result->_Ptr = (std.StringMapNode*)self->_Ptr;
         return result;
     }
 
-    internal static std.iy* elk(std.hj* self, uint _Count)
+    internal static std.StringMapNode* AllocateTreeNodes(std.StringMapNodeAllocator* self, uint _Count)
     {
         // The limit is chosen so the byte count cannot wrap: 82595524 * 52 = 4294967248, which
         // still fits in a uint.
         if (_Count > 82595524u)
         {
-            ckx();
+            ThrowBadArrayNewLength();
         }
         // Each tree node is 52 bytes. This matches the 52 passed to delete when a node is
         // released.
@@ -714,7 +714,7 @@ internal unsafe partial class Module1
         void* memory;
         if (byteCount >= 4096u)
         {
-            memory = ckq(byteCount);
+            memory = AllocateLargeBlock(byteCount);
         }
         else if (byteCount != 0u)
         {
@@ -724,139 +724,139 @@ internal unsafe partial class Module1
         {
             memory = null;
         }
-        return (std.iy*)memory;
+        return (std.StringMapNode*)memory;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ell(eka.types.adh* self, uint n)
+    internal static bool HasRoomForJournalItems(eka.types.JournalItemVector* self, uint n)
     {
         if (n > 119304647u)
         {
             return false;
         }
-        // This is the same fit test elb uses for its fast path, with the same overflow cap.
+        // This is the same fit test AppendDefaultJournalItems uses for its fast path, with the same overflow cap.
         return (uint)((byte*)self->pos - (byte*)self->Last) >= n * 36u;
     }
 
-    internal static std.adq* elm(std.adq* self, std.iy* node, std.hi* list)
+    internal static std.StringMapUncheckedIterator* ConstructTreeIteratorFromNode(std.StringMapUncheckedIterator* self, std.StringMapNode* node, std.StringMapTreeVal* list)
     {
         self->_Ptr = node;
         return self;
     }
 
-    internal static storage.IDataStorageFactory* eln(storage.IDataStorageFactory** val, storage.IDataStorageFactory* newVal)
+    internal static storage.IDataStorageFactory* ExchangeDataStorageFactory(storage.IDataStorageFactory** val, storage.IDataStorageFactory* newVal)
     {
         storage.IDataStorageFactory* previous = *val;
         *val = newVal;
         return previous;
     }
 
-    internal static void elo(std.hi* self, std.iy* _Ptr)
+    internal static void NoOpTreeHeadWithNode(std.StringMapTreeVal* self, std.StringMapNode* _Ptr)
     {
     }
 
-    internal static uint elq(eka.types.adh* self)
+    internal static uint GetMaxJournalItemCount(eka.types.JournalItemVector* self)
     {
         return 119304647u;
     }
 
-    internal static eka.types.ado* fdi(eka.types.adh* self)
+    internal static eka.types.JournalItemVectorPointers* AsJournalVectorBoundsAlt(eka.types.JournalItemVector* self)
     {
-        return (eka.types.ado*)self;
+        return (eka.types.JournalItemVectorPointers*)self;
     }
 
-    internal static int elu(eka.types.ej* self, eka.types.ej* other)
+    internal static int BasicStringCompare(eka.types.WideString* self, eka.types.WideString* other)
     {
-        return dyo(self, other);
+        return CompareWideStrings(self, other);
     }
 
-    internal static std.hl* elv(std.hl* self, std._Zero_then_variadic_args_t tag)
+    internal static std.StringMapAllocatorValPair* ConstructEmptyTreeAllocatorBase(std.StringMapAllocatorValPair* self, std._Zero_then_variadic_args_t tag)
     {
         self->_First = null;
         self->_Size = 0u;
         return self;
     }
 
-    internal static eka.types.ej* elw(eka.types.ej* _Arg)
+    internal static eka.types.WideString* PassThroughBasicString(eka.types.WideString* _Arg)
     {
         return _Arg;
     }
 
-    internal static storage.IDataStorageEvents** elx(storage.IDataStorageEvents** _Arg)
+    internal static storage.IDataStorageEvents** PassThroughDataStorageEventsRef(storage.IDataStorageEvents** _Arg)
     {
         return _Arg;
     }
 
-    internal static std.adc* elz(std.adc* _Arg)
+    internal static std.EkaStringHolder* PassThroughStringObject(std.EkaStringHolder* _Arg)
     {
         return _Arg;
     }
 
-    internal static eka.adf* ekx(eka.adf* self, eka.attach_ref_t tag, storage.IDataStorageFactory* p)
+    internal static eka.DataStorageFactoryPtr* ConstructDataStorageFactoryRef(eka.DataStorageFactoryPtr* self, eka.attach_ref_t tag, storage.IDataStorageFactory* p)
     {
         self->_ptr = p;
         return self;
     }
 
-    internal static void emc(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
+    internal static void DestroyJournalItemsForwardAlt(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
     {
         storage.JournalItemInfo* current = begin;
         if (begin != end)
         {
             do
             {
-                bwz((eka.types.ej*)current);
+                DestroyWideString((eka.types.WideString*)current);
                 current = (storage.JournalItemInfo*)((byte*)current + 36);
             }
             while (current != end);
         }
     }
 
-    internal static void emd(eka.vector_detail.inserter_default_1_t* self, storage.JournalItemInfo* ptr, uint n)
+    internal static void DefaultInsertJournalItems(eka.vector_detail.inserter_default_1_t* self, storage.JournalItemInfo* ptr, uint n)
     {
         if (n != 0u)
         {
-            eog(ptr, (storage.JournalItemInfo*)((byte*)ptr + n * 36u));
+            InitJournalItems(ptr, (storage.JournalItemInfo*)((byte*)ptr + n * 36u));
         }
     }
 
-    internal static std.adn* emf(std.adn* _Arg)
+    internal static std.StringLess* PassThroughTreeCompare(std.StringLess* _Arg)
     {
         return _Arg;
     }
 
-    internal static std._Zero_then_variadic_args_t* emg(std._Zero_then_variadic_args_t* _Arg)
+    internal static std._Zero_then_variadic_args_t* PassThroughZeroArgsTag(std._Zero_then_variadic_args_t* _Arg)
     {
         return _Arg;
     }
 
-    internal static void emh(std.iy** _Obj, std.iy** source)
+    internal static void CopyTreeNodePointer(std.StringMapNode** _Obj, std.StringMapNode** source)
     {
         *_Obj = *source;
     }
 
-    internal static uint emi(uint _Count)
+    internal static uint GetTreeNodeByteCount(uint _Count)
     {
         if (_Count > 82595524u)
         {
-            ckx();
+            ThrowBadArrayNewLength();
         }
         return _Count * 52u;
     }
 
-    internal static void emj(sbyte* _Left, sbyte* _Right)
+    internal static void SwapSbytes(sbyte* _Left, sbyte* _Right)
     {
         sbyte temp = *_Left;
         *_Left = *_Right;
         *_Right = temp;
     }
 
-    internal static void emk(eka.adr* self)
+    internal static void ReleaseJournalRangeGuard(eka.JournalItemRangeGuard* self)
     {
         self->Ptr = null;
     }
 
-    internal static void eml(eka.adr* self)
+    internal static void DestroyJournalRangeGuard(eka.JournalItemRangeGuard* self)
     {
         storage.JournalItemInfo* first = self->Ptr;
         if (first != null)
@@ -869,14 +869,14 @@ internal unsafe partial class Module1
                     // Elements are destroyed from the end back to Ptr, the reverse of construction
                     // order. When Ptr is null, nothing is destroyed.
                     current = (storage.JournalItemInfo*)((byte*)current - 36);
-                    Module1.bwz((eka.types.ej*)current);
+                    Module1.DestroyWideString((eka.types.WideString*)current);
                 }
                 while (current != first);
             }
         }
     }
 
-    internal static eka.adr* emm(eka.adr* self, storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
+    internal static eka.JournalItemRangeGuard* ConstructJournalRangeGuard(eka.JournalItemRangeGuard* self, storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
     {
         self->Ptr = begin;
         self->End = end;
@@ -884,108 +884,108 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool emn(eka.ads* self)
+    internal static bool HasJournalBlock(eka.JournalItemBlockGuard* self)
     {
         return 0 != self->p_0;
     }
 
-    internal static void emo(eka.ads* self)
+    internal static void FreeJournalBlockGuard(eka.JournalItemBlockGuard* self)
     {
         uint first = (uint)self->p_0;
         if (first != 0u)
         {
             // p_1 holds the end of the whole allocated block, so the count passed back is the
-            // allocated count n from emp.
-            eyq((eka.abi_v1_allocator*)self->a_1, first, ((uint)self->p_1 - first) / 36u);
+            // allocated count n from AllocateJournalBlockGuard.
+            FreeJournalItems((eka.abi_v1_allocator*)self->a_1, first, ((uint)self->p_1 - first) / 36u);
         }
     }
 
-    internal static eka.ads* emp(eka.ads* self, eka.abi_v1_allocator* allocator, uint n)
+    internal static eka.JournalItemBlockGuard* AllocateJournalBlockGuard(eka.JournalItemBlockGuard* self, eka.abi_v1_allocator* allocator, uint n)
     {
         // p_0, p_1 and a_1 store pointers as int, so the pointer values are assumed to fit in 32
         // bits.
-        storage.JournalItemInfo* block = eyr(allocator, n);
+        storage.JournalItemInfo* block = AllocateJournalItems(allocator, n);
         self->p_0 = (int)block;
         self->p_1 = (int)((byte*)block + n * 36u);
         self->a_1 = (int)allocator;
         return self;
     }
 
-    internal static std.hi* emq(std.hi* self)
+    internal static std.StringMapTreeVal* ConstructEmptyTreeHead(std.StringMapTreeVal* self)
     {
         self->_First = null;
         self->_Size = 0u;
         return self;
     }
 
-    internal static std.hj* emr(std.hj* self)
+    internal static std.StringMapNodeAllocator* PassThroughTreeAllocator(std.StringMapNodeAllocator* self)
     {
         return self;
     }
 
-    internal static uint emt(eka.types.adh* self)
+    internal static uint GetJournalItemCount(eka.types.JournalItemVector* self)
     {
         // This gives size in elements: (Last - _Data) / 36, so 108 bytes means 3 items.
         return (uint)(((byte*)self->Last - (byte*)self->_Data) / 36);
     }
 
-    internal static int emu(eka.du tag, eka.types.ej* self, eka.types.ej* other)
+    internal static int BasicStringCompareTagged(eka.du tag, eka.types.WideString* self, eka.types.WideString* other)
     {
-        return dyo(self, other);
+        return CompareWideStrings(self, other);
     }
 
-    internal static storage.IDataStorageFactory* emw(storage.IDataStorageFactory* @object)
+    internal static storage.IDataStorageFactory* PassThroughDataStorageFactoryAlt(storage.IDataStorageFactory* @object)
     {
         return @object;
     }
 
-    internal static void emx(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
+    internal static void DestroyJournalItemsForwardThird(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
     {
         storage.JournalItemInfo* current = begin;
         if (begin != end)
         {
             do
             {
-                bwz((eka.types.ej*)current);
+                DestroyWideString((eka.types.WideString*)current);
                 current = (storage.JournalItemInfo*)((byte*)current + 36);
             }
             while (current != end);
         }
     }
 
-    internal static void emy(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
+    internal static void DefaultConstructJournalItems(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
     {
-        eog(begin, end);
+        InitJournalItems(begin, end);
     }
 
-    internal static storage.JournalItemInfo* emz(storage.JournalItemInfo* begin, storage.JournalItemInfo* end, storage.JournalItemInfo* @out)
+    internal static storage.JournalItemInfo* MoveJournalItemsTo(storage.JournalItemInfo* begin, storage.JournalItemInfo* end, storage.JournalItemInfo* @out)
     {
-        return eoh(begin, end, @out);
+        return MoveJournalItems(begin, end, @out);
     }
 
-    internal static void ena(storage.JournalItemInfo** _Left, storage.JournalItemInfo** _Right)
+    internal static void SwapJournalItemPointers(storage.JournalItemInfo** _Left, storage.JournalItemInfo** _Right)
     {
         storage.JournalItemInfo* temp = *_Left;
         *_Left = *_Right;
         *_Right = temp;
     }
 
-    internal static std.iy** enb(std.iy** _Val)
+    internal static std.StringMapNode** PassThroughTreeNodeRef(std.StringMapNode** _Val)
     {
         return _Val;
     }
 
-    internal static std.iy** enc(std.iy** _Arg)
+    internal static std.StringMapNode** PassThroughTreeNodeRefArg(std.StringMapNode** _Arg)
     {
         return _Arg;
     }
 
-    internal static sbyte* ene(sbyte* _Arg)
+    internal static sbyte* PassThroughSbytePointerC(sbyte* _Arg)
     {
         return _Arg;
     }
 
-    internal static void enf(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
+    internal static void DestroyJournalItemsReverse(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
     {
         // This destroys in reverse order, from end down to begin, and an empty range does nothing.
         storage.JournalItemInfo* current = end;
@@ -994,50 +994,50 @@ internal unsafe partial class Module1
             do
             {
                 current = (storage.JournalItemInfo*)((byte*)current - 36);
-                bwz((eka.types.ej*)current);
+                DestroyWideString((eka.types.WideString*)current);
             }
             while (current != begin);
         }
     }
 
-    internal static int dyl(eka.types.ej* self, eka.types.ej* other)
+    internal static int BasicStringCompareAlt(eka.types.WideString* self, eka.types.WideString* other)
     {
-        return dyo(self, other);
+        return CompareWideStrings(self, other);
     }
 
-    internal static eka.ed* eng(eka.types.ej* self, eka.ed* result)
+    internal static eka.WideCharSpan* GetStringDataSizePair(eka.types.WideString* self, eka.WideCharSpan* result)
     {
         result->First = self->Offset;
         result->Second = self->Size;
         return result;
     }
 
-    internal static storage.IDataStorageFactory* enj(std.ax tag, storage.IDataStorageFactory* @object, eka.mpl_v2.acz policy)
+    internal static storage.IDataStorageFactory* PassThroughDataStorageFactoryTagged(std.IdentityCastTag tag, storage.IDataStorageFactory* @object, eka.mpl_v2.DataStorageFactoryTag policy)
     {
         return @object;
     }
 
-    internal static void enk(storage.JournalItemInfo* p)
+    internal static void DestroyJournalItem(storage.JournalItemInfo* p)
     {
-        bwz((eka.types.ej*)p);
+        DestroyWideString((eka.types.WideString*)p);
     }
 
-    internal static void enl(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
+    internal static void DefaultConstructJournalItemsAlt(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
     {
-        eog(begin, end);
+        InitJournalItems(begin, end);
     }
 
-    internal static storage.JournalItemInfo* enm(storage.JournalItemInfo* begin, storage.JournalItemInfo* end, storage.JournalItemInfo* @out)
+    internal static storage.JournalItemInfo* MoveJournalItemsToAlt(storage.JournalItemInfo* begin, storage.JournalItemInfo* end, storage.JournalItemInfo* @out)
     {
-        return eoh(begin, end, @out);
+        return MoveJournalItems(begin, end, @out);
     }
 
-    internal static storage.JournalItemInfo** enn(storage.JournalItemInfo** _Arg)
+    internal static storage.JournalItemInfo** PassThroughJournalItemRef(storage.JournalItemInfo** _Arg)
     {
         return _Arg;
     }
 
-    internal static void eno(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
+    internal static void DestroyJournalItemsReverseAlt(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
     {
         storage.JournalItemInfo* current = end;
         if (end != begin)
@@ -1045,15 +1045,15 @@ internal unsafe partial class Module1
             do
             {
                 current = (storage.JournalItemInfo*)((byte*)current - 36);
-                bwz((eka.types.ej*)current);
+                DestroyWideString((eka.types.WideString*)current);
             }
             while (current != begin);
         }
     }
 
-    internal static void* enp(storage.JournalItemInfo* self, uint flags)
+    internal static void* DeleteJournalItem(storage.JournalItemInfo* self, uint flags)
     {
-        bwz((eka.types.ej*)self);
+        DestroyWideString((eka.types.WideString*)self);
         // Bit 1 of flags selects whether the 36-byte storage is also freed after destruction.
         // Without it, only the element is destroyed.
         if ((flags & 1u) != 0u)
@@ -1063,37 +1063,37 @@ internal unsafe partial class Module1
         return (void*)self;
     }
 
-    internal static void enq(storage.JournalItemInfo* self)
+    internal static void DestroyJournalItemAlt(storage.JournalItemInfo* self)
     {
-        bwz((eka.types.ej*)self);
+        DestroyWideString((eka.types.WideString*)self);
     }
 
-    internal static std.iy* ens(std.adw* self)
+    internal static std.StringMapNode* ReleaseTempTreeNode(std.StringMapTempNodeAlloc* self)
     {
-        std.iy* node = self->_Tptr;
+        std.StringMapNode* node = self->_Tptr;
         self->_Tptr = null;
         return node;
     }
 
-    internal static void enu(std.hh* self)
+    internal static void EnsureSetCanGrow(std.StringMapTree* self)
     {
-        // When the element count has already reached the maximum of 82595524, eip is called before
+        // When the element count has already reached the maximum of 82595524, ThrowMapSetTooLong is called before
         // another node can be added.
         if (82595524 == self->_Mysize)
         {
-            Module1.eip();
+            Module1.ThrowMapSetTooLong();
         }
     }
 
-    internal static void env(std.adx* self)
+    internal static void DestroyTempTreeNodeHolderAlt(std.StringMapTempNode* self)
     {
-        enw((std.adw*)self);
+        DestroyTempTreeNodeHolder((std.StringMapTempNodeAlloc*)self);
     }
 
-    internal static void enw(std.adw* self)
+    internal static void DestroyTempTreeNodeHolder(std.StringMapTempNodeAlloc* self)
     {
-        std.iy* node = self->_Tptr;
-        // This frees a node that is still held here and was never handed to a tree. ens clears
+        std.StringMapNode* node = self->_Tptr;
+        // This frees a node that is still held here and was never handed to a tree. ReleaseTempTreeNode clears
         // _Tptr, so a released node is not freed twice.
         if (node != null)
         {
@@ -1101,49 +1101,49 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static uint enx(std.hh* self)
+    internal static uint GetSetMaxSize(std.StringMapTree* self)
     {
         return 82595524u;
     }
 
-    internal static std.hj* fan(std.hh* self)
+    internal static std.StringMapNodeAllocator* GetSetTreeAllocator(std.StringMapTree* self)
     {
-        return (std.hj*)self;
+        return (std.StringMapNodeAllocator*)self;
     }
 
-    internal static uint eny(std.hj* allocator)
+    internal static uint GetTreeAllocatorMaxSize(std.StringMapNodeAllocator* allocator)
     {
         return 82595524u;
     }
 
-    internal static std.hj* fap(std.hl* self)
+    internal static std.StringMapNodeAllocator* GetTreeAllocatorFromBase(std.StringMapAllocatorValPair* self)
     {
-        return (std.hj*)self;
+        return (std.StringMapNodeAllocator*)self;
     }
 
-    internal static eka.types.ej* eob(std.jd* _Val)
+    internal static eka.types.WideString* GetNodeValueKey(std.StringMapEntry* _Val)
     {
-        return (eka.types.ej*)_Val;
+        return (eka.types.WideString*)_Val;
     }
 
-    internal static std.adu* eod(std.adu* self, std.iy** _Val1, bool* _Val2)
+    internal static std.StringMapNodeBoolPair* ConstructTreeNodeBoolPair(std.StringMapNodeBoolPair* self, std.StringMapNode** _Val1, bool* _Val2)
     {
         self->_Ptr = *_Val1;
         self->_Val = *_Val2;
         return self;
     }
 
-    internal static std.acx* eoe(std.acx* _Arg)
+    internal static std.StringMapIterator* PassThroughTreeIterator(std.StringMapIterator* _Arg)
     {
         return _Arg;
     }
 
-    internal static bool* eof(bool* _Arg)
+    internal static bool* PassThroughBoolPointer(bool* _Arg)
     {
         return _Arg;
     }
 
-    internal static void eoi(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
+    internal static void DestroyJournalItemsReverseThird(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
     {
         storage.JournalItemInfo* current = end;
         if (end != begin)
@@ -1151,127 +1151,127 @@ internal unsafe partial class Module1
             do
             {
                 current = (storage.JournalItemInfo*)((byte*)current - 36);
-                bwz((eka.types.ej*)current);
+                DestroyWideString((eka.types.WideString*)current);
             }
             while (current != begin);
         }
     }
 
-    internal static std.iy* eoj(std.iy** _Val, void** _New_val)
+    internal static std.StringMapNode* ExchangeTreeNodePointerFromVoid(std.StringMapNode** _Val, void** _New_val)
     {
-        std.iy* previous = *_Val;
-        *_Val = (std.iy*)(*_New_val);
+        std.StringMapNode* previous = *_Val;
+        *_Val = (std.StringMapNode*)(*_New_val);
         return previous;
     }
 
-    internal static void eol(eka.memory_detail.aea* self)
+    internal static void DisownJournalItemRange(eka.memory_detail.JournalItemPointerRangeGuard* self)
     {
         self->_Owns = 0;
     }
 
-    internal static eka.memory_detail.aea* eom(eka.memory_detail.aea* self, storage.JournalItemInfo** begin, storage.JournalItemInfo** end)
+    internal static eka.memory_detail.JournalItemPointerRangeGuard* ConstructOwnedJournalItemRange(eka.memory_detail.JournalItemPointerRangeGuard* self, storage.JournalItemInfo** begin, storage.JournalItemInfo** end)
     {
         self->_Begin = begin;
         self->_End = end;
-        // _Owns is set here and cleared by eol. Clearing it marks that the range no longer needs
+        // _Owns is set here and cleared by DisownJournalItemRange. Clearing it marks that the range no longer needs
         // cleanup by this object.
         self->_Owns = 1;
         return self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool eoo(std.adn* self, eka.types.ej* _Left, eka.types.ej* _Right)
+    internal static bool TreeCompareLess(std.StringLess* self, eka.types.WideString* _Left, eka.types.WideString* _Right)
     {
-        // This is a strict less-than ordering from dyo's three-way result, as used for tree keys.
-        return dyo(_Left, _Right) < 0;
+        // This is a strict less-than ordering from CompareWideStrings's three-way result, as used for tree keys.
+        return CompareWideStrings(_Left, _Right) < 0;
     }
 
-    internal static std.hi* fam(std.hh* self)
+    internal static std.StringMapTreeVal* GetSetTreeHead(std.StringMapTree* self)
     {
-        return (std.hi*)self;
+        return (std.StringMapTreeVal*)self;
     }
 
-    internal static std.adn* eop(std.hh* self)
+    internal static std.StringLess* GetSetCompare(std.StringMapTree* self)
     {
-        return (std.adn*)self;
+        return (std.StringLess*)self;
     }
 
-    internal static void eoq(std.adw* self)
+    internal static void AllocateTempTreeNode(std.StringMapTempNodeAlloc* self)
     {
         self->_Tptr = null;
-        self->_Tptr = Module1.elk((std.hj*)self->_Mypair, 1u);
+        self->_Tptr = Module1.AllocateTreeNodes((std.StringMapNodeAllocator*)self->_Mypair, 1u);
     }
 
-    internal static std.adw* eor(std.adw* self, std.hj* _Al_)
+    internal static std.StringMapTempNodeAlloc* ConstructTempTreeNodeHolder(std.StringMapTempNodeAlloc* self, std.StringMapNodeAllocator* _Al_)
     {
         self->_Mypair = _Al_;
         self->_Tptr = null;
         return self;
     }
 
-    internal static std.adn* eos(std.adp* self)
+    internal static std.StringLess* GetTreeCompareFromPair(std.StringMapComparePair* self)
     {
-        return (std.adn*)self;
+        return (std.StringLess*)self;
     }
 
-    internal static void eou(std.iy** _Obj, std.iy** source)
+    internal static void CopyTreeNodePointerAlt(std.StringMapNode** _Obj, std.StringMapNode** source)
     {
         *_Obj = *source;
     }
 
-    internal static std.iy** eov(std.iy** _Arg)
+    internal static std.StringMapNode** PassThroughTreeNodeRefSecond(std.StringMapNode** _Arg)
     {
         return _Arg;
     }
 
-    internal static bool* eow(bool* _Arg)
+    internal static bool* PassThroughBoolPointerAlt(bool* _Arg)
     {
         return _Arg;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool eoz(eka.types.ej* self, eka.types.ej* other)
+    internal static bool BasicStringLess(eka.types.WideString* self, eka.types.WideString* other)
     {
-        return dyo(self, other) < 0;
+        return CompareWideStrings(self, other) < 0;
     }
 
-    internal static std.hi* epa(std.hi* _Val)
+    internal static std.StringMapTreeVal* PassThroughTreeHead(std.StringMapTreeVal* _Val)
     {
         return _Val;
     }
 
-    internal static eka.adi* epc(eka.adi* self)
+    internal static eka.ChangeStatusValue* ConstructDefaultChangeStatus(eka.ChangeStatusValue* self)
     {
         self->_Value = 0;
         return self;
     }
 
-    internal static std.iy** epe(std.iy** _Arg)
+    internal static std.StringMapNode** PassThroughTreeNodeRefThird(std.StringMapNode** _Arg)
     {
         return _Arg;
     }
 
-    internal static eka.types.ej* epg(eka.types.ej* _Arg)
+    internal static eka.types.WideString* PassThroughBasicStringAlt(eka.types.WideString* _Arg)
     {
         return _Arg;
     }
 
-    internal static storage.IDataStorageEvents** eph(storage.IDataStorageEvents** _Arg)
+    internal static storage.IDataStorageEvents** PassThroughDataStorageEventsRefAlt(storage.IDataStorageEvents** _Arg)
     {
         return _Arg;
     }
 
-    internal static storage.JournalItemInfo* epj(storage.JournalItemInfo* _Arg)
+    internal static storage.JournalItemInfo* PassThroughJournalItem(storage.JournalItemInfo* _Arg)
     {
         return _Arg;
     }
 
-    internal static std._Container_base0* epk(std._Iterator_base0* self)
+    internal static std._Container_base0* GetNullIteratorContainer(std._Iterator_base0* self)
     {
         return null;
     }
 
-    internal static void epl(std.exception_ptr* self)
+    internal static void DestroyExceptionPtr(std.exception_ptr* self)
     {
         __ExceptionPtrDestroy((void*)self);
     }

@@ -36,39 +36,39 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std.nm* AllocatorCopy(std.nm* self, std.nm* _Al)
+	internal unsafe static std.WideCharAllocator* AllocatorCopy(std.WideCharAllocator* self, std.WideCharAllocator* _Al)
 	{
 		return self;
 	}
 
-	internal unsafe static eka.ais* NormalizeModeInit(eka.ais* self, network_services.normalize_mode.Enum value)
+	internal unsafe static eka.NormalizeModeValue* NormalizeModeInit(eka.NormalizeModeValue* self, network_services.normalize_mode.Enum value)
 	{
 		*(int*)self = (int)value;
 		return self;
 	}
 
-	internal unsafe static network_services.IUrlNormalizer* UrlNormalizerPtrGet(eka.aip* self)
+	internal unsafe static network_services.IUrlNormalizer* UrlNormalizerPtrGet(eka.UrlNormalizerPtr* self)
 	{
 		return (network_services.IUrlNormalizer*)(*(int*)self);
 	}
 
-	internal unsafe static network_services.IUrlNormalizer* UrlNormalizerPtrArrow(eka.aip* self)
+	internal unsafe static network_services.IUrlNormalizer* UrlNormalizerPtrArrow(eka.UrlNormalizerPtr* self)
 	{
 		return (network_services.IUrlNormalizer*)(*(int*)self);
 	}
 
-	internal unsafe static network_services.IUrlNormalizer** UrlNormalizerPtrAddressOf(eka.aip* self)
+	internal unsafe static network_services.IUrlNormalizer** UrlNormalizerPtrAddressOf(eka.UrlNormalizerPtr* self)
 	{
 		return (network_services.IUrlNormalizer**)self;
 	}
 
-	internal unsafe static eka.aip* UrlNormalizerPtrInitNull(eka.aip* self)
+	internal unsafe static eka.UrlNormalizerPtr* UrlNormalizerPtrInitNull(eka.UrlNormalizerPtr* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static eka.aip* UrlNormalizerPtrMoveAssign(eka.aip* self, eka.aip* p)
+	internal unsafe static eka.UrlNormalizerPtr* UrlNormalizerPtrMoveAssign(eka.UrlNormalizerPtr* self, eka.UrlNormalizerPtr* p)
 	{
 		// The source is cleared before the target is set, so only one holder owns the pointer; the
 		// pointer already in self is overwritten without being released.
@@ -78,7 +78,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static network_services.IUrlNormalizer* UrlNormalizerPtrDetach(eka.aip* self)
+	internal unsafe static network_services.IUrlNormalizer* UrlNormalizerPtrDetach(eka.UrlNormalizerPtr* self)
 	{
 		// Detach hands ownership to the caller and leaves self null, so the holder does not
 		// release the pointer.
@@ -94,7 +94,7 @@ internal partial class Module1
 		return (network_services.IUrlNormalizer*)result;
 	}
 
-	internal unsafe static eka.aip* UrlNormalizerPtrAttach(eka.aip* self, eka.attach_ref_t attachTag, network_services.IUrlNormalizer* p)
+	internal unsafe static eka.UrlNormalizerPtr* UrlNormalizerPtrAttach(eka.UrlNormalizerPtr* self, eka.attach_ref_t attachTag, network_services.IUrlNormalizer* p)
 	{
 		*(int*)self = (int)p;
 		return self;
@@ -105,7 +105,7 @@ internal partial class Module1
 		return @object;
 	}
 
-	internal unsafe static network_services.IUrlNormalizer* UrlNormalizerPassThrough(std.ax allocatorTag, network_services.IUrlNormalizer* @object, eka.mpl_v2.aiq typeTag)
+	internal unsafe static network_services.IUrlNormalizer* UrlNormalizerPassThrough(std.IdentityCastTag allocatorTag, network_services.IUrlNormalizer* @object, eka.mpl_v2.UrlNormalizerTag typeTag)
 	{
 		return @object;
 	}
@@ -124,56 +124,56 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerLegacy* PlainUrlAnalyzerPtrGet(eka.aje* self)
+	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerLegacy* PlainUrlAnalyzerPtrGet(eka.PlainUrlAnalyzerPtr* self)
 	{
 		return (cf.anti_malware.IPlainUrlAnalyzerLegacy*)(*(int*)self);
 	}
 
-	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerLegacy** PlainUrlAnalyzerPtrAddressOf(eka.aje* self)
+	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerLegacy** PlainUrlAnalyzerPtrAddressOf(eka.PlainUrlAnalyzerPtr* self)
 	{
 		return (cf.anti_malware.IPlainUrlAnalyzerLegacy**)self;
 	}
 
-	internal unsafe static eka.aje* PlainUrlAnalyzerPtrInitNull(eka.aje* self)
+	internal unsafe static eka.PlainUrlAnalyzerPtr* PlainUrlAnalyzerPtrInitNull(eka.PlainUrlAnalyzerPtr* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static byte DetectSourceValue(eka.qa* self)
+	internal unsafe static byte DetectSourceValue(eka.DetectSourceValue* self)
 	{
 		return *(byte*)self;
 	}
 
-	internal unsafe static eka.qa* DetectSourceInit(eka.qa* self, cf.anti_malware.DetectSource.Value value)
+	internal unsafe static eka.DetectSourceValue* DetectSourceInit(eka.DetectSourceValue* self, cf.anti_malware.DetectSource.Value value)
 	{
 		*(sbyte*)self = (sbyte)value;
 		return self;
 	}
 
-	internal unsafe static eka.ajk* AnalysisConfigSet(eka.ajk* self, cf.anti_malware.AnalysisConfig.Value value)
+	internal unsafe static eka.AnalysisConfigValue* AnalysisConfigSet(eka.AnalysisConfigValue* self, cf.anti_malware.AnalysisConfig.Value value)
 	{
 		*(sbyte*)self = (sbyte)value;
 		return self;
 	}
 
-	internal unsafe static eka.ajk* AnalysisConfigInit(eka.ajk* self, cf.anti_malware.AnalysisConfig.Value value)
+	internal unsafe static eka.AnalysisConfigValue* AnalysisConfigInit(eka.AnalysisConfigValue* self, cf.anti_malware.AnalysisConfig.Value value)
 	{
 		*(sbyte*)self = (sbyte)value;
 		return self;
 	}
 
-	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerLegacy* PlainUrlAnalyzerPtrArrow(eka.aje* self)
+	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerLegacy* PlainUrlAnalyzerPtrArrow(eka.PlainUrlAnalyzerPtr* self)
 	{
 		return (cf.anti_malware.IPlainUrlAnalyzerLegacy*)(*(int*)self);
 	}
 
-	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* PlainUrlAnalyzerFactoryPtrGet(eka.ajd* self)
+	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* PlainUrlAnalyzerFactoryPtrGet(eka.PlainUrlAnalyzerFactoryPtr* self)
 	{
 		return (cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy*)(*(int*)self);
 	}
 
-	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* PlainUrlAnalyzerFactoryPtrArrow(eka.ajd* self)
+	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* PlainUrlAnalyzerFactoryPtrArrow(eka.PlainUrlAnalyzerFactoryPtr* self)
 	{
 		return (cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy*)(*(int*)self);
 	}
@@ -186,7 +186,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static eka.aje* PlainUrlAnalyzerPtrMoveAssign(eka.aje* self, eka.aje* p)
+	internal unsafe static eka.PlainUrlAnalyzerPtr* PlainUrlAnalyzerPtrMoveAssign(eka.PlainUrlAnalyzerPtr* self, eka.PlainUrlAnalyzerPtr* p)
 	{
 		cf.anti_malware.IPlainUrlAnalyzerLegacy* pointer = (cf.anti_malware.IPlainUrlAnalyzerLegacy*)(*(int*)p);
 		*(int*)p = 0;
@@ -194,19 +194,19 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerLegacy* PlainUrlAnalyzerPtrDetach(eka.aje* self)
+	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerLegacy* PlainUrlAnalyzerPtrDetach(eka.PlainUrlAnalyzerPtr* self)
 	{
 		int result = *(int*)self;
 		*(int*)self = 0;
 		return (cf.anti_malware.IPlainUrlAnalyzerLegacy*)result;
 	}
 
-	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy** PlainUrlAnalyzerFactoryPtrAddressOf(eka.ajd* self)
+	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy** PlainUrlAnalyzerFactoryPtrAddressOf(eka.PlainUrlAnalyzerFactoryPtr* self)
 	{
 		return (cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy**)self;
 	}
 
-	internal unsafe static eka.ajd* PlainUrlAnalyzerFactoryPtrInitNull(eka.ajd* self)
+	internal unsafe static eka.PlainUrlAnalyzerFactoryPtr* PlainUrlAnalyzerFactoryPtrInitNull(eka.PlainUrlAnalyzerFactoryPtr* self)
 	{
 		*(int*)self = 0;
 		return self;
@@ -219,7 +219,7 @@ internal partial class Module1
 		return (cf.anti_malware.IPlainUrlAnalyzerLegacy*)result;
 	}
 
-	internal unsafe static eka.ajd* PlainUrlAnalyzerFactoryPtrMoveAssign(eka.ajd* self, eka.ajd* p)
+	internal unsafe static eka.PlainUrlAnalyzerFactoryPtr* PlainUrlAnalyzerFactoryPtrMoveAssign(eka.PlainUrlAnalyzerFactoryPtr* self, eka.PlainUrlAnalyzerFactoryPtr* p)
 	{
 		cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* pointer = (cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy*)(*(int*)p);
 		*(int*)p = 0;
@@ -227,13 +227,13 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static eka.aje* PlainUrlAnalyzerPtrAttach(eka.aje* self, eka.attach_ref_t attachTag, cf.anti_malware.IPlainUrlAnalyzerLegacy* p)
+	internal unsafe static eka.PlainUrlAnalyzerPtr* PlainUrlAnalyzerPtrAttach(eka.PlainUrlAnalyzerPtr* self, eka.attach_ref_t attachTag, cf.anti_malware.IPlainUrlAnalyzerLegacy* p)
 	{
 		*(int*)self = (int)p;
 		return self;
 	}
 
-	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* PlainUrlAnalyzerFactoryPtrDetach(eka.ajd* self)
+	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* PlainUrlAnalyzerFactoryPtrDetach(eka.PlainUrlAnalyzerFactoryPtr* self)
 	{
 		int result = *(int*)self;
 		*(int*)self = 0;
@@ -247,7 +247,7 @@ internal partial class Module1
 		return (cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy*)result;
 	}
 
-	internal unsafe static eka.ajd* PlainUrlAnalyzerFactoryPtrAttach(eka.ajd* self, eka.attach_ref_t attachTag, cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* p)
+	internal unsafe static eka.PlainUrlAnalyzerFactoryPtr* PlainUrlAnalyzerFactoryPtrAttach(eka.PlainUrlAnalyzerFactoryPtr* self, eka.attach_ref_t attachTag, cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* p)
 	{
 		*(int*)self = (int)p;
 		return self;
@@ -263,12 +263,12 @@ internal partial class Module1
 		return @object;
 	}
 
-	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerLegacy* PlainUrlAnalyzerPassThrough(std.ax allocatorTag, cf.anti_malware.IPlainUrlAnalyzerLegacy* @object, eka.mpl_v2.ajg typeTag)
+	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerLegacy* PlainUrlAnalyzerPassThrough(std.IdentityCastTag allocatorTag, cf.anti_malware.IPlainUrlAnalyzerLegacy* @object, eka.mpl_v2.PlainUrlAnalyzerTag typeTag)
 	{
 		return @object;
 	}
 
-	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* PlainUrlAnalyzerFactoryPassThrough(std.ax allocatorTag, cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* @object, eka.mpl_v2.ajh typeTag)
+	internal unsafe static cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* PlainUrlAnalyzerFactoryPassThrough(std.IdentityCastTag allocatorTag, cf.anti_malware.IPlainUrlAnalyzerFactoryLegacy* @object, eka.mpl_v2.PlainUrlAnalyzerFactoryTag typeTag)
 	{
 		return @object;
 	}
@@ -277,11 +277,11 @@ internal partial class Module1
 	{
 		// The cache and tracer handles at offsets 8 and 12 must already be allocated, since
 		// assignment only changes a handle's target.
-		ObjectsCacheRootAssign((msclr.hg*)((byte*)self + 8), objectsCacheImpl);
-		TracerRootAssign((msclr.hf*)((byte*)self + 12), tracer);
+		ObjectsCacheRootAssign((msclr.ObjectsCacheGcRoot*)((byte*)self + 8), objectsCacheImpl);
+		TracerRootAssign((msclr.TracerGcRoot*)((byte*)self + 12), tracer);
 	}
 
-	internal unsafe static byte[] ByteRangeToArray(EkaObjectsCache* self, eka.types.pu* data)
+	internal unsafe static byte[] ByteRangeToArray(EkaObjectsCache* self, eka.types.ByteRange* data)
 	{
 		byte* current;
 		int index = 0;
@@ -306,11 +306,11 @@ internal partial class Module1
 		return array;
 	}
 
-	internal unsafe static void ArrayToByteVector(EkaObjectsCache* self, byte[] managedValue, eka.types.fp* value)
+	internal unsafe static void ArrayToByteVector(EkaObjectsCache* self, byte[] managedValue, eka.types.ByteVector* value)
 	{
-		// esi is given the managed length before the data pointer is read, since sizing the vector
+		// ResizeByteVector is given the managed length before the data pointer is read, since sizing the vector
 		// may move its storage.
-		esi(value, (uint)managedValue.Length);
+		ResizeByteVector(value, (uint)managedValue.Length);
 		IntPtr destination = new IntPtr(*(int*)value);
 		// A null managedValue throws before any resize, because Length is read first.
 		// An empty vector may have no block at all, and Marshal.Copy refuses a null destination.
@@ -321,30 +321,30 @@ internal partial class Module1
 		Marshal.Copy(managedValue, 0, destination, managedValue.Length);
 	}
 
-	internal unsafe static byte* ByteVectorData(eka.types.fp* self)
+	internal unsafe static byte* ByteVectorData(eka.types.ByteVector* self)
 	{
 		return (byte*)(*(int*)self);
 	}
 
-	internal unsafe static uint ByteRangeSize(eka.types.pu* self)
+	internal unsafe static uint ByteRangeSize(eka.types.ByteRange* self)
 	{
 		// The size is the end minus the begin in bytes, so for an empty range it is 0.
 		return (uint)(*(int*)((byte*)self + 4) - *(int*)self);
 	}
 
-	internal unsafe static byte* ByteRangeEnd(eka.types.pu* self)
+	internal unsafe static byte* ByteRangeEnd(eka.types.ByteRange* self)
 	{
 		return (byte*)(*(int*)((byte*)self + 4));
 	}
 
-	internal unsafe static byte* ByteRangeBegin(eka.types.pu* self)
+	internal unsafe static byte* ByteRangeBegin(eka.types.ByteRange* self)
 	{
 		return (byte*)(*(int*)self);
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static msclr.hf* TracerRootAssign(msclr.hf* self, IEkaTracer t)
+	internal unsafe static msclr.TracerGcRoot* TracerRootAssign(msclr.TracerGcRoot* self, IEkaTracer t)
 	{
 		IntPtr handle = new IntPtr(*(int*)self);
 		GCHandle gcHandle = (GCHandle)handle;
@@ -354,7 +354,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static msclr.hf* TracerRootInit(msclr.hf* self)
+	internal unsafe static msclr.TracerGcRoot* TracerRootInit(msclr.TracerGcRoot* self)
 	{
 		// The handle is created empty and filled later by the assign methods, which keeps the
 		// handle address stable for native code.
@@ -364,7 +364,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static IObjectsCache ObjectsCacheRootGet(msclr.hg* self)
+	internal unsafe static IObjectsCache ObjectsCacheRootGet(msclr.ObjectsCacheGcRoot* self)
 	{
 		IntPtr handle = new IntPtr(*(int*)self);
 		GCHandle gcHandle = (GCHandle)handle;
@@ -373,7 +373,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static msclr.hg* ObjectsCacheRootAssign(msclr.hg* self, IObjectsCache t)
+	internal unsafe static msclr.ObjectsCacheGcRoot* ObjectsCacheRootAssign(msclr.ObjectsCacheGcRoot* self, IObjectsCache t)
 	{
 		IntPtr handle = new IntPtr(*(int*)self);
 		GCHandle gcHandle = (GCHandle)handle;
@@ -381,7 +381,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static msclr.hg* ObjectsCacheRootInit(msclr.hg* self, IObjectsCache t)
+	internal unsafe static msclr.ObjectsCacheGcRoot* ObjectsCacheRootInit(msclr.ObjectsCacheGcRoot* self, IObjectsCache t)
 	{
 		// This handle keeps the cache alive until it is freed, whatever the native side does.
 		IntPtr result = (IntPtr)GCHandle.Alloc(t);
@@ -394,7 +394,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool ByteVectorHasCapacity(eka.types.fp* self, uint n)
+	internal unsafe static bool ByteVectorHasCapacity(eka.types.ByteVector* self, uint n)
 	{
 		uint result;
 		// For a uint this check always holds; the result depends only on whether the spare space
@@ -413,7 +413,7 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static uint ByteVectorMaxSize(eka.types.fp* self)
+	internal unsafe static uint ByteVectorMaxSize(eka.types.ByteVector* self)
 	{
 		return uint.MaxValue;
 	}
@@ -422,16 +422,16 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void LiteralPtrReset(eka.ajz* self)
+	internal unsafe static void LiteralPtrReset(eka.ByteRangeGuard* self)
 	{
 		*(int*)self = 0;
 	}
 
-	internal unsafe static void LiteralPtrDestroy(eka.ajz* self)
+	internal unsafe static void LiteralPtrDestroy(eka.ByteRangeGuard* self)
 	{
 	}
 
-	internal unsafe static eka.ajz* LiteralPtrInit(eka.ajz* self, byte* begin, byte* end)
+	internal unsafe static eka.ByteRangeGuard* LiteralPtrInit(eka.ByteRangeGuard* self, byte* begin, byte* end)
 	{
 		*(int*)self = (int)begin;
 		*(int*)((byte*)self + 4) = (int)end;
@@ -439,7 +439,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool AllocatedBufferIsValid(eka.aka* self)
+	internal unsafe static bool AllocatedBufferIsValid(eka.ByteBlockGuard* self)
 	{
 		uint result;
 		if (*(int*)self == 0)
@@ -451,7 +451,7 @@ internal partial class Module1
 		return (byte)result != 0;
 	}
 
-	internal unsafe static void AllocatedBufferRelease(eka.aka* self)
+	internal unsafe static void AllocatedBufferRelease(eka.ByteBlockGuard* self)
 	{
 		uint buffer = (uint)(*(int*)self);
 		// A null buffer means nothing was allocated, so release does nothing.
@@ -459,15 +459,15 @@ internal partial class Module1
 		{
 			// The allocator stored at offset 8 frees the buffer with the same size it was given,
 			// end minus begin, so these fields must stay as AllocatedBufferInit wrote them.
-			eyx(*(int*)((byte*)self + 8), buffer, (uint)(*(int*)((byte*)self + 4)) - buffer);
+			FreeBytesByAllocatorAddress(*(int*)((byte*)self + 8), buffer, (uint)(*(int*)((byte*)self + 4)) - buffer);
 		}
 	}
 
-	internal unsafe static eka.aka* AllocatedBufferInit(eka.aka* self, eka.abi_v1_allocator* allocator, uint n)
+	internal unsafe static eka.ByteBlockGuard* AllocatedBufferInit(eka.ByteBlockGuard* self, eka.abi_v1_allocator* allocator, uint n)
 	{
 		// The buffer end is buffer plus n and the allocator is kept so release can hand back the
 		// exact block.
-		byte* buffer = ewu(allocator, n);
+		byte* buffer = AllocateBytes(allocator, n);
 		*(int*)self = (int)buffer;
 		*(int*)((byte*)self + 4) = (int)(buffer + n);
 		*(int*)((byte*)self + 8) = (int)allocator;
@@ -504,7 +504,7 @@ internal partial class Module1
 
 	internal unsafe static int TraceWithDefaultLevel(eka.ITracer* tracer, sbyte* traceHeader)
 	{
-		return dmn(tracer, eka.ITracer.TraceLevel.Warning, traceHeader);
+		return GetCurrentExceptionResult(tracer, eka.ITracer.TraceLevel.Warning, traceHeader);
 	}
 
 	internal unsafe static int StreamAdapterWrite(ReadableManagedStreamToNativeIioAdapter* self, void* buffer, uint bytesToWrite, uint* bytesWritten)
@@ -519,7 +519,7 @@ internal partial class Module1
 		ReadableManagedStreamToNativeIioAdapter* streamRoot = (ReadableManagedStreamToNativeIioAdapter*)((byte*)self + 4);
 		// If the stream handle has no target, the call fails with an error code instead of
 		// throwing a NullReferenceException into native code.
-		if (StreamRootTarget((msclr.xk*)streamRoot) == null)
+		if (StreamRootTarget((msclr.StreamGcRoot*)streamRoot) == null)
 		{
 			return -2147483541;
 		}
@@ -540,7 +540,7 @@ internal partial class Module1
 			origin = SeekOrigin.Begin;
 			break;
 		}
-		long position = StreamRootGet((msclr.xk*)streamRoot).Seek(distance, origin);
+		long position = StreamRootGet((msclr.StreamGcRoot*)streamRoot).Seek(distance, origin);
 		// pos is optional here, unlike in GetPosition and GetSize, where it is always written.
 		if (pos != null)
 		{
@@ -552,22 +552,22 @@ internal partial class Module1
 	internal unsafe static int StreamAdapterGetPosition(ReadableManagedStreamToNativeIioAdapter* self, ulong* pos)
 	{
 		ReadableManagedStreamToNativeIioAdapter* streamRoot = (ReadableManagedStreamToNativeIioAdapter*)((byte*)self + 4);
-		if (StreamRootTarget((msclr.xk*)streamRoot) == null)
+		if (StreamRootTarget((msclr.StreamGcRoot*)streamRoot) == null)
 		{
 			return -2147483541;
 		}
-		*(long*)pos = StreamRootGet((msclr.xk*)streamRoot).Position;
+		*(long*)pos = StreamRootGet((msclr.StreamGcRoot*)streamRoot).Position;
 		return 0;
 	}
 
 	internal unsafe static int StreamAdapterGetSize(ReadableManagedStreamToNativeIioAdapter* self, ulong* size)
 	{
 		ReadableManagedStreamToNativeIioAdapter* streamRoot = (ReadableManagedStreamToNativeIioAdapter*)((byte*)self + 4);
-		if (StreamRootTarget((msclr.xk*)streamRoot) == null)
+		if (StreamRootTarget((msclr.StreamGcRoot*)streamRoot) == null)
 		{
 			return -2147483541;
 		}
-		*(long*)size = StreamRootGet((msclr.xk*)streamRoot).Length;
+		*(long*)size = StreamRootGet((msclr.StreamGcRoot*)streamRoot).Length;
 		return 0;
 	}
 
@@ -582,7 +582,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Stream StreamRootGet(msclr.xk* self)
+	internal unsafe static Stream StreamRootGet(msclr.StreamGcRoot* self)
 	{
 		IntPtr handle = new IntPtr(*(int*)self);
 		GCHandle gcHandle = (GCHandle)handle;
@@ -590,7 +590,7 @@ internal partial class Module1
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static Stream StreamRootTarget(msclr.xk* self)
+	internal unsafe static Stream StreamRootTarget(msclr.StreamGcRoot* self)
 	{
 		IntPtr handle = new IntPtr(*(int*)self);
 		GCHandle gcHandle = (GCHandle)handle;
@@ -599,7 +599,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static msclr.xk* StreamRootAssign(msclr.xk* self, Stream t)
+	internal unsafe static msclr.StreamGcRoot* StreamRootAssign(msclr.StreamGcRoot* self, Stream t)
 	{
 		IntPtr handle = new IntPtr(*(int*)self);
 		GCHandle gcHandle = (GCHandle)handle;
@@ -609,7 +609,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static msclr.xk* StreamRootInit(msclr.xk* self)
+	internal unsafe static msclr.StreamGcRoot* StreamRootInit(msclr.StreamGcRoot* self)
 	{
 		IntPtr result = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)result.ToPointer();
@@ -632,20 +632,20 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void OptScopedPtrDestroy(std.akb* self)
+	internal unsafe static void OptScopedPtrDestroy(std.ScopedOneBytePtr* self)
 	{
 		// delete is called with whatever pointer the slot holds, so the slot must hold an owned
 		// pointer or null.
 		delete(*(int*)self, 1u);
 	}
 
-	internal unsafe static std.akb* OptScopedPtrInit(std.akb* self, byte* _Ptr)
+	internal unsafe static std.ScopedOneBytePtr* OptScopedPtrInit(std.ScopedOneBytePtr* self, byte* _Ptr)
 	{
 		*(int*)self = (int)_Ptr;
 		return self;
 	}
 
-	internal unsafe static eka.detail.TraceStream2* WriteStringToTrace(eka.detail.TraceStream2* os, std.fh* str)
+	internal unsafe static eka.detail.TraceStream2* WriteStringToTrace(eka.detail.TraceStream2* os, std.NarrowString* str)
 	{
 		// The length is read at offset 16 and the capacity at offset 20; a capacity of 16 or more
 		// means the text is stored elsewhere through the pointer in the first field, otherwise it
@@ -656,11 +656,11 @@ internal partial class Module1
 		{
 			value = (sbyte*)(*(int*)str);
 		}
-		ctr(os, 0, 0u, value, length);
+		WriteNarrowCharsToTrace(os, 0, 0u, value, length);
 		return os;
 	}
 
-	internal unsafe static std.ip* WriteStringToStream(std.ip* _Ostr, std.fh* _Str)
+	internal unsafe static std.NarrowOutputStream* WriteStringToStream(std.NarrowOutputStream* _Ostr, std.NarrowString* _Str)
 	{
 		uint length = (uint)(*(int*)((byte*)_Str + 16));
 		sbyte* value = (sbyte*)_Str;
@@ -668,10 +668,10 @@ internal partial class Module1
 		{
 			value = (sbyte*)(*(int*)_Str);
 		}
-		return eum(_Ostr, value, length);
+		return WriteCharsToOstream(_Ostr, value, length);
 	}
 
-	internal unsafe static sbyte* StringData(std.fh* self)
+	internal unsafe static sbyte* StringData(std.NarrowString* self)
 	{
 		sbyte* result = (sbyte*)self;
 		if ((uint)(*(int*)((byte*)self + 20)) >= 16u)
@@ -681,12 +681,12 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static uint StringLength(std.fh* self)
+	internal unsafe static uint StringLength(std.NarrowString* self)
 	{
 		return (uint)(*(int*)((byte*)self + 16));
 	}
 
-	internal unsafe static std.fh* StringInitFromCString(std.fh* self, sbyte* _Ptr)
+	internal unsafe static std.NarrowString* StringInitFromCString(std.NarrowString* self, sbyte* _Ptr)
 	{
 		sbyte* end = _Ptr;
 		// An empty string gives length 0 without entering the loop; a non-empty one stops at the
@@ -700,7 +700,7 @@ internal partial class Module1
 			while (*end != 0);
 		}
 		int length = (int)((byte*)end - (byte*)_Ptr);
-		return cjq(self, _Ptr, (uint)length);
+		return ConstructStdString(self, _Ptr, (uint)length);
 	}
 
 	[SecurityCritical]
@@ -793,9 +793,9 @@ internal partial class Module1
 	internal static bool NeedsManagedInitialization()
 	{
 		uint result;
-		// Initialization is needed when euz holds and bqm is not yet set, or when eva holds, bqt
+		// Initialization is needed when IsILOnlyModule holds and bqm is not yet set, or when IsMixedModule holds, bqt
 		// is not set and native startup has not begun.
-		if ((euz() && !bqm) || (eva() && !bqt && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized))
+		if ((IsILOnlyModule() && !bqm) || (IsMixedModule() && !bqt && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized))
 		{
 			result = 1u;
 		}
@@ -850,15 +850,15 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal unsafe static void InitializeDefaultDomain(LanguageSupport* self)
 	{
-		LanguageSupportSetMessage((aky*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		evd();
+		LanguageSupportSetMessage((MessageGcRoot*)self, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		EnterDefaultDomain();
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal unsafe static void RegisterUninitializer(LanguageSupport* self)
 	{
-		LanguageSupportSetMessage((aky*)self, "The C++ module failed to load during registration for the unload events.\n");
+		LanguageSupportSetMessage((MessageGcRoot*)self, "The C++ module failed to load during registration for the unload events.\n");
 		AddUninitializerHandler(new EventHandler(DomainUnload));
 	}
 
@@ -898,12 +898,12 @@ internal partial class Module1
 		if (bqo != 0 && Interlocked.Exchange(ref bqi, 1) == 0)
 		{
 			// The decrement happens before the exit callback so exactly one caller sees zero and
-			// runs evu, even if the callback throws.
+			// runs UninitializeProcess, even if the callback throws.
 			bool isLast = Interlocked.Decrement(ref bqn) == 0;
 			InvokeAppExitCallback();
 			if (isLast)
 			{
-				evu();
+				UninitializeProcess();
 			}
 		}
 	}
@@ -921,7 +921,7 @@ internal partial class Module1
 			InvokeAppExitCallback();
 			if (isLast)
 			{
-				evu();
+				UninitializeProcess();
 			}
 		}
 		catch (Exception ex)
@@ -937,14 +937,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static LanguageSupport* LanguageSupportInit(LanguageSupport* self)
 	{
-		LanguageSupportAlloc((aky*)self);
+		LanguageSupportAlloc((MessageGcRoot*)self);
 		return self;
 	}
 
 	[SecurityCritical]
 	internal unsafe static void LanguageSupportDestroy(LanguageSupport* self)
 	{
-		LanguageSupportFree((aky*)self);
+		LanguageSupportFree((MessageGcRoot*)self);
 	}
 
 	[SecurityCritical]
@@ -959,7 +959,7 @@ internal partial class Module1
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			LanguageSupportSetMessage((aky*)self, "The C++ module failed to load.\n");
+			LanguageSupportSetMessage((MessageGcRoot*)self, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -971,7 +971,7 @@ internal partial class Module1
 			}
 			// The message is set before each stage, so a failure here reports the text of
 			// whichever stage was running last.
-			evr(self);
+			RunStartupStages(self);
 		}
 		catch (Exception exception)
 		{
@@ -981,7 +981,7 @@ internal partial class Module1
 			}
 			// The message is read only after Cleanup, so the text thrown is the one left by the
 			// failing stage or by cleanup.
-			string exceptionMessage = LanguageSupportGetMessage((aky*)self);
+			string exceptionMessage = LanguageSupportGetMessage((MessageGcRoot*)self);
 			ThrowModuleLoadException(exceptionMessage, exception);
 		}
 		catch
@@ -990,13 +990,13 @@ internal partial class Module1
 			{
 				Cleanup(self, null);
 			}
-			string exceptionMessage = LanguageSupportGetMessage((aky*)self);
+			string exceptionMessage = LanguageSupportGetMessage((MessageGcRoot*)self);
 			ThrowModuleLoadException(exceptionMessage, null);
 		}
 	}
 
 	[SecuritySafeCritical]
-	internal unsafe static string LanguageSupportGetMessage(aky* self)
+	internal unsafe static string LanguageSupportGetMessage(MessageGcRoot* self)
 	{
 		IntPtr handle = new IntPtr(*(int*)self);
 		GCHandle gcHandle = (GCHandle)handle;
@@ -1005,7 +1005,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static aky* LanguageSupportSetMessage(aky* self, string t)
+	internal unsafe static MessageGcRoot* LanguageSupportSetMessage(MessageGcRoot* self, string t)
 	{
 		IntPtr handle = new IntPtr(*(int*)self);
 		GCHandle gcHandle = (GCHandle)handle;
@@ -1015,7 +1015,7 @@ internal partial class Module1
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void LanguageSupportFree(aky* self)
+	internal unsafe static void LanguageSupportFree(MessageGcRoot* self)
 	{
 		IntPtr handle = new IntPtr(*(int*)self);
 		GCHandle gcHandle = (GCHandle)handle;
@@ -1027,7 +1027,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecuritySafeCritical]
-	internal unsafe static aky* LanguageSupportAlloc(aky* self)
+	internal unsafe static MessageGcRoot* LanguageSupportAlloc(MessageGcRoot* self)
 	{
 		IntPtr result = (IntPtr)GCHandle.Alloc(null);
 		*(int*)self = (int)result.ToPointer();
@@ -1051,10 +1051,10 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static void SetLockObject(object value)
 	{
-		// brf is cleared before ewg stores the new object, so GetLockHandle returns null until a
+		// brf is cleared before StoreLockObject stores the new object, so GetLockHandle returns null until a
 		// new handle is recorded.
 		brf = null;
-		ewg(value);
+		StoreLockObject(value);
 	}
 
 	[DebuggerStepThrough]
@@ -1062,7 +1062,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsLockAllocated()
 	{
-		return ewh() != null;
+		return GetLockObject() != null;
 	}
 
 	[SecurityCritical]
@@ -1088,7 +1088,7 @@ internal partial class Module1
 		brg = brg - 1;
 		if (brg == 0)
 		{
-			ewi();
+			FreeLockObject();
 		}
 	}
 
@@ -1096,14 +1096,14 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static void EnterLock()
 	{
-		Monitor.Enter(ewh());
+		Monitor.Enter(GetLockObject());
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
 	internal static void ExitLock()
 	{
-		Monitor.Exit(ewh());
+		Monitor.Exit(GetLockObject());
 	}
 
 	[DebuggerStepThrough]

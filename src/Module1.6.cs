@@ -12,28 +12,28 @@ internal static unsafe void FreeAligned(void* ptr, uint bytes, uint alignment)
 {
 HeapFreeAligned((void*)(ptr), (uint)(bytes), (uint)(alignment));
 }
-internal static unsafe void* AllocateRaw2(uint bytes)
+internal static unsafe void* OperatorNew(uint bytes)
 {
 return @new((uint)(bytes));
 }
 /// <summary>
-/// Large blocks (4096 bytes or more) come from the aligned path, as in efr, elk and cwe.
+/// Large blocks (4096 bytes or more) come from the aligned path, as in AllocateWideChars, AllocateTreeNodes and EightByteAllocatorAllocate.
 /// </summary>
-internal static unsafe void* ckq(uint bytes)
+internal static unsafe void* AllocateLargeBlock(uint bytes)
 {
 return AllocateAligned((uint)(bytes));
 }
 /// <summary>
 /// A count whose byte size does not fit in 32 bits (std::bad_array_new_length, a bad_alloc).
 /// </summary>
-internal static void ckx()
+internal static void ThrowBadArrayNewLength()
 {
 throw new OutOfMemoryException("bad array new length");
 }
 /// <summary>
 /// The tree already holds its maximum element count (std::length_error).
 /// </summary>
-internal static void eip()
+internal static void ThrowMapSetTooLong()
 {
 throw new InvalidOperationException("map/set too long");
 }
@@ -46,7 +46,7 @@ uint newCapacity = capacity > maxSize / 2 ? maxSize : capacity * 2;
 return newCapacity < needed ? needed : newCapacity;
 }
 /// <summary>
-/// Frees a block made by AllocateSized, efr or AllocateStringBuffer: from 4096 bytes on, the block
+/// Frees a block made by AllocateSized, AllocateWideChars or AllocateStringBuffer: from 4096 bytes on, the block
 /// came from AllocateAligned, which keeps the raw pointer just below the aligned one and asked for 35
 /// bytes more.
 /// </summary>
@@ -67,7 +67,7 @@ delete((void*)(ptr), (uint)(bytes));
 /// </summary>
 internal static unsafe char* AllocateChars(eka.abi_v1_allocator* allocator, uint count)
 {
-return (char*)(ewu(allocator, (uint)(count * sizeof(char))));
+return (char*)(AllocateBytes(allocator, (uint)(count * sizeof(char))));
 }
 internal static unsafe void FreeBytes(eka.abi_v1_allocator* allocator, void* data, uint count)
 {
@@ -76,11 +76,11 @@ HeapFreeDefault((void*)(data));
 /// <summary>
 /// Journal items are 36 bytes each.
 /// </summary>
-internal static unsafe storage.JournalItemInfo* eyr(eka.abi_v1_allocator* allocator, uint n)
+internal static unsafe storage.JournalItemInfo* AllocateJournalItems(eka.abi_v1_allocator* allocator, uint n)
 {
-return (storage.JournalItemInfo*)(ewu((eka.abi_v1_allocator*)(allocator), (uint)(n * 36u)));
+return (storage.JournalItemInfo*)(AllocateBytes((eka.abi_v1_allocator*)(allocator), (uint)(n * 36u)));
 }
-internal static unsafe void eyq(eka.abi_v1_allocator* allocator, uint first, uint n)
+internal static unsafe void FreeJournalItems(eka.abi_v1_allocator* allocator, uint first, uint n)
 {
 FreeBytes((eka.abi_v1_allocator*)(allocator), (void*)(first), (uint)(n));
 }
@@ -92,11 +92,11 @@ internal static unsafe eka.AllocatorRef* CopyAllocatorRef(eka.AllocatorRef* self
 CopyAllocatorBase((eka.detail.polymorphic_allocator_base*)(self), (eka.detail.polymorphic_allocator_base*)(other));
 return self;
 }
-internal static unsafe void clz(eka.AllocatorRef* self, eka.AllocatorRef* other)
+internal static unsafe void AssignAllocatorRef(eka.AllocatorRef* self, eka.AllocatorRef* other)
 {
 CopyAllocatorRef((eka.AllocatorRef*)(self), (eka.AllocatorRef*)(other));
 }
-internal static unsafe void cmc(eka.fe* self, eka.fe* other)
+internal static unsafe void AssignAllocatorSlot(eka.AllocatorSlot* self, eka.AllocatorSlot* other)
 {
 CopyAllocatorRef((eka.AllocatorRef*)(self), (eka.AllocatorRef*)(other));
 }
@@ -107,7 +107,7 @@ SwapAllocators((eka.AllocatorRef*)(self), (eka.AllocatorRef*)(other));
 /// <summary>
 /// The strategy's service locator is its first field; no reference is added.
 /// </summary>
-internal static unsafe eka.et* eie(eka.et* self, eka.IServiceLocator* serviceLocator)
+internal static unsafe eka.ServiceStrategyBase* InitStrategyServiceLocator(eka.ServiceStrategyBase* self, eka.IServiceLocator* serviceLocator)
 {
 *(int*)(self) = (int)serviceLocator;
 return self;
@@ -127,7 +127,7 @@ DeallocateTreeNode((std.TreeAllocator*)(allocator), (std.TreeNode*)(head));
 /// Steps an iterator to the next node in order: the leftmost node of the right subtree, or else the
 /// first ancestor reached from a left child (the head after the last node).
 /// </summary>
-internal static unsafe std.acy* ekc(std.acy* self)
+internal static unsafe std.StringMapUncheckedConstIterator* AdvanceTreeIterator(std.StringMapUncheckedConstIterator* self)
 {
 nint node = *(int*)(self);
 nint right = *(int*)(nint.Add(node, 8));
@@ -153,73 +153,73 @@ node = parent;
 return self;
 }
 // ---- Journal item vector (36-byte items: a string, then the change status at 32) ----
-internal static unsafe void eog(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
+internal static unsafe void InitJournalItems(storage.JournalItemInfo* begin, storage.JournalItemInfo* end)
 {
 for (; begin != end; begin = (storage.JournalItemInfo*)(nint.Add((nint)begin, 36)))
 {
-bwx((eka.types.ej*)(begin));
-epc((eka.adi*)(nint.Add((nint)begin, 32)));
+ConstructWideString((eka.types.WideString*)(begin));
+ConstructDefaultChangeStatus((eka.ChangeStatusValue*)(nint.Add((nint)begin, 32)));
 }
 }
 /// <summary>
 /// Move-constructs the items into raw memory at out: each new string takes the old one's buffer,
 /// which is left empty but still to be destroyed. Returns the end of the items written.
 /// </summary>
-internal static unsafe storage.JournalItemInfo* eoh(storage.JournalItemInfo* begin, storage.JournalItemInfo* end, storage.JournalItemInfo* @out)
+internal static unsafe storage.JournalItemInfo* MoveJournalItems(storage.JournalItemInfo* begin, storage.JournalItemInfo* end, storage.JournalItemInfo* @out)
 {
 for (; begin != end; begin = (storage.JournalItemInfo*)(nint.Add((nint)begin, 36)), @out = (storage.JournalItemInfo*)(nint.Add((nint)@out, 36)))
 {
-bwx((eka.types.ej*)(@out));
+ConstructWideString((eka.types.WideString*)(@out));
 SwapBuffers((eka.types.BasicString*)(@out), (eka.types.BasicString*)(begin));
 *(int*)(nint.Add((nint)@out, 32)) = *(int*)(nint.Add((nint)begin, 32));
 }
 return @out;
 }
 /// <summary>
-/// The growing path of elb: a new block of at least twice the capacity takes the moved items and n new
+/// The growing path of AppendDefaultJournalItems: a new block of at least twice the capacity takes the moved items and n new
 /// ones, and the old block is released with the allocator at offset 12.
 /// </summary>
-internal static unsafe void eme(eka.types.adh* self, eka.vector_detail.inserter_default_1_t* inserter, uint n)
+internal static unsafe void GrowAndAppendJournalItems(eka.types.JournalItemVector* self, eka.vector_detail.inserter_default_1_t* inserter, uint n)
 {
 storage.JournalItemInfo* data = (storage.JournalItemInfo*)(*(int*)(self));
 storage.JournalItemInfo* last = (storage.JournalItemInfo*)(*(int*)(nint.Add((nint)self, 4)));
-uint size = emt(self);
-uint capacity = ekp(ekj(self));
-if (n > elq(self) - size)
+uint size = GetJournalItemCount(self);
+uint capacity = GetJournalVectorCapacity(AsJournalVectorBounds(self));
+if (n > GetMaxJournalItemCount(self) - size)
 {
-ckx();
+ThrowBadArrayNewLength();
 }
-uint newCapacity = GrowCapacity(capacity, size + n, elq(self));
+uint newCapacity = GrowCapacity(capacity, size + n, GetMaxJournalItemCount(self));
 eka.abi_v1_allocator* allocator = (eka.abi_v1_allocator*)(nint.Add((nint)self, 12));
-storage.JournalItemInfo* block = eyr(allocator, newCapacity);
-emd(inserter, eoh(data, last, block), n);
+storage.JournalItemInfo* block = AllocateJournalItems(allocator, newCapacity);
+DefaultInsertJournalItems(inserter, MoveJournalItems(data, last, block), n);
 if (data != null)
 {
-enf(data, last);
-eyq(allocator, (uint)(data), capacity);
+DestroyJournalItemsReverse(data, last);
+FreeJournalItems(allocator, (uint)(data), capacity);
 }
-ekr(ekj(self), block, size + n, newCapacity);
+SetJournalVectorStorageAndSize(AsJournalVectorBounds(self), block, size + n, newCapacity);
 }
 // ---- Native wide strings: data 0, length 4, capacity 8, allocator 12, 7 inline chars at 16 ----
 /// <summary>
 /// The destructor: a heap buffer goes back to its allocator, inline storage needs nothing.
 /// </summary>
-internal static unsafe void bwz(eka.types.BasicString* self)
+internal static unsafe void DestroyWideString(eka.types.BasicString* self)
 {
 MoveToDeleter((eka.types.InlineStorage*)(self), null);
 }
-internal static unsafe void bwz(eka.types.ej* self)
+internal static unsafe void DestroyWideString(eka.types.WideString* self)
 {
-bwz((eka.types.BasicString*)(self));
+DestroyWideString((eka.types.BasicString*)(self));
 }
 internal static unsafe void DestroyException(eka.Exception* self)
 {
-bwz(GetExceptionPayload(self));
+DestroyWideString(GetExceptionPayload(self));
 }
 /// <summary>
 /// Compares the chars as unsigned values, then the lengths: below zero when self sorts first.
 /// </summary>
-internal static unsafe int dyo(eka.types.ej* self, eka.types.ej* other)
+internal static unsafe int CompareWideStrings(eka.types.WideString* self, eka.types.WideString* other)
 {
 char* left = (char*)(*(int*)(self));
 char* right = (char*)(*(int*)(other));
@@ -239,7 +239,7 @@ return leftLength < rightLength ? -1 : (leftLength > rightLength ? 1 : 0);
 /// Makes room for n chars and a terminator, keeping the chars and the length. The capacity at least
 /// doubles, so repeated appends stay linear.
 /// </summary>
-internal static unsafe void cgx(eka.types.BasicString* self, uint n)
+internal static unsafe void EnsureCapacity(eka.types.BasicString* self, uint n)
 {
 uint capacity = (uint)(*(int*)(nint.Add((nint)self, 8)));
 if (n <= capacity)
@@ -259,9 +259,9 @@ MoveToDeleter((eka.types.InlineStorage*)(self), null);
 /// Room for count more chars after the current length. Its caller passes 0 in the middle, which is
 /// not read.
 /// </summary>
-internal static unsafe void cag(eka.types.BasicString* self, int unused, uint count)
+internal static unsafe void EnsureExtraCapacity(eka.types.BasicString* self, int unused, uint count)
 {
-cgx(self, (uint)(*(int*)(nint.Add((nint)self, 4))) + count);
+EnsureCapacity(self, (uint)(*(int*)(nint.Add((nint)self, 4))) + count);
 }
 /// <summary>
 /// The chars are copied before the old buffer is released, so s may point into self.
@@ -295,10 +295,10 @@ if (self == other)
 return;
 }
 MoveToDeleter(self, null);
-InitInlineGi(self);
+InitInlineStorage(self);
 SwapBuffers((eka.types.BasicString*)(self), (eka.types.BasicString*)(other));
 }
-internal static unsafe eka.types.BasicString* byx(eka.types.BasicString* self, char* s, uint n)
+internal static unsafe eka.types.BasicString* AppendCharsWithCount(eka.types.BasicString* self, char* s, uint n)
 {
 return AppendCharRange(self, s, s + n);
 }
@@ -310,7 +310,7 @@ internal static unsafe void AppendFillChars(eka.types.BasicString* self, char ch
 {
 uint length = (uint)(*(int*)(nint.Add((nint)self, 4)));
 uint newLength = length - erase + count;
-cgx(self, newLength);
+EnsureCapacity(self, newLength);
 char* data = (char*)(*(int*)(self));
 CopyChars(data + pos + count, data + pos + erase, length - pos - erase);
 FillCharBuffer(data + pos, count, ch);
@@ -322,7 +322,7 @@ data[newLength] = (char)0;
 /// n copies of the fill code point; one outside the BMP is written as a surrogate pair each time.
 /// Returns the chars written.
 /// </summary>
-internal static unsafe uint chn(eka.types.BasicString* os, uint n, uint ch, eka.mpl_v2.dy tag)
+internal static unsafe uint WriteRepeatedCodePoint(eka.types.BasicString* os, uint n, uint ch, eka.mpl_v2.WideOutputTag tag)
 {
 char* units = stackalloc char[2];
 uint unitCount = EncodeUtf16(ch, units);
@@ -340,9 +340,9 @@ return n * unitCount;
 /// Narrow text is widened byte by byte (zero-extended), so n bytes give n chars, as the padding
 /// in FormatNarrowWithPadding counts them.
 /// </summary>
-internal static unsafe uint cho(eka.types.BasicString* os, sbyte* str, uint n, eka.mpl_v2.dy tag)
+internal static unsafe uint WriteWidenedChars(eka.types.BasicString* os, sbyte* str, uint n, eka.mpl_v2.WideOutputTag tag)
 {
-cag(os, 0, n);
+EnsureExtraCapacity(os, 0, n);
 uint length = (uint)(*(int*)(nint.Add((nint)os, 4)));
 char* dest = (char*)(*(int*)(os)) + length;
 for (uint i = 0; i < n; i++)
@@ -357,7 +357,7 @@ return n;
 /// Digits of value in radix (lower-case letters above 9), written with the padding rules of
 /// FormatWideWithPadding.
 /// </summary>
-internal static unsafe uint cgg(eka.types.BasicString* os, eka.stream.format_options_t* options, uint value, uint radix, char* prefix, uint prefix_len)
+internal static unsafe uint FormatUintInRadix(eka.types.BasicString* os, eka.stream.format_options_t* options, uint value, uint radix, char* prefix, uint prefix_len)
 {
 char* digits = stackalloc char[32];
 char* first = digits + 32;
@@ -379,14 +379,14 @@ internal static unsafe eka.stream.FormatStream* WriteFormatIdToStream(eka.stream
 char* prefix = stackalloc char[2];
 prefix[0] = '0';
 prefix[1] = 'x';
-cgg(GetStreamBuffer(os), GetStreamFormatOptions(os), (uint)(*(int*)(value)), 16, prefix, 2);
+FormatUintInRadix(GetStreamBuffer(os), GetStreamFormatOptions(os), (uint)(*(int*)(value)), 16, prefix, 2);
 return os;
 }
 // ---- std::string (buffer or pointer at 0, size 16, capacity 20; inline below 16) ----
 /// <summary>
 /// Builds the string from count bytes at ptr, without reading what self held before.
 /// </summary>
-internal static unsafe std.StringCompact* cjq(std.StringCompact* self, sbyte* ptr, uint count)
+internal static unsafe std.StringCompact* ConstructStdString(std.StringCompact* self, sbyte* ptr, uint count)
 {
 uint capacity = 15;
 sbyte* data = (sbyte*)(self);
@@ -406,15 +406,15 @@ data[count] = 0;
 *(int*)(nint.Add((nint)self, 20)) = unchecked((int)(capacity));
 return self;
 }
-internal static unsafe std.fh* cjq(std.fh* self, sbyte* ptr, uint count)
+internal static unsafe std.NarrowString* ConstructStdString(std.NarrowString* self, sbyte* ptr, uint count)
 {
-return (std.fh*)(cjq((std.StringCompact*)(self), ptr, count));
+return (std.NarrowString*)(ConstructStdString((std.StringCompact*)(self), ptr, count));
 }
 /// <summary>
 /// Assigns count bytes in place when they fit; otherwise a new buffer (growing by half at least)
 /// takes them before the old one is freed.
 /// </summary>
-internal static unsafe std.StringCompact* ckk(std.StringCompact* self, sbyte* ptr, uint count)
+internal static unsafe std.StringCompact* AssignStdString(std.StringCompact* self, sbyte* ptr, uint count)
 {
 uint capacity = (uint)(*(int*)(nint.Add((nint)self, 20)));
 sbyte* data = GetCompactData(self);
@@ -447,11 +447,11 @@ return self;
 /// Appends count copies of ch. When they do not fit, the new capacity is the size rounded up to
 /// 8n-1, at least one and a half times the old one.
 /// </summary>
-internal static unsafe void efh(std.hw* self, uint count, char ch)
+internal static unsafe void AppendFillStdWideString(std.WideString* self, uint count, char ch)
 {
 uint size = (uint)(*(int*)(nint.Add((nint)self, 16)));
 uint capacity = (uint)(*(int*)(nint.Add((nint)self, 20)));
-char* data = egc(self);
+char* data = GetWideStringData(self);
 if (count > capacity - size)
 {
 uint newCapacity = (size + count) | 7;
@@ -459,7 +459,7 @@ if (newCapacity < capacity + capacity / 2)
 {
 newCapacity = capacity + capacity / 2;
 }
-char* buffer = efr((std.nm*)(self), newCapacity + 1);
+char* buffer = AllocateWideChars((std.WideCharAllocator*)(self), newCapacity + 1);
 CopyChars(buffer, data, size);
 if (capacity >= 8)
 {

@@ -13,45 +13,45 @@ internal static int __unwrap_and_throw(uint error) {
     }
     return result;
 }
-internal static unsafe void bse(eka.Exception* a) {
+internal static unsafe void DestroyExceptionBase(eka.Exception* a) {
     DestroyException(a);
 }
 // ---- Handles: the holder's close before a new handle is stored, and its destructor ----
-internal static unsafe void dqo(eka.detail.zj* a) {
+internal static unsafe void CloseHeldHandle(eka.detail.FileHandle* a) {
     __close_valid(a);
 }
-internal static unsafe void dqp(eka.detail.zj* a) {
+internal static unsafe void DestroyHandleHolder(eka.detail.FileHandle* a) {
     __close_if_valid(a);
 }
-internal static unsafe void dqj(eka.detail.zq* a) {
+internal static unsafe void DestroyFindHandleHolder(eka.detail.FindHandle* a) {
     __close_if_valid(a);
 }
 // ---- Files: the handle is at offset 0 ----
-internal static unsafe int dnh(eka.windows.File* file, eka.file_flags.SeekMethod seekMethod, long distance, ulong* newPos) {
+internal static unsafe int SeekWindowsFile(eka.windows.File* file, eka.file_flags.SeekMethod seekMethod, long distance, ulong* newPos) {
     return SetFilePointerEx((void*)*(int*)file, distance, (long*)newPos, ToMoveMethod(seekMethod)) != 0 ? 0 : LastErrorToResult();
 }
-internal static unsafe int dni(eka.windows.File* file, ulong* pos) {
-    return dnh(file, (eka.file_flags.SeekMethod)1, 0, pos);
+internal static unsafe int GetWindowsFilePosition(eka.windows.File* file, ulong* pos) {
+    return SeekWindowsFile(file, (eka.file_flags.SeekMethod)1, 0, pos);
 }
 /// <summary>
 /// The end of file is set at size; the position the file had is then restored.
 /// </summary>
-internal static unsafe int dnl(eka.windows.File* file, ulong size) {
+internal static unsafe int SetWindowsFileSize(eka.windows.File* file, ulong size) {
     ulong pos;
-    int result = dni(file, &pos);
+    int result = GetWindowsFilePosition(file, &pos);
     if (result == 0) {
-        result = dnh(file, (eka.file_flags.SeekMethod)0, (long)size, null);
+        result = SeekWindowsFile(file, (eka.file_flags.SeekMethod)0, (long)size, null);
     }
     if (result == 0) {
         result = SetEndOfFile((void*)*(int*)file) != 0 ? 0 : LastErrorToResult();
-        dnh(file, (eka.file_flags.SeekMethod)0, (long)pos, null);
+        SeekWindowsFile(file, (eka.file_flags.SeekMethod)0, (long)pos, null);
     }
     return result;
 }
 /// <summary>
 /// Opens the file for reading only long enough to read its size.
 /// </summary>
-internal static unsafe int windows_get_file_size(eka.types.ej* path, ulong* size) {
+internal static unsafe int windows_get_file_size(eka.types.WideString* path, ulong* size) {
     int handle;
     eka.windows.File* file = InitFile((eka.windows.File*)&handle);
     int result = CreateFile(file, (char*)*(int*)path, 0x80000000, 7, null, 3, 0, null);
@@ -65,23 +65,23 @@ internal static unsafe int windows_get_file_size(eka.types.ej* path, ulong* size
 /// The search handle goes to offset 0 (closing the one held before) and the first entry to the
 /// WIN32_FIND_DATAW at offset 4. The last error is read before that close can change it.
 /// </summary>
-internal static unsafe int windows_file_find_first(eka.windows.filesystem.FileFind* a, eka.types.ej* path) {
+internal static unsafe int windows_file_find_first(eka.windows.filesystem.FileFind* a, eka.types.WideString* path) {
     void* h = FindFirstFileW((char*)*(int*)path, (_WIN32_FIND_DATAW*)((nint)a + 4));
     uint error = (nint)h == -1 ? GetLastError() : 0;
-    reset((eka.detail.zq*)a, h);
+    reset((eka.detail.FindHandle*)a, h);
     return Win32ErrorToResult(error);
 }
 // ---- Paths (wide strings: data 0, length 4) ----
 internal static unsafe uint path_length(char* path) {
     return __strlen(path);
 }
-internal static unsafe void assign_path(eka.types.ej* path, char* s, uint n) {
+internal static unsafe void assign_path(eka.types.WideString* path, char* s, uint n) {
     AssignChars((eka.types.BasicString*)path, s, n);
 }
 /// <summary>
 /// The path's last char when it is one of the zero-terminated symbols (the separators), else 0.
 /// </summary>
-internal static unsafe int last_path_symbol(eka.types.ej* path, char* symbols) {
+internal static unsafe int last_path_symbol(eka.types.WideString* path, char* symbols) {
     uint n = (uint)(*(int*)((nint)path + 4));
     if (n == 0) {
         return 0;
@@ -99,7 +99,7 @@ internal static unsafe int last_path_symbol(eka.types.ej* path, char* symbols) {
 /// side has one there, and other's leading separator is dropped when the path already ends with
 /// one. An empty side adds no separator.
 /// </summary>
-internal static unsafe eka.types.ej* append_path_with_slash_hack(eka.types.ej* to, eka.types.ej* other) {
+internal static unsafe eka.types.WideString* append_path_with_slash_hack(eka.types.WideString* to, eka.types.WideString* other) {
     char* s = (char*)*(int*)other;
     uint n = (uint)(*(int*)((nint)other + 4));
     uint length = (uint)(*(int*)((nint)to + 4));
@@ -123,7 +123,7 @@ internal static unsafe eka.types.ej* append_path_with_slash_hack(eka.types.ej* t
 /// Converts the zero-terminated UTF-8 text at *in to UTF-16 and puts it into out from outOffset on
 /// (out is cut to outOffset first); *in is moved past the text.
 /// </summary>
-internal static unsafe int append_shorten_path(sbyte** @in, eka.types.ej* @out, uint outOffset) {
+internal static unsafe int append_shorten_path(sbyte** @in, eka.types.WideString* @out, uint outOffset) {
     uint n = GetStringLength(*@in);
     string text = new string(*@in, 0, (int)n, System.Text.Encoding.UTF8);
     ResizeBuffer((eka.types.BasicString*)@out, outOffset);
@@ -137,46 +137,46 @@ internal static unsafe int append_shorten_path(sbyte** @in, eka.types.ej* @out, 
 internal static unsafe string InteropConvert(char* str) {
     return new string(str);
 }
-internal static unsafe uint bwu(sbyte* s) {
+internal static unsafe uint GetNarrowCStringLength(sbyte* s) {
     return GetStringLength(s);
 }
 /// <summary>
 /// A new empty string: no allocator, the inline buffer holding only the terminator.
 /// </summary>
-internal static unsafe void bwx(eka.types.ej* a) {
+internal static unsafe void ConstructWideString(eka.types.WideString* a) {
     *(int*)((nint)a + 12) = 0;
-    init((eka.types.gg*)a);
+    init((eka.types.InlineWideStorage*)a);
     *(char*)((nint)a + 16) = (char)0;
 }
 /// <summary>
 /// Copy construction: the allocator and the chars of @in.
 /// </summary>
-internal static unsafe void bwx(eka.types.ej* @out, eka.types.ej* @in) {
-    bwx(@out);
-    __assign_allocator((eka.fe*)((nint)@out + 12), (eka.fe*)((nint)@in + 12));
+internal static unsafe void ConstructWideString(eka.types.WideString* @out, eka.types.WideString* @in) {
+    ConstructWideString(@out);
+    __assign_allocator((eka.AllocatorSlot*)((nint)@out + 12), (eka.AllocatorSlot*)((nint)@in + 12));
     AssignText((eka.types.BasicString*)@out, (eka.types.BasicString*)@in);
 }
-internal static unsafe void __destroy_string(eka.types.ej* a) {
-    _release_data((eka.types.gg*)a, null);
+internal static unsafe void __destroy_string(eka.types.WideString* a) {
+    _release_data((eka.types.InlineWideStorage*)a, null);
 }
-internal static unsafe eka.types.fz* assign(eka.types.fz* a, char* s, uint n) {
+internal static unsafe eka.types.ResizableWideString* assign(eka.types.ResizableWideString* a, char* s, uint n) {
     AssignChars((eka.types.BasicString*)a, s, n);
     return a;
 }
-internal static unsafe eka.types.fz* __assign(eka.types.fz* a, char* s, uint n) {
+internal static unsafe eka.types.ResizableWideString* __assign(eka.types.ResizableWideString* a, char* s, uint n) {
     return assign(a, s, n);
 }
-internal static unsafe void __string_buffer_append_null(eka.types.fz* a, int ch, uint count, uint erase, uint pos) {
+internal static unsafe void __string_buffer_append_null(eka.types.ResizableWideString* a, int ch, uint count, uint erase, uint pos) {
     AppendFillChars((eka.types.BasicString*)a, (char)ch, count, erase, pos);
 }
 /// <summary>
 /// Narrow string (data 0, length 4, capacity 8, allocator 12): a longer text gets a new heap block
 /// of n + 1 bytes, filled before the old one is released, so s may point into the string.
 /// </summary>
-internal static unsafe void czw(eka.types.gb* a, sbyte* s, uint n) {
+internal static unsafe void StoreNarrowChars(eka.types.NarrowString* a, sbyte* s, uint n) {
     sbyte* data = (sbyte*)*(int*)a;
     if (n > (uint)(*(int*)((nint)a + 8))) {
-        data = (sbyte*)ewu((eka.abi_v1_allocator*)((nint)a + 12), n + 1);
+        data = (sbyte*)AllocateBytes((eka.abi_v1_allocator*)((nint)a + 12), n + 1);
         memmove(data, s, n);
         MoveToDeleter((eka.types.InlineStorage*)a, null);
         *(int*)a = (int)data;
@@ -189,10 +189,10 @@ internal static unsafe void czw(eka.types.gb* a, sbyte* s, uint n) {
     *(int*)((nint)a + 4) = (int)n;
 }
 // ---- Allocators and blocks ----
-internal static unsafe void __assign_allocator(eka.fe* a, eka.fe* b) {
+internal static unsafe void __assign_allocator(eka.AllocatorSlot* a, eka.AllocatorSlot* b) {
     CopyAllocator((eka.abi_v1_allocator*)a, (eka.abi_v1_allocator*)b);
 }
-internal static unsafe void cdy(eka.abi_v1_allocator* a, eka.abi_v1_allocator* b) {
+internal static unsafe void SwapVectorAllocators(eka.abi_v1_allocator* a, eka.abi_v1_allocator* b) {
     SwapAllocators((eka.AllocatorRef*)a, (eka.AllocatorRef*)b);
 }
 internal static unsafe char* __allocate_chars(eka.abi_v1_allocator* allocator, uint n) {
@@ -202,7 +202,7 @@ internal static unsafe void __deallocate_chars(eka.abi_v1_allocator* allocator, 
     FreeBytes(allocator, p, n);
 }
 internal static unsafe storage.DirectoryInfo* __allocate_directory_infos(eka.abi_v1_allocator* allocator, uint n) {
-    return (storage.DirectoryInfo*)ewu(allocator, n * 32);
+    return (storage.DirectoryInfo*)AllocateBytes(allocator, n * 32);
 }
 internal static unsafe void __deallocate_directory_infos(eka.abi_v1_allocator* allocator, storage.DirectoryInfo* p, uint n) {
     FreeBytes(allocator, p, n);
@@ -216,12 +216,12 @@ internal static unsafe void __deallocate_data_infos(eka.abi_v1_allocator* alloca
 /// </summary>
 internal static unsafe void _vector_detail_copy_data(storage.DirectoryInfo* begin, storage.DirectoryInfo* end, int source) {
     for (nint p = (nint)begin; p != (nint)end; p += 32) {
-        bwx((eka.types.ej*)p, (eka.types.ej*)source);
+        ConstructWideString((eka.types.WideString*)p, (eka.types.WideString*)source);
     }
 }
 internal static unsafe void _vector_detail_copy_data(storage.DataInfo* begin, storage.DataInfo* end, int source) {
     for (nint p = (nint)begin; p != (nint)end; p += 40) {
-        bwx((eka.types.ej*)p, (eka.types.ej*)source);
+        ConstructWideString((eka.types.WideString*)p, (eka.types.WideString*)source);
         *(long*)(p + 32) = *(long*)((nint)source + 32);
     }
 }
@@ -231,10 +231,10 @@ internal static unsafe void _vector_detail_copy_data(storage.DataInfo* begin, st
 /// inserter's record may lie in the old block, then the old records are moved over and the old
 /// block released.
 /// </summary>
-internal static unsafe void _construct_at_end(eka.types.zo* a, eka.vector_detail.aak* inserter, uint n) {
+internal static unsafe void _construct_at_end(eka.types.DirectoryInfoVector* a, eka.vector_detail.DirectoryInfoCopyInserter* inserter, uint n) {
     __grow_records((nint)a, *(int*)inserter, n, 32, max_size(a));
 }
-internal static unsafe void _construct_at_end(eka.types.zn* a, eka.vector_detail.aal* inserter, uint n) {
+internal static unsafe void _construct_at_end(eka.types.DataInfoVector* a, eka.vector_detail.DataInfoCopyInserter* inserter, uint n) {
     __grow_records((nint)a, *(int*)inserter, n, 40, max_size(a));
 }
 internal static unsafe void __grow_records(nint a, int source, uint n, int stride, uint maxSize) {
@@ -243,11 +243,11 @@ internal static unsafe void __grow_records(nint a, int source, uint n, int strid
     uint size = (uint)((end - begin) / stride);
     uint capacity = (uint)((*(int*)(a + 8) - begin) / stride);
     if (n > maxSize - size) {
-        ckx();
+        ThrowBadArrayNewLength();
     }
     uint newCapacity = GrowCapacity(capacity, size + n, maxSize);
     eka.abi_v1_allocator* allocator = (eka.abi_v1_allocator*)(a + 12);
-    nint block = (nint)ewu(allocator, newCapacity * (uint)stride);
+    nint block = (nint)AllocateBytes(allocator, newCapacity * (uint)stride);
     nint last = block + (int)size * stride;
     if (stride == 32) {
         _vector_detail_copy_data((storage.DirectoryInfo*)last, (storage.DirectoryInfo*)(last + (int)n * 32), source);
@@ -256,10 +256,10 @@ internal static unsafe void __grow_records(nint a, int source, uint n, int strid
         _vector_detail_copy_data((storage.DataInfo*)last, (storage.DataInfo*)(last + (int)n * 40), source);
     }
     for (nint from = begin, to = block; from != end; from += stride, to += stride) {
-        bwx((eka.types.ej*)to);
+        ConstructWideString((eka.types.WideString*)to);
         SwapBuffers((eka.types.BasicString*)to, (eka.types.BasicString*)from);
         memmove((void*)(to + 32), (void*)(from + 32), (uint)stride - 32);
-        __destroy_string((eka.types.ej*)from);
+        __destroy_string((eka.types.WideString*)from);
     }
     if (begin != 0) {
         FreeBytes(allocator, (void*)begin, capacity);
@@ -279,7 +279,7 @@ internal static unsafe void OutputTraceHelper_Wchars(eka.detail.TraceStream2* os
 /// <summary>
 /// The same for n narrow chars at address str.
 /// </summary>
-internal static unsafe void OutputTraceHelper_Wchars_s3(eka.detail.TraceStream2* os, int prefix, uint prefix_len, int str, uint n) {
+internal static unsafe void OutputTraceHelperNarrowChars(eka.detail.TraceStream2* os, int prefix, uint prefix_len, int str, uint n) {
     FormatNarrowWithPadding(*(eka.types.BasicString**)os, (eka.stream.format_options_t*)((nint)os + 4), (sbyte*)str, n, (char*)prefix, prefix_len);
 }
 }

@@ -79,9 +79,9 @@ internal partial class Module1
 	/// module into one domain, so the process-wide stages run in it too.
 	/// </summary>
 	[SecurityCritical]
-	internal static unsafe void evr(LanguageSupport* self)
+	internal static unsafe void RunStartupStages(LanguageSupport* self)
 	{
-		aky* message = (aky*)self;
+		MessageGcRoot* message = (MessageGcRoot*)self;
 		bqr = AppDomain.CurrentDomain.IsDefaultAppDomain();
 		LanguageSupportSetMessage(message, "The C++ module failed to load during vtable initialization.\n");
 		bqp = Progress.Started;
@@ -121,7 +121,7 @@ internal partial class Module1
 	/// The host loads the module into one domain, so the callback runs in place.
 	/// </summary>
 	[SecuritySafeCritical]
-	internal static unsafe void evd()
+	internal static unsafe void EnterDefaultDomain()
 	{
 		DefaultDomainCallback(null);
 		bqk = true;
@@ -132,7 +132,7 @@ internal partial class Module1
 	/// callback runs if start-up entered it.
 	/// </summary>
 	[SecurityCritical]
-	internal static unsafe void evu()
+	internal static unsafe void UninitializeProcess()
 	{
 		if (GetModuleFlag())
 		{
@@ -142,7 +142,7 @@ internal partial class Module1
 
 	/// <summary>Whether the module was loaded as managed code only (IL only): its start-up is per-process managed.</summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool euz()
+	internal static bool IsILOnlyModule()
 	{
 		PortableExecutableKinds kind;
 		ImageFileMachine machine;
@@ -152,14 +152,14 @@ internal partial class Module1
 
 	/// <summary>Whether the module was loaded as a mixed module, with native code to start.</summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eva()
+	internal static bool IsMixedModule()
 	{
-		return !euz();
+		return !IsILOnlyModule();
 	}
 
 	/// <summary>Gives the lock object: a new GCHandle is recorded in brf, or the existing one retargeted.</summary>
 	[SecurityCritical]
-	internal static unsafe void ewg(object value)
+	internal static unsafe void StoreLockObject(object value)
 	{
 		ValueType handle = GetLockHandle();
 		if (handle == null)
@@ -175,7 +175,7 @@ internal partial class Module1
 
 	/// <summary>The lock object, or null when none is allocated.</summary>
 	[SecurityCritical]
-	internal static object ewh()
+	internal static object GetLockObject()
 	{
 		ValueType handle = GetLockHandle();
 		return handle != null ? ((GCHandle)handle).Target : null;
@@ -183,7 +183,7 @@ internal partial class Module1
 
 	/// <summary>Frees the lock object's handle and clears brf.</summary>
 	[SecurityCritical]
-	internal static unsafe void ewi()
+	internal static unsafe void FreeLockObject()
 	{
 		ValueType handle = GetLockHandle();
 		if (handle != null)
@@ -194,19 +194,19 @@ internal partial class Module1
 	}
 
 	/// <summary>A vector subscript at or past the size (std::out_of_range).</summary>
-	internal static void cvs()
+	internal static void ThrowVectorSubscriptOutOfRange()
 	{
 		throw new IndexOutOfRangeException("invalid vector subscript");
 	}
 
 	/// <summary>A capacity above what the 8-byte element vector can hold (std::length_error).</summary>
-	internal static void cvw()
+	internal static void ThrowEightByteVectorTooLong()
 	{
 		throw new InvalidOperationException("vector too long");
 	}
 
 	/// <summary>A capacity above what the byte vector can hold (std::length_error).</summary>
-	internal static void czo()
+	internal static void ThrowByteVectorTooLong()
 	{
 		throw new InvalidOperationException("vector too long");
 	}
@@ -216,7 +216,7 @@ internal partial class Module1
 	/// the block goes back with its capacity in bytes, the size that chose how it was allocated.
 	/// The three pointers are then cleared.
 	/// </summary>
-	internal static unsafe void cvt(void* self)
+	internal static unsafe void ReleaseVectorBlock(void* self)
 	{
 		int first = *(int*)self;
 		if (first != 0)
@@ -229,52 +229,52 @@ internal partial class Module1
 	}
 
 	/// <summary>The same release for the vector a guard points at.</summary>
-	internal static unsafe void crr(uint _Ptr)
+	internal static unsafe void ReleaseVectorBlockAtAddress(uint _Ptr)
 	{
-		cvt((void*)_Ptr);
+		ReleaseVectorBlock((void*)_Ptr);
 	}
 
 	/// <summary>Value-initializes (zeroes) _Count 8-byte elements at _Dest and returns their end.</summary>
-	internal static unsafe eka.wh* cyt(eka.wh* _Dest, uint _Count, std.wi* _Al)
+	internal static unsafe eka.wh* ZeroEightByteElements(eka.wh* _Dest, uint _Count, std.EightByteAllocator* _Al)
 	{
 		FillCharBuffer((char*)_Dest, _Count * 4u, '\0');
 		return (eka.wh*)((byte*)_Dest + _Count * 8u);
 	}
 
 	/// <summary>Copies the object pointer of a variant payload; the module keeps no reference counts.</summary>
-	internal static unsafe void dkp(eka.ix* @out, eka.ix* @in)
+	internal static unsafe void CopyVariantObjectPointer(eka.ObjectPtr* @out, eka.ObjectPtr* @in)
 	{
-		*(eka.IObject**)@out = dkq(@in);
+		*(eka.IObject**)@out = ObjectPtrGet(@in);
 	}
 
 	/// <summary>Copy-constructs a byte vector: its own block of the same size and a copy of the allocator.</summary>
-	internal static unsafe void bvs(eka.types.fp* @out, eka.types.fp* @in)
+	internal static unsafe void CopyByteVector(eka.types.ByteVector* @out, eka.types.ByteVector* @in)
 	{
-		uint size = ByteRangeSize((eka.types.pu*)@in);
+		uint size = ByteRangeSize((eka.types.ByteRange*)@in);
 		eka.abi_v1_allocator* allocator = (eka.abi_v1_allocator*)((byte*)@out + 12);
 		CopyAllocatorHandle(allocator, (eka.abi_v1_allocator*)((byte*)@in + 12));
-		byte* data = size != 0u ? ewu(allocator, size) : null;
-		CopyBytes(ByteRangeBegin((eka.types.pu*)@in), ByteRangeEnd((eka.types.pu*)@in), data);
+		byte* data = size != 0u ? AllocateBytes(allocator, size) : null;
+		CopyBytes(ByteRangeBegin((eka.types.ByteRange*)@in), ByteRangeEnd((eka.types.ByteRange*)@in), data);
 		SetSpanRange((eka.types.SpanStorage*)@out, data, size, size);
 	}
 
-	internal static unsafe void dcs(datetime_t* storage, eka.ix* t)
+	internal static unsafe void ConstructVariantObject(datetime_t* storage, eka.ObjectPtr* t)
 	{
-		dkp((eka.ix*)storage, t);
+		CopyVariantObjectPointer((eka.ObjectPtr*)storage, t);
 	}
 
-	internal static unsafe void dcu(eka.types.gb* storage, eka.types.fp* t)
+	internal static unsafe void ConstructVariantByteVector(eka.types.NarrowString* storage, eka.types.ByteVector* t)
 	{
-		bvs((eka.types.fp*)storage, t);
+		CopyByteVector((eka.types.ByteVector*)storage, t);
 	}
 
-	internal static unsafe void dcy(void** storage, eka.fg* t)
+	internal static unsafe void ConstructVariantPointer(void** storage, eka.VoidPointer* t)
 	{
-		*storage = cvn(t);
+		*storage = GetHeldVoidPointer(t);
 	}
 
 	/// <summary>Binds the allocator part at construction; the allocator is stored as given.</summary>
-	internal static unsafe void dkw(eka.fe* self, eka.IAllocator* allocator)
+	internal static unsafe void ConstructAllocatorSlot(eka.AllocatorSlot* self, eka.IAllocator* allocator)
 	{
 		ConstructAllocatorRef((eka.AllocatorRef*)self, default(eka.attach_ref_t), allocator);
 	}
@@ -284,20 +284,20 @@ internal partial class Module1
 	/// A larger block takes the bytes when the spare room is short, and the old block is handed
 	/// back through the buffer that held the new one.
 	/// </summary>
-	internal static unsafe void esi(eka.types.fp* self, uint n)
+	internal static unsafe void ResizeByteVector(eka.types.ByteVector* self, uint n)
 	{
 		byte* first = ByteVectorData(self);
-		uint size = ByteRangeSize((eka.types.pu*)self);
+		uint size = ByteRangeSize((eka.types.ByteRange*)self);
 		if (n > size && !ByteVectorHasCapacity(self, n - size))
 		{
 			int* buffer = stackalloc int[3];
-			AllocatedBufferInit((eka.aka*)buffer, (eka.abi_v1_allocator*)((byte*)self + 12), n);
+			AllocatedBufferInit((eka.ByteBlockGuard*)buffer, (eka.abi_v1_allocator*)((byte*)self + 12), n);
 			CopyBytes(first, first + size, (byte*)buffer[0]);
 			SwapPointers((byte**)self, (byte**)buffer);
 			buffer[1] = *(int*)((byte*)self + 8);
 			first = ByteVectorData(self);
 			SetSpanRange((eka.types.SpanStorage*)self, first, size, n);
-			AllocatedBufferRelease((eka.aka*)buffer);
+			AllocatedBufferRelease((eka.ByteBlockGuard*)buffer);
 		}
 		for (uint i = size; i < n; i++)
 		{
@@ -307,7 +307,7 @@ internal partial class Module1
 	}
 
 	/// <summary>n bytes for the allocator slot's owner; the memory comes from the process heap, as for AllocateChars.</summary>
-	internal static unsafe byte* ewu(eka.abi_v1_allocator* allocator, uint n)
+	internal static unsafe byte* AllocateBytes(eka.abi_v1_allocator* allocator, uint n)
 	{
 		byte* block = (byte*)HeapAllocDefault(n);
 		if (block == null)
@@ -318,13 +318,13 @@ internal partial class Module1
 	}
 
 	/// <summary>Gives back size bytes at buffer to the allocator (given as its address).</summary>
-	internal static unsafe void eyx(int allocator, uint buffer, uint size)
+	internal static unsafe void FreeBytesByAllocatorAddress(int allocator, uint buffer, uint size)
 	{
 		FreeBytes((eka.abi_v1_allocator*)allocator, (void*)buffer, size);
 	}
 
 	/// <summary>An empty narrow string on its inline buffer (15 chars and the terminator), with no allocator.</summary>
-	internal static unsafe void InitNarrowString(eka.types.gb* self)
+	internal static unsafe void InitNarrowString(eka.types.NarrowString* self)
 	{
 		*(int*)self = (int)((byte*)self + 16);
 		*(int*)((byte*)self + 4) = 0;
@@ -334,39 +334,39 @@ internal partial class Module1
 	}
 
 	/// <summary>Narrow string destructor: a heap buffer goes back to its allocator, inline text needs nothing.</summary>
-	internal static unsafe void cre(eka.types.gb* self)
+	internal static unsafe void DestroyNarrowString(eka.types.NarrowString* self)
 	{
 		MoveToDeleter((eka.types.InlineStorage*)self, null);
 	}
 
 	/// <summary>Copy-constructs a narrow string: the allocator and the chars of @in.</summary>
-	internal static unsafe void crd(eka.types.gb* @out, eka.types.gb* @in)
+	internal static unsafe void CopyNarrowString(eka.types.NarrowString* @out, eka.types.NarrowString* @in)
 	{
 		InitNarrowString(@out);
-		__assign_allocator((eka.fe*)((byte*)@out + 12), (eka.fe*)((byte*)@in + 12));
-		czw(@out, (sbyte*)(*(int*)@in), (uint)(*(int*)((byte*)@in + 4)));
+		__assign_allocator((eka.AllocatorSlot*)((byte*)@out + 12), (eka.AllocatorSlot*)((byte*)@in + 12));
+		StoreNarrowChars(@out, (sbyte*)(*(int*)@in), (uint)(*(int*)((byte*)@in + 4)));
 	}
 
 	/// <summary>Constructs a narrow string from the chars in [first, last).</summary>
-	internal static unsafe void dfi(eka.types.gb* self, std.qj first, std.qj last, std.forward_iterator_tag iteratorCategory)
+	internal static unsafe void InitNarrowStringFromRange(eka.types.NarrowString* self, std.CharVectorIterator first, std.CharVectorIterator last, std.forward_iterator_tag iteratorCategory)
 	{
 		InitNarrowString(self);
-		sbyte* begin = dfq(&first);
-		czw(self, begin, (uint)(dfq(&last) - begin));
+		sbyte* begin = CharVectorIteratorGetPointer(&first);
+		StoreNarrowChars(self, begin, (uint)(CharVectorIteratorGetPointer(&last) - begin));
 	}
 
 	/// <summary>
-	/// Narrow string: replaces erase chars at pos with count copies of ch (czz passes erase 0 and
+	/// Narrow string: replaces erase chars at pos with count copies of ch (ResizeNarrowString passes erase 0 and
 	/// pos at the end, which appends). A longer text first moves to a new heap block.
 	/// </summary>
-	internal static unsafe void daa(eka.types.gb* self, sbyte ch, uint count, uint erase, uint pos)
+	internal static unsafe void AppendFillNarrowChars(eka.types.NarrowString* self, sbyte ch, uint count, uint erase, uint pos)
 	{
 		uint length = (uint)(*(int*)((byte*)self + 4));
 		uint newLength = length - erase + count;
 		sbyte* data = (sbyte*)(*(int*)self);
 		if (newLength > (uint)(*(int*)((byte*)self + 8)))
 		{
-			sbyte* block = (sbyte*)ewu((eka.abi_v1_allocator*)((byte*)self + 12), newLength + 1);
+			sbyte* block = (sbyte*)AllocateBytes((eka.abi_v1_allocator*)((byte*)self + 12), newLength + 1);
 			memmove(block, data, length);
 			MoveToDeleter((eka.types.InlineStorage*)self, null);
 			*(int*)self = (int)block;
@@ -382,20 +382,20 @@ internal partial class Module1
 		*(int*)((byte*)self + 4) = (int)newLength;
 	}
 
-	internal static unsafe void dco(bool* storage, eka.types.gb* t)
+	internal static unsafe void ConstructVariantNarrowString(bool* storage, eka.types.NarrowString* t)
 	{
-		crd((eka.types.gb*)storage, t);
+		CopyNarrowString((eka.types.NarrowString*)storage, t);
 	}
 
-	internal static unsafe void dcq(double* storage, eka.types.ej* t)
+	internal static unsafe void ConstructVariantWideString(double* storage, eka.types.WideString* t)
 	{
-		bwx((eka.types.ej*)storage, t);
+		ConstructWideString((eka.types.WideString*)storage, t);
 	}
 
 	/// <summary>Writes n narrow chars to the trace stream, after prefix_len chars of the prefix.</summary>
-	internal static unsafe void ctr(eka.detail.TraceStream2* os, int prefix, uint prefix_len, sbyte* str, uint n)
+	internal static unsafe void WriteNarrowCharsToTrace(eka.detail.TraceStream2* os, int prefix, uint prefix_len, sbyte* str, uint n)
 	{
-		OutputTraceHelper_Wchars_s3(os, prefix, prefix_len, (int)str, n);
+		OutputTraceHelperNarrowChars(os, prefix, prefix_len, (int)str, n);
 	}
 
 	/// <summary>
@@ -405,7 +405,7 @@ internal partial class Module1
 	/// ends the process (std::terminate). The tracer's interface is not modelled in this module, so
 	/// no trace is written.
 	/// </summary>
-	internal static unsafe int dmn(eka.ITracer* tracer, eka.ITracer.TraceLevel traceLevel, sbyte* traceHeader)
+	internal static unsafe int GetCurrentExceptionResult(eka.ITracer* tracer, eka.ITracer.TraceLevel traceLevel, sbyte* traceHeader)
 	{
 		EHExceptionRecord* record = *(EHExceptionRecord**)__current_exception();
 		if (record == null)
@@ -422,7 +422,7 @@ internal partial class Module1
 	/// to the width before it (after it with the left flag 0x40), goes into the buffer's put area
 	/// (next pointer through 32, room through 48) and the width is reset. Too little room sets badbit (4).
 	/// </summary>
-	internal static unsafe std.ip* eum(std.ip* _Ostr, sbyte* str, uint n)
+	internal static unsafe std.NarrowOutputStream* WriteCharsToOstream(std.NarrowOutputStream* _Ostr, sbyte* str, uint n)
 	{
 		byte* ios = (byte*)_Ostr + *(int*)(*(int*)_Ostr + 4);
 		int* sentry = stackalloc int[2];
@@ -431,7 +431,7 @@ internal partial class Module1
 		long width = *(long*)(ios + 32);
 		uint pad = width > n ? (uint)(width - n) : 0u;
 		int state = 4;
-		if (IsSentryOk((std.ip.sentry*)sentry))
+		if (IsSentryOk((std.NarrowOutputStream.sentry*)sentry))
 		{
 			byte* buffer = *(byte**)(ios + 56);
 			sbyte** next = *(sbyte***)(buffer + 32);

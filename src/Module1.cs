@@ -94,7 +94,7 @@ internal static unsafe void DestroyRuntimeError(eka.RuntimeError* self)
 {
 DestroyException((eka.Exception*)self);
 }
-internal static unsafe void DestroyEkException(eka.RuntimeErrorImpl* self)
+internal static unsafe void DestroyRuntimeErrorImpl(eka.RuntimeErrorImpl* self)
 {
 DestroyException((eka.Exception*)self);
 }
@@ -109,7 +109,7 @@ internal static unsafe void DestroyResultCodeException(eka.ResultCodeException* 
 {
 DestroyException((eka.Exception*)self);
 }
-internal static unsafe void DestroyEl(eka.ResultCodeExceptionImpl* self)
+internal static unsafe void DestroyResultCodeExceptionImpl(eka.ResultCodeExceptionImpl* self)
 {
 DestroyException((eka.Exception*)self);
 }
@@ -117,7 +117,7 @@ internal static unsafe void DestroySystemException(eka.SystemException* self)
 {
 DestroyException((eka.Exception*)self);
 }
-internal static unsafe void DestroyEm(eka.SystemExceptionImpl* self)
+internal static unsafe void DestroySystemExceptionImpl(eka.SystemExceptionImpl* self)
 {
 DestroyException((eka.Exception*)self);
 }
@@ -125,7 +125,7 @@ internal static unsafe void DestroyInvalidResultException(eka.InvalidResultExcep
 {
 DestroyException((eka.Exception*)self);
 }
-internal static unsafe void DestroyEn(eka.InvalidResultExceptionImpl* self)
+internal static unsafe void DestroyInvalidResultExceptionImpl(eka.InvalidResultExceptionImpl* self)
 {
 DestroyException((eka.Exception*)self);
 }
@@ -133,7 +133,7 @@ internal static unsafe void DestroyInvalidArgumentException(eka.InvalidArgumentE
 {
 DestroyException((eka.Exception*)self);
 }
-internal static unsafe void DestroyEo(eka.InvalidArgumentExceptionImpl* self)
+internal static unsafe void DestroyInvalidArgumentExceptionImpl(eka.InvalidArgumentExceptionImpl* self)
 {
 DestroyException((eka.Exception*)self);
 }
@@ -141,7 +141,7 @@ internal static unsafe void DestroyBadQueryInterfaceException(eka.BadQueryInterf
 {
 DestroyException((eka.Exception*)self);
 }
-internal static unsafe void DestroyEq(eka.BadQueryInterfaceExceptionImpl* self)
+internal static unsafe void DestroyBadQueryInterfaceExceptionImpl(eka.BadQueryInterfaceExceptionImpl* self)
 {
 DestroyException((eka.Exception*)self);
 }
@@ -149,7 +149,7 @@ internal static unsafe void DestroyGetInterfaceException(eka.GetInterfaceExcepti
 {
 DestroyException((eka.Exception*)self);
 }
-internal static unsafe void DestroyEr(eka.GetInterfaceExceptionImpl* self)
+internal static unsafe void DestroyGetInterfaceExceptionImpl(eka.GetInterfaceExceptionImpl* self)
 {
 DestroyException((eka.Exception*)self);
 }
@@ -157,7 +157,7 @@ internal static unsafe void DestroyCreateInstanceException(eka.CreateInstanceExc
 {
 DestroyException((eka.Exception*)self);
 }
-internal static unsafe void DestroyEs(eka.CreateInstanceExceptionImpl* self)
+internal static unsafe void DestroyCreateInstanceExceptionImpl(eka.CreateInstanceExceptionImpl* self)
 {
 DestroyException((eka.Exception*)self);
 }
@@ -180,7 +180,7 @@ internal static unsafe void DestroyCheckFailedException(eka.CheckFailedException
 {
 DestroyException((eka.Exception*)self);
 }
-internal static unsafe void DestroyEw(eka.CheckFailedExceptionImpl* self)
+internal static unsafe void DestroyCheckFailedExceptionImpl(eka.CheckFailedExceptionImpl* self)
 {
 DestroyException((eka.Exception*)self);
 }
@@ -188,7 +188,7 @@ internal static unsafe void DestroyCheckResultFailedException(eka.CheckResultFai
 {
 DestroyException((eka.Exception*)self);
 }
-internal static unsafe void DestroyEy(eka.CheckResultFailedExceptionImpl* self)
+internal static unsafe void DestroyCheckResultFailedExceptionImpl(eka.CheckResultFailedExceptionImpl* self)
 {
 DestroyException((eka.Exception*)self);
 }
@@ -205,7 +205,7 @@ internal static unsafe eka.success_code_t* CopySuccessCode(eka.success_code_t* s
 return self;
 }
 [SpecialName]
-internal static unsafe eka.CodeValue* CopyEz(eka.CodeValue* self, eka.CodeValue* other)
+internal static unsafe eka.CodeValue* CopyCodeValue(eka.CodeValue* self, eka.CodeValue* other)
 {
 *(int*)(self) = *(int*)(other);
 return self;
@@ -215,7 +215,7 @@ return self;
 /// CopyAllocatorRef.
 /// </summary>
 [SpecialName]
-internal static unsafe eka.AllocatorBinding* CopyFa(eka.AllocatorBinding* self, eka.AllocatorBinding* other)
+internal static unsafe eka.AllocatorBinding* CopyAllocatorBinding(eka.AllocatorBinding* self, eka.AllocatorBinding* other)
 {
 *(int*)(self) = *(int*)(other);
 *(int*)(nint.Add((nint)self, 4)) = *(int*)(nint.Add((nint)other, 4));
@@ -358,13 +358,13 @@ internal static unsafe eka.types.BasicString* AssignBuffer(eka.types.BasicString
 AssignInlineStorage((eka.types.InlineStorage*)(self), (eka.types.InlineStorage*)(other));
 return self;
 }
-internal static unsafe void ResetDh(eka.NativeObjectsCache* self)
+internal static unsafe void ResetNativeObjectsCache(eka.NativeObjectsCache* self)
 {
 }
-internal static unsafe void ResetDi(eka.NativeDataStorageFactory* self)
+internal static unsafe void ResetNativeDataStorageFactory(eka.NativeDataStorageFactory* self)
 {
 }
-internal static unsafe void ResetDj(eka.NativeDataStorageSubscription* self)
+internal static unsafe void ResetNativeDataStorageSubscription(eka.NativeDataStorageSubscription* self)
 {
 }
 internal static unsafe app_core.service_manager.IDataStorageHandler* GetStorageHandleRef(eka.DataStorageRef* self)
@@ -385,11 +385,11 @@ return (eka.abi_v1_allocator*)(((self != null) ? (eka.abi_v1_allocator*)(nint.Ad
 internal static unsafe void ResetSpan(eka.types.SpanRange* self)
 {
 }
-internal static unsafe eka.types.SpanStorage* AsGuSpan(eka.types.SpanRange* self)
+internal static unsafe eka.types.SpanStorage* AsSpanStorage(eka.types.SpanRange* self)
 {
 return (eka.types.SpanStorage*)(self);
 }
-internal static unsafe eka.types.SpanStorage* AsGuSpanView(eka.types.SpanRange* self)
+internal static unsafe eka.types.SpanStorage* AsSpanStorageView(eka.types.SpanRange* self)
 {
 return (eka.types.SpanStorage*)(self);
 }
@@ -465,19 +465,19 @@ return (uint)((*(int*)(nint.Add((nint)self, 4))));
 internal static unsafe void ClearBuffer(eka.types.BasicString* self)
 {
 }
-internal static unsafe eka.types.StringView* AsHaView(eka.types.BasicString* self)
+internal static unsafe eka.types.StringView* AsStringView(eka.types.BasicString* self)
 {
 return (eka.types.StringView*)(self);
 }
-internal static unsafe eka.types.StringView* AsHaViewRef(eka.types.BasicString* self)
+internal static unsafe eka.types.StringView* AsStringViewRef(eka.types.BasicString* self)
 {
 return (eka.types.StringView*)(self);
 }
-internal static unsafe void DeleteCriticalSection2(eka.CriticalSection* section)
+internal static unsafe void DeleteGenericCriticalSection(eka.CriticalSection* section)
 {
 DeleteCriticalSection((_RTL_CRITICAL_SECTION*)section);
 }
-internal static unsafe void DestroyHe(std.MapContainer* self)
+internal static unsafe void DestroyMapContainer(std.MapContainer* self)
 {
 DestroyTree((std.TreeHead*)self, (std.TreeAllocator*)self);
 }
@@ -531,17 +531,17 @@ internal static unsafe eka.types.StorageBlock* InitStorage(eka.types.StorageBloc
 *(int*)(nint.Add((nint)self, 8)) = 0;
 return self;
 }
-internal static unsafe void ResetGf(eka.types.CountedRange* self)
+internal static unsafe void ResetCountedRange(eka.types.CountedRange* self)
 {
 *(int*)(self) = 0;
 *(int*)(nint.Add((nint)self, 4)) = 0;
 *(int*)(nint.Add((nint)self, 8)) = 0;
 }
-internal static unsafe uint GetGfMaxValue(eka.types.CountedRange* self)
+internal static unsafe uint GetCountedRangeMaxValue(eka.types.CountedRange* self)
 {
 return uint.MaxValue;
 }
-internal static unsafe eka.types.AllocatedRange* InitGkWithAllocator(eka.types.AllocatedRange* self, eka.abi_v1_allocator* allocator)
+internal static unsafe eka.types.AllocatedRange* InitAllocatedRangeWithAllocator(eka.types.AllocatedRange* self, eka.abi_v1_allocator* allocator)
 {
 eka.abi_v1_allocator* target;
 target = (eka.abi_v1_allocator*)(nint.Add((nint)self, 12));
@@ -570,14 +570,14 @@ handle.Free();
 *(int*)(self) = 0;
 }
 [DebuggerStepThrough, SecurityCritical]
-internal static unsafe void FreeGCHandleG(msclr.AutoGcRoot* self)
+internal static unsafe void FreeAutoGcRootHandle(msclr.AutoGcRoot* self)
 {
 IntPtr handleValue = new IntPtr((*(int*)(self)));
 GCHandle handle = (GCHandle)(handleValue);
 handle.Free();
 *(int*)(self) = 0;
 }
-internal static unsafe void DestroyHh(std.SetContainer* self)
+internal static unsafe void DestroySetContainer(std.SetContainer* self)
 {
 DestroyTree((std.TreeHead*)self, (std.TreeAllocator*)self);
 }
@@ -597,7 +597,7 @@ return s;
 /// A new string starts empty on its own inline buffer. A capacity of 7 means seven chars plus a
 /// terminator fit before heap storage is needed.
 /// </summary>
-internal static unsafe void InitInlineGi(eka.types.InlineStorage* self)
+internal static unsafe void InitInlineStorage(eka.types.InlineStorage* self)
 {
 *(int*)(self) = ((int)(nint.Add((nint)self, 16)));
 *(int*)(nint.Add((nint)self, 4)) = 0;
@@ -615,7 +615,7 @@ internal static unsafe bool HasHeapStorage(eka.types.InlineStorage* self)
 {
 return (byte)((((((uint)(*(int*)(nint.Add((nint)self, 8))) > 0)) && !((*(int*)(self)) == nint.Add((nint)self, 16))) ? 1 : 0)) != 0;
 }
-internal static unsafe eka.types.AllocatedBuffer* InitGnWithAllocator(eka.types.AllocatedBuffer* self, eka.abi_v1_allocator* allocator)
+internal static unsafe eka.types.AllocatedBuffer* InitAllocatedBufferWithAllocator(eka.types.AllocatedBuffer* self, eka.abi_v1_allocator* allocator)
 {
 eka.abi_v1_allocator* target;
 target = (eka.abi_v1_allocator*)(nint.Add((nint)self, 12));
@@ -631,7 +631,7 @@ internal static unsafe void SetFirstChars(eka.types.StringView* self, char* firs
 *(int*)(nint.Add((nint)self, 4)) = 0;
 *(int*)(nint.Add((nint)self, 8)) = unchecked((int)(n));
 }
-internal static unsafe uint GetHaCapacity(eka.types.StringView* self)
+internal static unsafe uint GetStringViewCapacity(eka.types.StringView* self)
 {
 return (uint)((*(int*)(nint.Add((nint)self, 8))));
 }
@@ -684,15 +684,15 @@ internal static unsafe void SetSpanRange(eka.types.SpanStorage* self, byte* stor
 *(int*)(nint.Add((nint)self, 4)) = ((int)(nint.Add((nint)storage, (int)size)));
 *(int*)(nint.Add((nint)self, 8)) = ((int)(nint.Add((nint)storage, (int)capacity)));
 }
-internal static unsafe std.TreeHead* AsHi(std.SetContainer* self)
+internal static unsafe std.TreeHead* AsTreeHead(std.SetContainer* self)
 {
 return (std.TreeHead*)(self);
 }
-internal static unsafe std.TreeAllocator* AsHj(std.SetContainer* self)
+internal static unsafe std.TreeAllocator* AsTreeAllocator(std.SetContainer* self)
 {
 return (std.TreeAllocator*)(self);
 }
-internal static unsafe void NoopHd(eka.NullLock* self)
+internal static unsafe void NoopNullLock(eka.NullLock* self)
 {
 }
 /// <summary>
@@ -714,7 +714,7 @@ internal static unsafe void* AsVoidPointer(eka.types.RawBlock* self)
 {
 return (void*)(self);
 }
-internal static unsafe std.TreeAllocator* AsHj2(std.TreeAllocatorBase* self)
+internal static unsafe std.TreeAllocator* AsTreeAllocatorFromBase(std.TreeAllocatorBase* self)
 {
 return (std.TreeAllocator*)(self);
 }
@@ -943,7 +943,7 @@ p = (sbyte*)(nint.Add((nint)p, sizeof(sbyte)));
 }
 return length;
 }
-internal static unsafe eka.types.InlineStorage* IdentityGi(eka.types.InlineStorage* _Arg)
+internal static unsafe eka.types.InlineStorage* IdentityInlineStorage(eka.types.InlineStorage* _Arg)
 {
 return _Arg;
 }
@@ -985,14 +985,14 @@ memmove((void*)(@out), (void*)(begin), (uint)(count));
 }
 return (char*)(((int)count) + (nint)@out);
 }
-internal static unsafe std.TreeHead* IdentityHi(std.TreeHead* _Val)
+internal static unsafe std.TreeHead* IdentityTreeHead(std.TreeHead* _Val)
 {
 return _Val;
 }
 /// <summary>
 /// The stream part at offset 104 has its buffer destroyed before its locale is released.
 /// </summary>
-internal static unsafe void DestroyHy(std.OutputStream* self)
+internal static unsafe void DestroyOutputStream(std.OutputStream* self)
 {
 std.OutputStream* streamPart;
 streamPart = (std.OutputStream*)(nint.Add((nint)self, 104));
@@ -1136,7 +1136,7 @@ app_core.service_manager.IServiceManager* previous = (app_core.service_manager.I
 *(int*)(val) = (int)newVal;
 return previous;
 }
-internal static unsafe eka.stream.detail.ValueHolder* SetDqValue(eka.stream.detail.ValueHolder* self, int value_)
+internal static unsafe eka.stream.detail.ValueHolder* SetValueHolder(eka.stream.detail.ValueHolder* self, int value_)
 {
 *(int*)(self) = value_;
 return self;

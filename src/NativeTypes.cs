@@ -16,7 +16,7 @@ namespace anti_phishing_facade
             public enum Type : uint { Basic = 0, Heuristics = 1, Ksn = 2, HeuristicsAndKsn = 3 }
         }
     }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] // two ints and a bool (cnq)
+    [StructLayout(LayoutKind.Sequential, Size = 12)] // two ints and a bool (FacadeConfigurationInit)
     public struct Configuration
     {
         public enum KsnStatisticsModeValue : uint { }
@@ -125,34 +125,34 @@ namespace eka
     public struct ZeroCounterC { }
     public struct aam { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct aan { }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct aax { } // DirectoryInfo begin, end
-    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct aay { } // DirectoryInfo begin, end, allocator
-    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct aaz { } // layout of aax, for DataInfo
-    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct aba { } // layout of aay, for DataInfo
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct DirectoryInfoRangeGuard { } // DirectoryInfo begin, end
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct DirectoryInfoBlockGuard { } // DirectoryInfo begin, end, allocator
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct DataInfoRangeGuard { } // layout of aax, for DataInfo
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct DataInfoBlockGuard { } // layout of aay, for DataInfo
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct abi_v1_allocator { } // an IAllocator*
     public struct ach { }
-    public struct aci { }
+    public struct ZeroCounterD { }
     [StructLayout(LayoutKind.Explicit, Size = 4)]
     public unsafe struct acj { [FieldOffset(0)] public ach* Ptr; }
     [StructLayout(LayoutKind.Explicit, Size = 4)]
-    public unsafe struct ack { [FieldOffset(0)] public CriticalSection* mxLock; }
+    public unsafe struct CriticalSectionGuard { [FieldOffset(0)] public CriticalSection* mxLock; }
     [StructLayout(LayoutKind.Explicit, Size = 4)]
-    public unsafe struct ade { [FieldOffset(0)] public storage.IDataStorage* _storage; }
+    public unsafe struct DataStoragePtr { [FieldOffset(0)] public storage.IDataStorage* _storage; }
     [StructLayout(LayoutKind.Explicit, Size = 4)]
-    public unsafe struct adf { [FieldOffset(0)] public storage.IDataStorageFactory* _ptr; }
+    public unsafe struct DataStorageFactoryPtr { [FieldOffset(0)] public storage.IDataStorageFactory* _ptr; }
     [StructLayout(LayoutKind.Explicit, Size = 4)]
-    public struct adi { [FieldOffset(0)] public int _Value; }
+    public struct ChangeStatusValue { [FieldOffset(0)] public int _Value; }
     [StructLayout(LayoutKind.Explicit, Size = 8)]
-    public unsafe struct adr { [FieldOffset(0)] public storage.JournalItemInfo* Ptr; [FieldOffset(4)] public storage.JournalItemInfo* End; }
+    public unsafe struct JournalItemRangeGuard { [FieldOffset(0)] public storage.JournalItemInfo* Ptr; [FieldOffset(4)] public storage.JournalItemInfo* End; }
     [StructLayout(LayoutKind.Explicit, Size = 12)] // layout of aay: begin, end, allocator
-    public struct ads { [FieldOffset(0)] public int p_0; [FieldOffset(4)] public int p_1; [FieldOffset(8)] public int a_1; }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct aip { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ais { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ajd { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct aje { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] public struct ajk { }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct ajz { }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct aka { } // begin, end, allocator
+    public struct JournalItemBlockGuard { [FieldOffset(0)] public int p_0; [FieldOffset(4)] public int p_1; [FieldOffset(8)] public int a_1; }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct UrlNormalizerPtr { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct NormalizeModeValue { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct PlainUrlAnalyzerFactoryPtr { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct PlainUrlAnalyzerPtr { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] public struct AnalysisConfigValue { }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct ByteRangeGuard { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct ByteBlockGuard { } // begin, end, allocator
     public struct attach_ref_t { }
     namespace datetime
     {
@@ -167,22 +167,22 @@ namespace eka
         public struct VoidExceptionProcessor { }
         public struct aaq { }
         [StructLayout(LayoutKind.Explicit, Size = 8)]
-        public unsafe struct iw { [FieldOffset(0)] public void** first; [FieldOffset(4)] public char* second; }
+        public unsafe struct SavedPointerSlot { [FieldOffset(0)] public void** first; [FieldOffset(4)] public char* second; }
         [StructLayout(LayoutKind.Sequential, Size = 4)] public struct polymorphic_allocator_base { }
-        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct zj { }
-        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct zq { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct FileHandle { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct FindHandle { }
     }
     public struct du { }
     [StructLayout(LayoutKind.Explicit, Size = 8)]
-    public unsafe struct ed { [FieldOffset(0)] public char* First; [FieldOffset(4)] public uint Second; }
+    public unsafe struct WideCharSpan { [FieldOffset(0)] public char* First; [FieldOffset(4)] public uint Second; }
     public struct ef { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct error_code_t { }
     [StructLayout(LayoutKind.Explicit, Size = 4)]
-    public unsafe struct et { [FieldOffset(0)] public IServiceLocator* _serviceLocator; }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct ev { } // layout of wx
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct fe { } // an allocator slot
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ff { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct fg { }
+    public unsafe struct ServiceStrategyBase { [FieldOffset(0)] public IServiceLocator* _serviceLocator; }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct SerObjHolder { } // layout of wx
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct AllocatorSlot { } // an allocator slot
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct TracerPtr { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct VoidPointer { }
     namespace file_flags
     {
         [System.Flags]
@@ -205,12 +205,12 @@ namespace eka
         [StructLayout(LayoutKind.Sequential, Size = 596)] public struct FileFind { } // layout of windows.filesystem.FileFind
     }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct format_iid { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct hd { } // layout of et
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ix { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ServiceLocatorStrategy { } // layout of et
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ObjectPtr { }
     namespace memory_detail
     {
         [StructLayout(LayoutKind.Explicit, Size = 12)]
-        public unsafe struct aea
+        public unsafe struct JournalItemPointerRangeGuard
         {
             [FieldOffset(0)] public storage.JournalItemInfo** _Begin;
             [FieldOffset(4)] public storage.JournalItemInfo** _End;
@@ -222,32 +222,32 @@ namespace eka
         public struct NarrowCharTag { }
         public struct WideCharTag { }
         public struct acf { }
-        public struct acz { }
-        public struct aiq { }
-        public struct ajg { }
-        public struct ajh { }
-        public struct bp { }
-        public struct dl { }
-        public struct dw { }
-        public struct dy { }
-        public struct dz { }
-        public struct eb { }
-        public struct ec { }
-        public struct ee { }
-        public struct eg { }
-        public struct qk { }
-        public struct ql { }
-        public struct qm { }
-        public struct qn { }
-        public struct ye { }
-        public struct yf { }
+        public struct DataStorageFactoryTag { }
+        public struct UrlNormalizerTag { }
+        public struct PlainUrlAnalyzerTag { }
+        public struct PlainUrlAnalyzerFactoryTag { }
+        public struct AllocatorTag { }
+        public struct WideCharTraitsTag { }
+        public struct ServiceLocatorTag { }
+        public struct WideOutputTag { }
+        public struct TracerTag { }
+        public struct ServiceManagerTag { }
+        public struct DataStorageHandlerTag { }
+        public struct ServiceRegistryTag { }
+        public struct ObjectTag { }
+        public struct MailSessionTag { }
+        public struct FacadeServiceManagerTag { }
+        public struct StructMetaInfoRegistryTag { }
+        public struct MailSessionFactoryTag { }
+        public struct FacadePlainUrlAnalyzerTag { }
+        public struct HttpUrlAnalyzerFactoryTag { }
     }
-    public struct oe { }
+    public struct ZeroServiceRefCounter { }
     public struct polymorphic_memory_resource { }
-    [StructLayout(LayoutKind.Sequential, Size = 1)] public struct qa { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct qb { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct qc { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct qe { }
+    [StructLayout(LayoutKind.Sequential, Size = 1)] public struct DetectSourceValue { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct MailSessionFactoryPtr { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct MailSessionPtr { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct AnalysisConfigTypeValue { }
     namespace stream
     {
         // A value or pointer at 0, then format_options_t at 4.
@@ -280,57 +280,57 @@ namespace eka
         [StructLayout(LayoutKind.Sequential, Size = 12)] public struct SpanStorage { }
         [StructLayout(LayoutKind.Sequential, Size = 12)] public struct StorageBlock { } // layout of gv
         [StructLayout(LayoutKind.Sequential, Size = 12)] public struct StringView { } // layout of gw
-        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct aaa { } // allocator at 12
-        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct aab { } // DirectoryInfo begin, end, capacity end
-        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct aac { } // DataInfo begin, end, capacity end
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct DataInfoVectorAllocatorPart { } // allocator at 12
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct DirectoryInfoVectorPointers { } // DirectoryInfo begin, end, capacity end
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct DataInfoVectorPointers { } // DataInfo begin, end, capacity end
         // JournalItemInfo vector, with adj and ado as its views.
         [StructLayout(LayoutKind.Explicit, Size = 16)]
-        public unsafe struct adh
+        public unsafe struct JournalItemVector
         {
             [FieldOffset(0)] public storage.JournalItemInfo* _Data;
             [FieldOffset(4)] public storage.JournalItemInfo* Last;
             [FieldOffset(8)] public storage.JournalItemInfo* pos;
         }
         [StructLayout(LayoutKind.Explicit, Size = 16)]
-        public struct adj { [FieldOffset(0)] public uint First; [FieldOffset(4)] public uint Last; [FieldOffset(8)] public uint pos; }
-        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct adk { } // allocator at 12
+        public struct JournalItemVectorStorage { [FieldOffset(0)] public uint First; [FieldOffset(4)] public uint Last; [FieldOffset(8)] public uint pos; }
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct JournalItemVectorAllocatorPart { } // allocator at 12
         [StructLayout(LayoutKind.Explicit, Size = 12)]
-        public unsafe struct ado
+        public unsafe struct JournalItemVectorPointers
         {
             [FieldOffset(0)] public storage.JournalItemInfo* _InteriorFirst;
             [FieldOffset(4)] public storage.JournalItemInfo* _InteriorLast;
             [FieldOffset(8)] public storage.JournalItemInfo* _ContainerLast;
         }
         [StructLayout(LayoutKind.Explicit, Size = 32)] // layout of gg
-        public unsafe struct ej { [FieldOffset(0)] public char* Offset; [FieldOffset(4)] public uint Size; }
+        public unsafe struct WideString { [FieldOffset(0)] public char* Offset; [FieldOffset(4)] public uint Size; }
         public struct empty_t { }
-        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct fp { } // byte vector
-        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct fz { } // layout of gg
-        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct gb { } // layout of gg, narrow chars
-        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct gg { } // 7 chars and terminator inline
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct ByteVector { } // byte vector
+        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct ResizableWideString { } // layout of gg
+        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct NarrowString { } // layout of gg, narrow chars
+        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct InlineWideStorage { } // 7 chars and terminator inline
         public struct gj { }
         [StructLayout(LayoutKind.Sequential, Size = 16)] public struct gl { } // allocator at 12
-        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct gv { } // data, allocator, size
-        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct gw { } // first, length, capacity
-        [StructLayout(LayoutKind.Sequential, Size = 8)] public struct hn { }
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct CharBlockDeleter { } // data, allocator, size
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct RawWideString { } // first, length, capacity
+        [StructLayout(LayoutKind.Sequential, Size = 8)] public struct WideCharRange { }
         public struct null_t { }
-        [StructLayout(LayoutKind.Sequential, Size = 8)] public struct pu { }
+        [StructLayout(LayoutKind.Sequential, Size = 8)] public struct ByteRange { }
         [StructLayout(LayoutKind.Sequential, Size = 40)] // tag, then the value at 8 (up to a string)
         public struct variant_t
         {
             [StructLayout(LayoutKind.Sequential, Size = 4)] public struct init_variant_visitor { }
         }
         public struct wa { }
-        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct zn { } // DataInfo vector
-        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct zo { } // DirectoryInfo vector
-        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct zx { } // layout of zo
-        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct zy { } // layout of zn
-        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct zz { } // allocator at 12
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct DataInfoVector { } // DataInfo vector
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct DirectoryInfoVector { } // DirectoryInfo vector
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct DirectoryInfoVectorStorage { } // layout of zo
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct DataInfoVectorStorage { } // layout of zn
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct DirectoryInfoVectorAllocatorPart { } // allocator at 12
     }
     namespace vector_detail
     {
-        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct aak { }
-        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct aal { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct DirectoryInfoCopyInserter { }
+        [StructLayout(LayoutKind.Sequential, Size = 4)] public struct DataInfoCopyInserter { }
         public struct inserter_default_1_t { }
     }
     [StructLayout(LayoutKind.Sequential, Size = 8)] public struct wh { }
@@ -349,22 +349,22 @@ namespace eka
         }
         [StructLayout(LayoutKind.Sequential, Size = 4)] public struct system_result_t { }
     }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct wj { }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct wx { } // object, descriptor, allocator part at 8
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct xa { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct xb { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct KsnStatisticsMode { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct SettingsSerObjHolder { } // object, descriptor, allocator part at 8
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct StructMetaInfoRegistryPtr { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct FacadeServiceManagerPtr { }
     public struct xj { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct yb { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct yc { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct zp { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct HttpUrlAnalyzerFactoryPtr { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct FacadePlainUrlAnalyzerPtr { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IOPtr { }
     public struct zw { }
 }
 namespace g
 {
-    public struct cq { }
-    public struct cr { }
-    public struct dv { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct iu { }
+    public struct PathSeparatorChars { }
+    public struct PathSeparatorCharsAlt { }
+    public struct NarrowCharArray { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct SingleUintArray { }
 }
 namespace hash_providers
 {
@@ -375,9 +375,9 @@ namespace msclr
     // GCHandle slots.
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct AutoGcRoot { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct GcRoot { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct hf { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct hg { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct xk { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct TracerGcRoot { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ObjectsCacheGcRoot { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct StreamGcRoot { }
 }
 namespace network_services
 {
@@ -420,72 +420,72 @@ namespace std
     public struct _Value_init_tag { }
     public struct _Zero_then_variadic_args_t { }
     [StructLayout(LayoutKind.Explicit, Size = 4)]
-    public unsafe struct acx { [FieldOffset(0)] public iy* _Ptr; }
+    public unsafe struct StringMapIterator { [FieldOffset(0)] public StringMapNode* _Ptr; }
     [StructLayout(LayoutKind.Explicit, Size = 4)]
-    public unsafe struct acy { [FieldOffset(0)] public iy* _Ptr; }
-    [StructLayout(LayoutKind.Sequential, Size = 32)] public struct adc { } // a string, destroyed as eka.types.ej
+    public unsafe struct StringMapUncheckedConstIterator { [FieldOffset(0)] public StringMapNode* _Ptr; }
+    [StructLayout(LayoutKind.Sequential, Size = 32)] public struct EkaStringHolder { } // a string, destroyed as eka.types.WideString
     [StructLayout(LayoutKind.Explicit, Size = 4)]
-    public unsafe struct adg { [FieldOffset(0)] public iy* _Ptr; }
-    public struct adn { }
+    public unsafe struct StringMapConstIterator { [FieldOffset(0)] public StringMapNode* _Ptr; }
+    public struct StringLess { }
     [StructLayout(LayoutKind.Explicit, Size = 8)]
-    public unsafe struct adp { [FieldOffset(0)] public iy* _First; [FieldOffset(4)] public uint _Size; }
+    public unsafe struct StringMapComparePair { [FieldOffset(0)] public StringMapNode* _First; [FieldOffset(4)] public uint _Size; }
     [StructLayout(LayoutKind.Explicit, Size = 4)]
-    public unsafe struct adq { [FieldOffset(0)] public iy* _Ptr; }
+    public unsafe struct StringMapUncheckedIterator { [FieldOffset(0)] public StringMapNode* _Ptr; }
     [StructLayout(LayoutKind.Explicit, Size = 8)]
-    public unsafe struct adu { [FieldOffset(0)] public iy* _Ptr; [FieldOffset(4)] public bool _Val; }
+    public unsafe struct StringMapNodeBoolPair { [FieldOffset(0)] public StringMapNode* _Ptr; [FieldOffset(4)] public bool _Val; }
     [StructLayout(LayoutKind.Explicit, Size = 8)]
-    public unsafe struct adw { [FieldOffset(0)] public hj* _Mypair; [FieldOffset(4)] public iy* _Tptr; }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct adx { } // layout of adw
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct akb { }
-    public struct ax { }
+    public unsafe struct StringMapTempNodeAlloc { [FieldOffset(0)] public StringMapNodeAllocator* _Mypair; [FieldOffset(4)] public StringMapNode* _Tptr; }
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct StringMapTempNode { } // layout of adw
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ScopedOneBytePtr { }
+    public struct IdentityCastTag { }
     public struct bad_alloc { }
     public struct exception { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] public struct exception_ptr { } // two pointers, as the CRT keeps it
     // Narrow string: 15 chars and terminator inline at 0, size at 16, capacity at 20.
-    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct fh { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct NarrowString { }
     public struct forward_iterator_tag { }
     [StructLayout(LayoutKind.Explicit, Size = 8)]
-    public unsafe struct he { [FieldOffset(0)] public iy* _First; [FieldOffset(4)] public uint _Size; }
+    public unsafe struct StringMap { [FieldOffset(0)] public StringMapNode* _First; [FieldOffset(4)] public uint _Size; }
     [StructLayout(LayoutKind.Explicit, Size = 8)]
-    public unsafe struct hh { [FieldOffset(0)] public iy* _Myhead; [FieldOffset(4)] public uint _Mysize; }
+    public unsafe struct StringMapTree { [FieldOffset(0)] public StringMapNode* _Myhead; [FieldOffset(4)] public uint _Mysize; }
     [StructLayout(LayoutKind.Explicit, Size = 8)]
-    public unsafe struct hi { [FieldOffset(0)] public iy* _First; [FieldOffset(4)] public uint _Size; }
-    public struct hj { }
+    public unsafe struct StringMapTreeVal { [FieldOffset(0)] public StringMapNode* _First; [FieldOffset(4)] public uint _Size; }
+    public struct StringMapNodeAllocator { }
     [StructLayout(LayoutKind.Explicit, Size = 8)]
-    public unsafe struct hl { [FieldOffset(0)] public iy* _First; [FieldOffset(4)] public uint _Size; }
+    public unsafe struct StringMapAllocatorValPair { [FieldOffset(0)] public StringMapNode* _First; [FieldOffset(4)] public uint _Size; }
     // Wide string: 7 chars and terminator inline at 0, size at 16, capacity at 20.
     [StructLayout(LayoutKind.Explicit, Size = 24)]
-    public struct hw { [FieldOffset(16)] public uint _Mysize; [FieldOffset(20)] public uint _Myres; }
-    public struct ip
+    public struct WideString { [FieldOffset(16)] public uint _Mysize; [FieldOffset(20)] public uint _Myres; }
+    public struct NarrowOutputStream
     {
         [StructLayout(LayoutKind.Sequential, Size = 8)] public struct sentry { } // state byte at 4
     }
-    public struct iq { }
+    public struct CharAllocator { }
     // Tree node of 52 bytes: links, two flag bytes at 12 and 13, value (jd) at 16.
     [StructLayout(LayoutKind.Explicit, Size = 52)]
-    public unsafe struct iy { [FieldOffset(0)] public iy* _Left; [FieldOffset(4)] public iy* _Parent; [FieldOffset(8)] public iy* _Right; }
-    [StructLayout(LayoutKind.Sequential, Size = 36)] public struct jd { }
+    public unsafe struct StringMapNode { [FieldOffset(0)] public StringMapNode* _Left; [FieldOffset(4)] public StringMapNode* _Parent; [FieldOffset(8)] public StringMapNode* _Right; }
+    [StructLayout(LayoutKind.Sequential, Size = 36)] public struct StringMapEntry { }
     public struct length_error { }
     [StructLayout(LayoutKind.Explicit, Size = 24)] // layout of hw
-    public struct nk
+    public struct WideStringVal
     {
         [FieldOffset(20)] public uint _Myres;
         [StructLayout(LayoutKind.Sequential, Size = 16)] public struct _Bxty { }
     }
-    public struct nm { }
-    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct no { } // layout of hw
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct qj { }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct wg { } // vectors: first, last, end
-    public struct wi { }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct wv { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct wy { }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct wz { }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct xc { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct xd { }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct xf { }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct xg { }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct xh { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct xi { }
+    public struct WideCharAllocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct WideStringAllocatorPair { } // layout of hw
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct CharVectorIterator { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct EightByteVector { } // vectors: first, last, end
+    public struct EightByteAllocator { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct EightByteVectorPair { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct VectorTidyGuard { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct CharVector { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct VectorPointerTriple { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct CharVectorConstIterator { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct CharVectorPair { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct VectorPointerTripleAlt { }
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct EightByteBackoutGuard { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct VectorTidyGuardAlt { }
 }
 namespace storage
 {
@@ -493,7 +493,7 @@ namespace storage
     {
         public enum Type : uint { }
     }
-    // Records that begin with a string (eka.types.ej).
+    // Records that begin with a string (eka.types.WideString).
     [StructLayout(LayoutKind.Sequential, Size = 40)] public struct DataInfo { }
     [StructLayout(LayoutKind.Sequential, Size = 32)] public struct DirectoryInfo { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IDataStorage { }
@@ -514,6 +514,6 @@ namespace Enterprise.Antiphishing.Interop
     public struct DataStorageSubscription { }
 }
 [StructLayout(LayoutKind.Sequential, Size = 8)] public struct ReadableManagedStreamToNativeIioAdapter { } // stream root at 4
-[StructLayout(LayoutKind.Sequential, Size = 4)] public struct LanguageSupport { } // layout of aky
-[StructLayout(LayoutKind.Sequential, Size = 4)] public struct aky { } // message root
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct LanguageSupport { } // layout of MessageGcRoot
+[StructLayout(LayoutKind.Sequential, Size = 4)] public struct MessageGcRoot { } // message root
 public struct datetime_t { }

@@ -27,7 +27,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
             void* factory = NativeMethods.GetInterface(serviceLocator, NativeMethods.DataStorageFactoryId);
             void* subscription = NativeMethods.GetInterface(serviceLocator, NativeMethods.DataStorageSubscriptionId);
 
-            Assert.Same(objectsCache, Module1.ObjectsCacheRootGet((msclr.hg*)(cache + 8)));
+            Assert.Same(objectsCache, Module1.ObjectsCacheRootGet((msclr.ObjectsCacheGcRoot*)(cache + 8)));
             Assert.Same(tracer, System.Runtime.InteropServices.GCHandle.FromIntPtr((IntPtr)(*(int*)(cache + 12))).Target);
             Assert.True(factory != null && subscription != null && factory != subscription);
 

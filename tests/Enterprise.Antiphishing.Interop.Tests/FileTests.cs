@@ -22,14 +22,14 @@ namespace Enterprise.Antiphishing.Interop.Tests
         }
 
         // A native wide path (32 bytes), made as the module makes a record's name.
-        internal static eka.types.ej* NewPath(byte* block, string text)
+        internal static eka.types.WideString* NewPath(byte* block, string text)
         {
             Module1.InitDirectoryInfo((storage.DirectoryInfo*)block);
             Module1.CopyStringUnmanaged(text, (eka.types.BasicString*)block);
-            return (eka.types.ej*)block;
+            return (eka.types.WideString*)block;
         }
 
-        internal static string Read(eka.types.ej* s)
+        internal static string Read(eka.types.WideString* s)
         {
             return new string(*(char**)s, 0, *((int*)s + 1));
         }
@@ -49,7 +49,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
             File.WriteAllBytes(Path.Combine(folder, "data.bin"), new byte[10]);
             Directory.CreateDirectory(Path.Combine(folder, "sub"));
             byte* pathBlock = stackalloc byte[32], nameBlock = stackalloc byte[32], findBlock = stackalloc byte[596];
-            eka.types.ej* path = NewPath(pathBlock, folder), name = NewPath(nameBlock, "data.bin");
+            eka.types.WideString* path = NewPath(pathBlock, folder), name = NewPath(nameBlock, "data.bin");
             Module1.append_path(path, name);
             ulong size, pos;
             Assert.Equal(0, Module1.GetFileSize(path, &size));
@@ -67,7 +67,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
 
             // The handle moves into a FileIO (at offset 4); the File holder is left empty.
             int* io = stackalloc int[2];
-            io[1] = (int)Module1.__release((eka.detail.zj*)file);
+            io[1] = (int)Module1.__release((eka.detail.FileHandle*)file);
             Module1.DestroyFile(file);
             eka.detail.FileIO* fileIO = (eka.detail.FileIO*)io;
             Assert.Equal(0, Module1.SeekFileIO(fileIO, 1, 3, &pos));
@@ -81,7 +81,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
 
             eka.filesystem.FileFind* find = Module1.InitFind((eka.filesystem.FileFind*)findBlock);
             Module1.DestroyDirectoryInfo((storage.DirectoryInfo*)pathBlock);
-            eka.types.ej* pattern = NewPath(pathBlock, folder + "\\*");
+            eka.types.WideString* pattern = NewPath(pathBlock, folder + "\\*");
             Assert.Equal(0, Module1.file_find_first(find, pattern));
             var entries = new Dictionary<string, string>();
             int next;
@@ -173,15 +173,15 @@ namespace Enterprise.Antiphishing.Interop.Tests
             Assert.Equal("file", Join(toBlock, otherBlock, "", "file"));
             fixed (char* separators = "\\/")
             {
-                Assert.True(Module1.ends_with_slash(NewPath(toBlock, "C:\\dir/"), (g.cq*)separators));
+                Assert.True(Module1.ends_with_slash(NewPath(toBlock, "C:\\dir/"), (g.PathSeparatorChars*)separators));
                 Module1.DestroyDirectoryInfo((storage.DirectoryInfo*)toBlock);
-                Assert.False(Module1.ends_with_slash(NewPath(toBlock, "C:\\dir"), (g.cq*)separators));
+                Assert.False(Module1.ends_with_slash(NewPath(toBlock, "C:\\dir"), (g.PathSeparatorChars*)separators));
             }
             fixed (char* full = "C:\\a\\long\\path.txt")
             {
                 Assert.Equal(0, Module1.get_full_path_name_old(full, NewPath(toBlock, "")));
             }
-            Assert.Equal("C:\\a\\long\\path.txt", Read((eka.types.ej*)toBlock));
+            Assert.Equal("C:\\a\\long\\path.txt", Read((eka.types.WideString*)toBlock));
             Module1.DestroyDirectoryInfo((storage.DirectoryInfo*)toBlock);
         }
 

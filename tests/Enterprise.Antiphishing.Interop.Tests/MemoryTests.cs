@@ -17,11 +17,11 @@ namespace Enterprise.Antiphishing.Interop.Tests
         public void JournalVectorGrowsKeepsItsItemsAndHandsItsBlockBack()
         {
             byte* vector = stackalloc byte[16];              // begin 0, end 4, capacity end 8, allocator 12
-            var v = (eka.types.adh*)vector;
+            var v = (eka.types.JournalItemVector*)vector;
             var inserter = default(eka.vector_detail.inserter_default_1_t);
-            Module1.elb(v, &inserter, 3);                    // empty: a block of 3
-            Assert.Equal(3u, Module1.emt(v));
-            Assert.Equal(3u, Module1.ekp(Module1.ekj(v)));
+            Module1.AppendDefaultJournalItems(v, &inserter, 3);                    // empty: a block of 3
+            Assert.Equal(3u, Module1.GetJournalItemCount(v));
+            Assert.Equal(3u, Module1.GetJournalVectorCapacity(Module1.AsJournalVectorBounds(v)));
             var text = (eka.types.BasicString*)Item(vector, 1);
             Assert.Equal(0u, Module1.GetBufferLength(text));
             fixed (char* t = "a heap string")
@@ -29,21 +29,21 @@ namespace Enterprise.Antiphishing.Interop.Tests
                 Module1.AssignText(text, t);
             }
             char* heap = Module1.GetBufferData(text);
-            Module1.elb(v, &inserter, 1);                    // full: twice the capacity
-            Assert.Equal(4u, Module1.emt(v));
-            Assert.Equal(6u, Module1.ekp(Module1.ekj(v)));
+            Module1.AppendDefaultJournalItems(v, &inserter, 1);                    // full: twice the capacity
+            Assert.Equal(4u, Module1.GetJournalItemCount(v));
+            Assert.Equal(6u, Module1.GetJournalVectorCapacity(Module1.AsJournalVectorBounds(v)));
             text = (eka.types.BasicString*)Item(vector, 1);
             Assert.Equal("a heap string", TextTests.Read(text));
             Assert.Equal((nint)heap, (nint)Module1.GetBufferData(text)); // moved, not copied
             Assert.Equal(0u, Module1.GetBufferLength((eka.types.BasicString*)Item(vector, 3)));
             byte* block = *(byte**)vector;
-            Module1.elb(v, &inserter, 2);                    // fits: built in place
+            Module1.AppendDefaultJournalItems(v, &inserter, 2);                    // fits: built in place
             Assert.Equal((nint)block, *(nint*)vector);
-            Assert.Equal(6u, Module1.emt(v));
-            Module1.ekh(v);
-            Assert.Equal(0u, Module1.emt(v));
-            Assert.Equal(6u, Module1.ekp(Module1.ekj(v)));
-            Module1.ekf((eka.types.adj*)v);
+            Assert.Equal(6u, Module1.GetJournalItemCount(v));
+            Module1.ClearJournalItems(v);
+            Assert.Equal(0u, Module1.GetJournalItemCount(v));
+            Assert.Equal(6u, Module1.GetJournalVectorCapacity(Module1.AsJournalVectorBounds(v)));
+            Module1.FreeJournalVectorStorage((eka.types.JournalItemVectorStorage*)v);
         }
 
         [Fact]
@@ -66,9 +66,9 @@ namespace Enterprise.Antiphishing.Interop.Tests
                 block[i] = 2;
             }
             Module1.Deallocate(&resource, block, 64, 8);
-            Assert.Equal(0xFFFFFFFEu, Module1.efq(0x7FFFFFFF));
-            Assert.Throws<OutOfMemoryException>(() => Module1.efq(0x80000000));
-            Assert.Throws<OutOfMemoryException>(() => { Module1.elk(null, 82595525); });
+            Assert.Equal(0xFFFFFFFEu, Module1.GetWideCharByteCount(0x7FFFFFFF));
+            Assert.Throws<OutOfMemoryException>(() => Module1.GetWideCharByteCount(0x80000000));
+            Assert.Throws<OutOfMemoryException>(() => { Module1.AllocateTreeNodes(null, 82595525); });
         }
 
         [Fact]
@@ -94,14 +94,14 @@ namespace Enterprise.Antiphishing.Interop.Tests
 
         private static byte* Node(byte* head, string text, bool nil = false)
         {
-            byte* node = (byte*)Module1.elk(null, 1);       // 52 bytes: left 0, parent 4, right 8, nil 13, value 16
+            byte* node = (byte*)Module1.AllocateTreeNodes(null, 1);       // 52 bytes: left 0, parent 4, right 8, nil 13, value 16
             for (int i = 0; i < 52; i++)
             {
                 node[i] = 0;
             }
             *(byte**)node = head;
             *(byte**)(node + 8) = head;
-            Module1.InitInlineGi((eka.types.InlineStorage*)(node + 16));
+            Module1.InitInlineStorage((eka.types.InlineStorage*)(node + 16));
             fixed (char* t = text)
             {
                 Module1.AssignText((eka.types.BasicString*)(node + 16), t);
@@ -113,7 +113,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
         public void TreeIteratesInOrderAndIsFreedWithItsHead()
         {
             byte* tree = stackalloc byte[8];
-            Module1.eke((std.hh*)tree, null);
+            Module1.ConstructTreeWithComparator((std.StringMapTree*)tree, null);
             byte* head = *(byte**)tree;
             Assert.Equal((nint)head, *(nint*)(head + 4));
             byte* a = Node(head, "a"), b = Node(head, "b, a heap string"), c = Node(head, "c");
@@ -122,12 +122,12 @@ namespace Enterprise.Antiphishing.Interop.Tests
             *(byte**)(a + 4) = b; *(byte**)(c + 4) = b;
             *(int*)(tree + 4) = 3;
             string order = "";
-            for (byte* it = *(byte**)head; it != head; Module1.ekc((std.acy*)&it))
+            for (byte* it = *(byte**)head; it != head; Module1.AdvanceTreeIterator((std.StringMapUncheckedConstIterator*)&it))
             {
                 order += TextTests.Read((eka.types.BasicString*)(it + 16))[0];
             }
             Assert.Equal("abc", order);
-            Module1.DestroyHh((std.SetContainer*)tree);
+            Module1.DestroySetContainer((std.SetContainer*)tree);
         }
 
         [Fact]
@@ -160,8 +160,8 @@ namespace Enterprise.Antiphishing.Interop.Tests
                 Assert.Equal("xy", TextTests.Read(to));
                 Assert.Equal((nint)(target + 16), (nint)Module1.GetBufferData(to));
             }
-            Module1.bwz(from);
-            Module1.bwz(to);
+            Module1.DestroyWideString(from);
+            Module1.DestroyWideString(to);
         }
 
         [Fact]
@@ -169,23 +169,23 @@ namespace Enterprise.Antiphishing.Interop.Tests
         {
             IntPtr memory = Marshal.AllocHGlobal(64);
             var section = (eka.CriticalSection*)memory;
-            Module1.ehf(section);
-            var guard = default(eka.ack);
-            Module1.ehu(&guard, section);
+            Module1.ConstructCriticalSection(section);
+            var guard = default(eka.CriticalSectionGuard);
+            Module1.ConstructLockGuard(&guard, section);
             bool entered = false;
             var thread = new Thread(() =>
             {
-                Module1.ehg((eka.CriticalSection*)memory);
+                Module1.LockCriticalSection((eka.CriticalSection*)memory);
                 entered = true;
-                Module1.ehh((eka.CriticalSection*)memory);
+                Module1.UnlockCriticalSection((eka.CriticalSection*)memory);
             });
             thread.Start();
             Assert.False(thread.Join(300));
             Assert.False(entered);
-            Module1.eht(&guard);
+            Module1.DestroyLockGuard(&guard);
             Assert.True(thread.Join(10000));
             Assert.True(entered);
-            Module1.DeleteCriticalSection2(section);
+            Module1.DeleteGenericCriticalSection(section);
             Marshal.FreeHGlobal(memory);
         }
     }

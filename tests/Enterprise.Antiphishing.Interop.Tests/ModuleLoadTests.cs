@@ -160,10 +160,10 @@ namespace Enterprise.Antiphishing.Interop.Tests
                 Module1.brf = null;
                 Assert.False(Module1.TryEnterLock());
                 Module1.AddLockReference();
-                object lockObject = Module1.ewh();
+                object lockObject = Module1.GetLockObject();
                 Assert.True(Module1.AddReferenceAndCheckLock());
                 Module1.ReleaseLockReference();
-                Assert.Same(lockObject, Module1.ewh());
+                Assert.Same(lockObject, Module1.GetLockObject());
                 Assert.True(Module1.TryEnterLock());
                 Assert.True(Module1.TryExitLock());
                 Module1.ReleaseLockReference();

@@ -27,9 +27,9 @@ namespace Enterprise.Antiphishing.Interop.Tests
                 slots[0] = slots[1] = slots[2] = slots[3] = 0;
             }
 
-            internal eka.types.fp* Self
+            internal eka.types.ByteVector* Self
             {
-                get { return (eka.types.fp*)slots; }
+                get { return (eka.types.ByteVector*)slots; }
             }
 
             internal byte[] Bytes()
@@ -46,7 +46,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
             {
                 if (slots[0] != 0)
                 {
-                    Module1.eyx((int)(slots + 3), (uint)slots[0], (uint)(slots[2] - slots[0]));
+                    Module1.FreeBytesByAllocatorAddress((int)(slots + 3), (uint)slots[0], (uint)(slots[2] - slots[0]));
                 }
                 Marshal.FreeHGlobal((IntPtr)slots);
             }
@@ -57,19 +57,19 @@ namespace Enterprise.Antiphishing.Interop.Tests
             int* range = stackalloc int[2];
             range[0] = (int)begin;
             range[1] = (int)(begin + count);
-            return Module1.ByteRangeToArray(null, (eka.types.pu*)range);
+            return Module1.ByteRangeToArray(null, (eka.types.ByteRange*)range);
         }
 
         [Fact]
         public void NativeObjectReachesCacheAndTracer()
         {
             int* cache = stackalloc int[4];
-            Module1.ObjectsCacheRootInit((msclr.hg*)(cache + 2), null);
-            Module1.TracerRootInit((msclr.hf*)(cache + 3));
+            Module1.ObjectsCacheRootInit((msclr.ObjectsCacheGcRoot*)(cache + 2), null);
+            Module1.TracerRootInit((msclr.TracerGcRoot*)(cache + 3));
             var managedCache = new Cache();
             var tracer = new Tracer();
             Module1.EkaObjectsCacheInit((EkaObjectsCache*)cache, managedCache, tracer);
-            Assert.Same(managedCache, Module1.ObjectsCacheRootGet((msclr.hg*)(cache + 2)));
+            Assert.Same(managedCache, Module1.ObjectsCacheRootGet((msclr.ObjectsCacheGcRoot*)(cache + 2)));
             Assert.Same(tracer, GCHandle.FromIntPtr((IntPtr)cache[3]).Target);
             Module1.FreeGCHandle((msclr.GcRoot*)(cache + 2));
             Module1.FreeGCHandle((msclr.GcRoot*)(cache + 3));

@@ -57,10 +57,10 @@ namespace Enterprise.Antiphishing.Interop.Tests
 
             int* holder = stackalloc int[2];
             holder[0] = holder[1] = 12345;
-            Assert.Throws<EkaException>(() => Module1.__close_valid((eka.detail.zj*)holder));
+            Assert.Throws<EkaException>(() => Module1.__close_valid((eka.detail.FileHandle*)holder));
             Assert.Equal(-1, holder[0]);
-            Assert.Equal(0, Module1.__close_valid((eka.detail.zj*)holder));
-            Assert.Throws<EkaException>(() => Module1.__close_if_valid((eka.detail.zq*)(holder + 1)));
+            Assert.Equal(0, Module1.__close_valid((eka.detail.FileHandle*)holder));
+            Assert.Throws<EkaException>(() => Module1.__close_if_valid((eka.detail.FindHandle*)(holder + 1)));
             Assert.Equal(12345, holder[1]);
         }
 

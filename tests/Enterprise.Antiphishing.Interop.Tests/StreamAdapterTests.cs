@@ -17,8 +17,8 @@ namespace Enterprise.Antiphishing.Interop.Tests
 
             internal Adapter(Stream stream)
             {
-                Module1.StreamRootInit((msclr.xk*)(memory + 4));
-                Module1.StreamRootAssign((msclr.xk*)(memory + 4), stream);
+                Module1.StreamRootInit((msclr.StreamGcRoot*)(memory + 4));
+                Module1.StreamRootAssign((msclr.StreamGcRoot*)(memory + 4), stream);
             }
 
             internal ReadableManagedStreamToNativeIioAdapter* Self
@@ -28,7 +28,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
 
             public void Dispose()
             {
-                Module1.czx(Self);
+                Module1.StreamAdapterDestroy(Self);
                 Marshal.FreeHGlobal(memory);
             }
         }

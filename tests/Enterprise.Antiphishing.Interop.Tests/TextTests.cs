@@ -15,7 +15,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
             {
                 block[i] = 0;
             }
-            Module1.InitInlineGi((eka.types.InlineStorage*)block);
+            Module1.InitInlineStorage((eka.types.InlineStorage*)block);
             return (eka.types.BasicString*)block;
         }
 
@@ -35,10 +35,10 @@ namespace Enterprise.Antiphishing.Interop.Tests
             RoundTrip("Aé€😀");        // 1-, 2-, 3- and 4-byte characters, 5 chars: inline
             RoundTrip("Aé€😀Aé€😀");   // 10 chars: heap
             byte* narrow = stackalloc byte[32];
-            Module1.InitNarrowString((eka.types.gb*)narrow);
-            Module1.cue("Aé€", (eka.types.gb*)narrow); // ANSI copy: every byte of a multi-byte code page
+            Module1.InitNarrowString((eka.types.NarrowString*)narrow);
+            Module1.CopyStringUnmanagedAnsi("Aé€", (eka.types.NarrowString*)narrow); // ANSI copy: every byte of a multi-byte code page
             Assert.Equal("Aé€", System.Runtime.InteropServices.Marshal.PtrToStringAnsi(*(IntPtr*)narrow, *(int*)(narrow + 4)));
-            Module1.cre((eka.types.gb*)narrow);
+            Module1.DestroyNarrowString((eka.types.NarrowString*)narrow);
         }
 
         private static void RoundTrip(string text)
@@ -49,7 +49,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
             eka.types.BasicString* s = NewString(block), back = NewString(backBlock);
             Module1.CopyStringUnmanaged(text, s);
             Assert.Equal(text.Length > 7, OnHeap(s));
-            Assert.Equal(text, Module1.InteropConvert((eka.types.ej*)s));
+            Assert.Equal(text, Module1.InteropConvert((eka.types.WideString*)s));
             var utf8 = new List<byte>();
             char* chars = Module1.GetBufferData(s);
             for (int i = 0; i < (int)Module1.GetBufferLength(s); i++)
@@ -66,8 +66,8 @@ namespace Enterprise.Antiphishing.Interop.Tests
             Assert.Equal(Encoding.UTF8.GetBytes(text), utf8.ToArray());
             Assert.Equal(text, Encoding.UTF8.GetString(utf8.ToArray()));
             Assert.Equal(text, Read(back));
-            Module1.bwz(s);
-            Module1.bwz(back);
+            Module1.DestroyWideString(s);
+            Module1.DestroyWideString(back);
         }
 
         [Fact]
@@ -119,7 +119,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
                 Module1.AssignChars(s, heap + 1, 2); // from its own buffer
                 Assert.Equal("bc", Read(s));
             }
-            Module1.bwz(s);
+            Module1.DestroyWideString(s);
             Module1.CopyStringUnmanaged(null, NewString(block));
             Assert.Equal("", Read((eka.types.BasicString*)block));
         }
@@ -140,7 +140,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
             Module1.ResizeBuffer(s, 2);
             Assert.Equal("ab", Read(s));
             Assert.Equal(capacity, *(uint*)(block + 8));
-            Module1.bwz(s);
+            Module1.DestroyWideString(s);
         }
 
         [Fact]
@@ -177,7 +177,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
                 Assert.Equal(1u, Module1.FormatToStream(s, options, (sbyte*)narrow));
             }
             Assert.Equal("😀😀aba", Read(s));
-            Module1.bwz(s);
+            Module1.DestroyWideString(s);
         }
 
         [Fact]
@@ -186,9 +186,9 @@ namespace Enterprise.Antiphishing.Interop.Tests
             byte* shortBlock = stackalloc byte[24], longBlock = stackalloc byte[24], wide = stackalloc byte[24];
             fixed (byte* fifteen = Encoding.ASCII.GetBytes("fifteen chars!!\0"), sixteen = Encoding.ASCII.GetBytes("sixteen chars!!!\0"))
             {
-                var shortString = Module1.StringInitFromCString((std.fh*)shortBlock, (sbyte*)fifteen);
+                var shortString = Module1.StringInitFromCString((std.NarrowString*)shortBlock, (sbyte*)fifteen);
                 Assert.Equal((nint)shortBlock, (nint)Module1.StringData(shortString));
-                var longString = Module1.StringInitFromCString((std.fh*)longBlock, (sbyte*)sixteen);
+                var longString = Module1.StringInitFromCString((std.NarrowString*)longBlock, (sbyte*)sixteen);
                 Assert.NotEqual((nint)longBlock, (nint)Module1.StringData(longString));
                 Assert.Equal("sixteen chars!!!", new string(Module1.StringData(longString), 0, (int)Module1.StringLength(longString)));
                 Module1.AssignCStringAlt((std.StringCompact*)shortBlock, (sbyte*)sixteen);
@@ -198,12 +198,12 @@ namespace Enterprise.Antiphishing.Interop.Tests
                 Module1.delete(*(void**)shortBlock, 32);
                 Module1.delete(*(void**)longBlock, 32);
             }
-            Module1.egx((std.hw*)wide);
-            Module1.efi((std.hw*)wide, 5, 'a');
-            Assert.Equal("aaaaa", new string(Module1.egc((std.hw*)wide)));
-            Module1.efi((std.hw*)wide, 12, 'b');
+            Module1.ResetWideStringState((std.WideString*)wide);
+            Module1.ResizeWideString((std.WideString*)wide, 5, 'a');
+            Assert.Equal("aaaaa", new string(Module1.GetWideStringData((std.WideString*)wide)));
+            Module1.ResizeWideString((std.WideString*)wide, 12, 'b');
             Assert.Equal(15u, *(uint*)(wide + 20));
-            Assert.Equal("aaaaabbbbbbb", new string(Module1.egc((std.hw*)wide)));
+            Assert.Equal("aaaaabbbbbbb", new string(Module1.GetWideStringData((std.WideString*)wide)));
             Module1.delete(*(void**)wide, 32);
         }
 
@@ -234,7 +234,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
             Assert.Equal('z', Module1.PutChar(handle, 'z'));
             Assert.Equal((byte)'z', data[1]);
             slot[13] = (int)Module1.@new(4);
-            Module1.DestroyHy((std.OutputStream*)(buf - 104));
+            Module1.DestroyOutputStream((std.OutputStream*)(buf - 104));
             Assert.Equal(0, slot[1] | slot[5] | slot[9] | slot[14] | slot[15]);
         }
     }

@@ -17,10 +17,10 @@ namespace Enterprise.Antiphishing.Interop.Tests
 
         private static void Narrow(byte* narrow, string text)
         {
-            Module1.InitNarrowString((eka.types.gb*)narrow);
+            Module1.InitNarrowString((eka.types.NarrowString*)narrow);
             fixed (byte* bytes = Encoding.ASCII.GetBytes(text + "\0"))
             {
-                Module1.czn((eka.types.gb*)narrow, (sbyte*)bytes, (uint)text.Length);
+                Module1.AssignNarrowChars((eka.types.NarrowString*)narrow, (sbyte*)bytes, (uint)text.Length);
             }
         }
 
@@ -31,19 +31,19 @@ namespace Enterprise.Antiphishing.Interop.Tests
             eka.detail.TraceStream2* trace = NewTraceStream(os, buffer);
             Module1.OutputTraceHelper(trace, FileTests.NewPath(wide, "wide path C:\\dir\\file; "));
             Narrow(narrow, "narrow text on the heap; ");
-            Module1.OutputTraceHelper_s1(trace, (eka.types.gb*)narrow);
+            Module1.OutputTraceHelperNarrowString(trace, (eka.types.NarrowString*)narrow);
             fixed (char* chars = "chars; ")
             {
                 Module1.OutputTraceHelper_Wchars(trace, chars, 7);
             }
             fixed (byte* bytes = Encoding.ASCII.GetBytes("a std::string longer than 15\0"))
             {
-                Module1.StringInitFromCString((std.fh*)std, (sbyte*)bytes);
+                Module1.StringInitFromCString((std.NarrowString*)std, (sbyte*)bytes);
             }
-            Assert.True(trace == Module1.WriteStringToTrace(trace, (std.fh*)std));
-            Assert.Equal("wide path C:\\dir\\file; narrow text on the heap; chars; a std::string longer than 15", FileTests.Read((eka.types.ej*)buffer));
+            Assert.True(trace == Module1.WriteStringToTrace(trace, (std.NarrowString*)std));
+            Assert.Equal("wide path C:\\dir\\file; narrow text on the heap; chars; a std::string longer than 15", FileTests.Read((eka.types.WideString*)buffer));
             Module1.delete(*(int*)std, 0u);
-            Module1.cre((eka.types.gb*)narrow);
+            Module1.DestroyNarrowString((eka.types.NarrowString*)narrow);
             Module1.DestroyDirectoryInfo((storage.DirectoryInfo*)wide);
             Module1.DestroyDirectoryInfo((storage.DirectoryInfo*)buffer);
         }

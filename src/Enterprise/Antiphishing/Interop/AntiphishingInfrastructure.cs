@@ -44,8 +44,8 @@ namespace Enterprise.Antiphishing.Interop
       global::eka.IServiceLocator* serviceLocator = (global::eka.IServiceLocator*)this.GetServiceLocator();
       global::Enterprise.Eka.Common.EkaObjectsCache* cache = (global::Enterprise.Eka.Common.EkaObjectsCache*)NativeMethods.Allocate(serviceLocator, sizeof(global::eka.NativeObjectsCache));
       // The GC roots are allocated first: EkaObjectsCacheInit only changes their targets.
-      Module1.ObjectsCacheRootInit((msclr.hg*)((byte*)cache + 8), objectsCache);
-      Module1.TracerRootInit((msclr.hf*)((byte*)cache + 12));
+      Module1.ObjectsCacheRootInit((msclr.ObjectsCacheGcRoot*)((byte*)cache + 8), objectsCache);
+      Module1.TracerRootInit((msclr.TracerGcRoot*)((byte*)cache + 12));
       Module1.EkaObjectsCacheInit(cache, objectsCache, tracer);
       this.m_objectsCache = new ObjectsCacheHandle().op_Assign((global::eka.NativeObjectsCache*)cache);
       this.m_dataStorageFactory = new DataStorageFactoryHandle().op_Assign((global::eka.NativeDataStorageFactory*)NativeMethods.Allocate(serviceLocator, sizeof(global::eka.NativeDataStorageFactory)));

@@ -4,32 +4,32 @@ using Enterprise.Antiphishing.Interop;
         /// <summary>
         /// The config type is stored as an int in the first field of the config block.
         /// </summary>
-        internal unsafe static eka.qe* SetConfigType(eka.qe* config, anti_phishing_facade.AnalysisConfig.Config.Type value)
+        internal unsafe static eka.AnalysisConfigTypeValue* SetConfigType(eka.AnalysisConfigTypeValue* config, anti_phishing_facade.AnalysisConfig.Config.Type value)
         {
             *(int*)((nint)config) = unchecked((int)value);
             return config;
         }
         
         /// <summary>
-        /// Initialises str from s using the length bwu computes for it.
+        /// Initialises str from s using the length GetNarrowCStringLength computes for it.
         /// </summary>
-        internal unsafe static eka.types.gb* InitString(eka.types.gb* str, sbyte* s)
+        internal unsafe static eka.types.NarrowString* InitString(eka.types.NarrowString* str, sbyte* s)
         {
-            czw(str, s, bwu(s));
+            StoreNarrowChars(str, s, GetNarrowCStringLength(s));
             return str;
         }
         
-        internal unsafe static anti_phishing_facade.IPlainUrlAnalyzerLegacy* GetPlainUrlAnalyzer(eka.yc* ptr)
+        internal unsafe static anti_phishing_facade.IPlainUrlAnalyzerLegacy* GetPlainUrlAnalyzer(eka.FacadePlainUrlAnalyzerPtr* ptr)
         {
             return *((anti_phishing_facade.IPlainUrlAnalyzerLegacy**)((nint)ptr));
         }
         
-        internal unsafe static anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* GetHttpUrlAnalyzerFactory(eka.yb* ptr)
+        internal unsafe static anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* GetHttpUrlAnalyzerFactory(eka.HttpUrlAnalyzerFactoryPtr* ptr)
         {
             return *((anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy**)((nint)ptr));
         }
         
-        internal unsafe static anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* AccessHttpUrlAnalyzerFactory(eka.yb* ptr)
+        internal unsafe static anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* AccessHttpUrlAnalyzerFactory(eka.HttpUrlAnalyzerFactoryPtr* ptr)
         {
             return *((anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy**)((nint)ptr));
         }
@@ -39,7 +39,7 @@ using Enterprise.Antiphishing.Interop;
         /// stored in ptr. Source is read before it is cleared, so the move still works when ptr and
         /// source hold the same address. No reference count is touched.
         /// </summary>
-        internal unsafe static eka.yc* InitPlainUrlAnalyzerPtr(eka.yc* ptr, eka.yc* source)
+        internal unsafe static eka.FacadePlainUrlAnalyzerPtr* InitPlainUrlAnalyzerPtr(eka.FacadePlainUrlAnalyzerPtr* ptr, eka.FacadePlainUrlAnalyzerPtr* source)
         {
             // Clearing only the first 4 bytes assumes 32-bit pointers, the same assumption behind
             // every 4-byte offset in this file.
@@ -53,7 +53,7 @@ using Enterprise.Antiphishing.Interop;
         /// Hands the held pointer to the caller and leaves the holder empty. The caller then owns
         /// the reference and the holder will not release it.
         /// </summary>
-        internal unsafe static anti_phishing_facade.IPlainUrlAnalyzerLegacy* DetachPlainUrlAnalyzer(eka.yc* ptr)
+        internal unsafe static anti_phishing_facade.IPlainUrlAnalyzerLegacy* DetachPlainUrlAnalyzer(eka.FacadePlainUrlAnalyzerPtr* ptr)
         {
             anti_phishing_facade.IPlainUrlAnalyzerLegacy* analyzer = *((anti_phishing_facade.IPlainUrlAnalyzerLegacy**)((nint)ptr));
             *((int*)((nint)ptr)) = 0;
@@ -64,7 +64,7 @@ using Enterprise.Antiphishing.Interop;
         /// Exposes the slot itself so a factory-style call can write a new pointer into it. Any
         /// pointer already there is overwritten, not released.
         /// </summary>
-        internal unsafe static anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy** GetHttpUrlAnalyzerFactoryAddress(eka.yb* ptr)
+        internal unsafe static anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy** GetHttpUrlAnalyzerFactoryAddress(eka.HttpUrlAnalyzerFactoryPtr* ptr)
         {
             return ((anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy**)(ptr));
         }
@@ -72,7 +72,7 @@ using Enterprise.Antiphishing.Interop;
         /// <summary>
         /// A zero slot means "no factory held". The Detach methods leave the same value behind.
         /// </summary>
-        internal unsafe static eka.yb* InitEmptyHttpUrlAnalyzerFactoryPtr(eka.yb* ptr)
+        internal unsafe static eka.HttpUrlAnalyzerFactoryPtr* InitEmptyHttpUrlAnalyzerFactoryPtr(eka.HttpUrlAnalyzerFactoryPtr* ptr)
         {
             *((int*)((nint)ptr)) = 0;
             return ptr;
@@ -93,7 +93,7 @@ using Enterprise.Antiphishing.Interop;
         /// Move of a factory holder: read source, clear it, then store the pointer in ptr, so
         /// exactly one holder owns it afterwards.
         /// </summary>
-        internal unsafe static eka.yb* InitHttpUrlAnalyzerFactoryPtr(eka.yb* ptr, eka.yb* source)
+        internal unsafe static eka.HttpUrlAnalyzerFactoryPtr* InitHttpUrlAnalyzerFactoryPtr(eka.HttpUrlAnalyzerFactoryPtr* ptr, eka.HttpUrlAnalyzerFactoryPtr* source)
         {
             anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* factory = *((anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy**)((nint)source));
             *((int*)((nint)source)) = 0;
@@ -105,7 +105,7 @@ using Enterprise.Antiphishing.Interop;
         /// Adopts an existing reference without adding one. The attach tag only picks this overload
         /// and is never read.
         /// </summary>
-        internal unsafe static eka.yc* InitPlainUrlAnalyzerPtr(eka.yc* ptr, eka.attach_ref_t attachTag, anti_phishing_facade.IPlainUrlAnalyzerLegacy* analyzer)
+        internal unsafe static eka.FacadePlainUrlAnalyzerPtr* InitPlainUrlAnalyzerPtr(eka.FacadePlainUrlAnalyzerPtr* ptr, eka.attach_ref_t attachTag, anti_phishing_facade.IPlainUrlAnalyzerLegacy* analyzer)
         {
             *((anti_phishing_facade.IPlainUrlAnalyzerLegacy**)((nint)ptr)) = analyzer;
             return ptr;
@@ -114,7 +114,7 @@ using Enterprise.Antiphishing.Interop;
         /// <summary>
         /// Returns the held factory and empties the holder, moving ownership to the caller.
         /// </summary>
-        internal unsafe static anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* DetachHttpUrlAnalyzerFactory(eka.yb* ptr)
+        internal unsafe static anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* DetachHttpUrlAnalyzerFactory(eka.HttpUrlAnalyzerFactoryPtr* ptr)
         {
             anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* factory = *((anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy**)((nint)ptr));
             *((int*)((nint)ptr)) = 0;
@@ -135,7 +135,7 @@ using Enterprise.Antiphishing.Interop;
         /// <summary>
         /// Adopts the factory as-is, with no added reference. The tag only selects the overload.
         /// </summary>
-        internal unsafe static eka.yb* InitHttpUrlAnalyzerFactoryPtr(eka.yb* ptr, eka.attach_ref_t attachTag, anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* factory)
+        internal unsafe static eka.HttpUrlAnalyzerFactoryPtr* InitHttpUrlAnalyzerFactoryPtr(eka.HttpUrlAnalyzerFactoryPtr* ptr, eka.attach_ref_t attachTag, anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* factory)
         {
             *((anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy**)((nint)ptr)) = factory;
             return ptr;
@@ -154,12 +154,12 @@ using Enterprise.Antiphishing.Interop;
         /// <summary>
         /// Both tags only select the overload; the pointer is returned unchanged.
         /// </summary>
-        internal unsafe static anti_phishing_facade.IPlainUrlAnalyzerLegacy* CastPlainUrlAnalyzer(std.ax castTag, anti_phishing_facade.IPlainUrlAnalyzerLegacy* analyzer, eka.mpl_v2.ye kindTag)
+        internal unsafe static anti_phishing_facade.IPlainUrlAnalyzerLegacy* CastPlainUrlAnalyzer(std.IdentityCastTag castTag, anti_phishing_facade.IPlainUrlAnalyzerLegacy* analyzer, eka.mpl_v2.FacadePlainUrlAnalyzerTag kindTag)
         {
             return analyzer;
         }
         
-        internal unsafe static anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* CastHttpUrlAnalyzerFactory(std.ax castTag, anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* factory, eka.mpl_v2.yf kindTag)
+        internal unsafe static anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* CastHttpUrlAnalyzerFactory(std.IdentityCastTag castTag, anti_phishing_facade.IHttpPlainUrlAnalyzerFactoryLegacy* factory, eka.mpl_v2.HttpUrlAnalyzerFactoryTag kindTag)
         {
             return factory;
         }
@@ -286,7 +286,7 @@ using Enterprise.Antiphishing.Interop;
         /// Always returns the same failure code. path, results and maxCount are never read and
         /// results is left untouched.
         /// </summary>
-        internal unsafe static int EnumerateDataStorageKeys(DataStorage* storage, eka.types.ej* path, eka.types.ej* results, uint maxCount)
+        internal unsafe static int EnumerateDataStorageKeys(DataStorage* storage, eka.types.WideString* path, eka.types.WideString* results, uint maxCount)
         {
             return -2147483581;
         }
@@ -294,7 +294,7 @@ using Enterprise.Antiphishing.Interop;
         /// <summary>
         /// Always fails with the same code, whatever storage or path is passed.
         /// </summary>
-        internal unsafe static int QueryDataStorage(DataStorage* storage, eka.types.ej* path)
+        internal unsafe static int QueryDataStorage(DataStorage* storage, eka.types.WideString* path)
         {
             return -2147483581;
         }
@@ -1692,7 +1692,7 @@ using Enterprise.Antiphishing.Interop;
         internal unsafe static int CreateFile(eka.windows.File* file, char* lpFileName, uint dwDesiredAccess, uint dwShareMode, _SECURITY_ATTRIBUTES* lpSecurityAttributes, uint dwCreationDisposition, uint dwFlagsAndAttributes, void* hTemplateFile)
         {
             void* h = CreateFileW(lpFileName, dwDesiredAccess, dwShareMode, lpSecurityAttributes, dwCreationDisposition, dwFlagsAndAttributes, hTemplateFile);
-            dqo(((eka.detail.zj*)(file)));
+            CloseHeldHandle(((eka.detail.FileHandle*)(file)));
             *((int*)((nint)file)) = ((int)(h));
             bool isValid;
             // CreateFileW signals failure with INVALID_HANDLE_VALUE (-1), not with a null handle.
@@ -1916,17 +1916,17 @@ using Enterprise.Antiphishing.Interop;
         /// </summary>
         internal unsafe static int SeekFile(eka.File* file, eka.file_flags.SeekMethod seekMethod, long distance, ulong* newPos)
         {
-            return dnh(((eka.windows.File*)(file)), seekMethod, distance, newPos);
+            return SeekWindowsFile(((eka.windows.File*)(file)), seekMethod, distance, newPos);
         }
         
         internal unsafe static int GetFilePosition(eka.File* file, ulong* pos)
         {
-            return dni(((eka.windows.File*)(file)), pos);
+            return GetWindowsFilePosition(((eka.windows.File*)(file)), pos);
         }
         
         internal unsafe static int SetFileSize(eka.File* file, ulong size)
         {
-            return dnl(((eka.windows.File*)(file)), size);
+            return SetWindowsFileSize(((eka.windows.File*)(file)), size);
         }
         
         internal unsafe static int FlushFile(eka.File* file)
@@ -1949,17 +1949,17 @@ using Enterprise.Antiphishing.Interop;
         /// </summary>
         internal unsafe static int SeekFileIO(eka.detail.FileIO* io, uint seekMethod, long distance, ulong* pos)
         {
-            return dnh(((eka.windows.File*)((nint)io+4)), ((eka.file_flags.SeekMethod)(seekMethod)), distance, pos);
+            return SeekWindowsFile(((eka.windows.File*)((nint)io+4)), ((eka.file_flags.SeekMethod)(seekMethod)), distance, pos);
         }
         
         internal unsafe static int GetFileIOPosition(eka.detail.FileIO* io, ulong* pos)
         {
-            return dni(((eka.windows.File*)((nint)io+4)), pos);
+            return GetWindowsFilePosition(((eka.windows.File*)((nint)io+4)), pos);
         }
         
         internal unsafe static int SetFileIOSize(eka.detail.FileIO* io, ulong size)
         {
-            return dnl(((eka.windows.File*)((nint)io+4)), size);
+            return SetWindowsFileSize(((eka.windows.File*)((nint)io+4)), size);
         }
         
         internal unsafe static int FlushFileIO(eka.detail.FileIO* io)
@@ -1989,21 +1989,21 @@ using Enterprise.Antiphishing.Interop;
         }
         
         /// <summary>
-        /// Cleanup is done by dqp on the shared handle layout, for both file kinds alike.
+        /// Cleanup is done by DestroyHandleHolder on the shared handle layout, for both file kinds alike.
         /// </summary>
         internal unsafe static void DestroyFile(eka.File* file)
         {
-            dqp(((eka.detail.zj*)(file)));
+            DestroyHandleHolder(((eka.detail.FileHandle*)(file)));
         }
         
         internal unsafe static void DestroyFile(eka.windows.File* file)
         {
-            dqp(((eka.detail.zj*)(file)));
+            DestroyHandleHolder(((eka.detail.FileHandle*)(file)));
         }
         
         internal unsafe static void DestroyTimeSystemError(eka.datetime.TimeSystemError* error)
         {
-            bse(((eka.Exception*)(error)));
+            DestroyExceptionBase(((eka.Exception*)(error)));
         }
         
         /// <summary>
@@ -2127,7 +2127,7 @@ using Enterprise.Antiphishing.Interop;
         
         internal unsafe static void DestroyFind(eka.filesystem.FileFind* find)
         {
-            dqj(((eka.detail.zq*)(find)));
+            DestroyFindHandleHolder(((eka.detail.FindHandle*)(find)));
         }
         
         /// <summary>
@@ -2136,29 +2136,29 @@ using Enterprise.Antiphishing.Interop;
         /// </summary>
         internal unsafe static storage.DataInfo* InitDataInfo(storage.DataInfo* info)
         {
-            bwx(((eka.types.ej*)(info)));
+            ConstructWideString(((eka.types.WideString*)(info)));
             return info;
         }
         
         internal unsafe static void DestroyDataInfo(storage.DataInfo* info)
         {
-            bwz(((eka.types.ej*)(info)));
+            DestroyWideString(((eka.types.WideString*)(info)));
         }
         
         internal unsafe static void DestroyFind(eka.windows.filesystem.FileFind* find)
         {
-            dqj(((eka.detail.zq*)(find)));
+            DestroyFindHandleHolder(((eka.detail.FindHandle*)(find)));
         }
         
         internal unsafe static storage.DirectoryInfo* InitDirectoryInfo(storage.DirectoryInfo* info)
         {
-            bwx(((eka.types.ej*)(info)));
+            ConstructWideString(((eka.types.WideString*)(info)));
             return info;
         }
         
         internal unsafe static void DestroyDirectoryInfo(storage.DirectoryInfo* info)
         {
-            bwz(((eka.types.ej*)(info)));
+            DestroyWideString(((eka.types.WideString*)(info)));
         }
         
         /// <summary>
@@ -2166,7 +2166,7 @@ using Enterprise.Antiphishing.Interop;
         /// in place at a 32-byte stride. End is then reset to begin, so the size becomes 0 while
         /// capacity and storage are kept. An empty vector skips the loop.
         /// </summary>
-        internal unsafe static void ClearDirectoryInfoVector(eka.types.zo* vector)
+        internal unsafe static void ClearDirectoryInfoVector(eka.types.DirectoryInfoVector* vector)
         {
             storage.DirectoryInfo* end = *((storage.DirectoryInfo**)((nint)vector+4));
             storage.DirectoryInfo* it = *((storage.DirectoryInfo**)vector);
@@ -2174,7 +2174,7 @@ using Enterprise.Antiphishing.Interop;
             {
                 do
                 {
-                    bwz(((eka.types.ej*)(it)));
+                    DestroyWideString(((eka.types.WideString*)(it)));
                     it = (storage.DirectoryInfo*)((nint)it+32);
                 } while (it != end);
             }
@@ -2187,9 +2187,9 @@ using Enterprise.Antiphishing.Interop;
         /// pointers. Storage and the allocator that owns it therefore move together. A null vector
         /// passes a null allocator pointer instead of 12.
         /// </summary>
-        internal unsafe static void SwapDirectoryInfoVector(eka.types.zo* vector, eka.types.zo* other)
+        internal unsafe static void SwapDirectoryInfoVector(eka.types.DirectoryInfoVector* vector, eka.types.DirectoryInfoVector* other)
         {
-            cdy(((eka.abi_v1_allocator*)((vector)!=null ? ((nint)(vector)+12) : 0)), ((eka.abi_v1_allocator*)((other)!=null ? ((nint)(other)+12) : 0)));
+            SwapVectorAllocators(((eka.abi_v1_allocator*)((vector)!=null ? ((nint)(vector)+12) : 0)), ((eka.abi_v1_allocator*)((other)!=null ? ((nint)(other)+12) : 0)));
             int begin = *((int*)vector); *((int*)vector) = *((int*)other); *((int*)other) = begin;
             int end = *((int*)((nint)vector+4)); *((int*)((nint)vector+4)) = *((int*)((nint)other+4)); *((int*)((nint)other+4)) = end;
             int capacityEnd = *((int*)((nint)vector+8)); *((int*)((nint)vector+8)) = *((int*)((nint)other+8)); *((int*)((nint)other+8)) = capacityEnd;
@@ -2199,7 +2199,7 @@ using Enterprise.Antiphishing.Interop;
         /// Same clear as for directory entries, but DataInfo elements are 40 bytes apart. The
         /// stride must match the element size, or the loop skips past end and never stops.
         /// </summary>
-        internal unsafe static void ClearDataInfoVector(eka.types.zn* vector)
+        internal unsafe static void ClearDataInfoVector(eka.types.DataInfoVector* vector)
         {
             storage.DataInfo* end = *((storage.DataInfo**)((nint)vector+4));
             storage.DataInfo* it = *((storage.DataInfo**)vector);
@@ -2207,7 +2207,7 @@ using Enterprise.Antiphishing.Interop;
             {
                 do
                 {
-                    bwz(((eka.types.ej*)(it)));
+                    DestroyWideString(((eka.types.WideString*)(it)));
                     it = (storage.DataInfo*)((nint)it+40);
                 } while (it != end);
             }
@@ -2219,9 +2219,9 @@ using Enterprise.Antiphishing.Interop;
         /// Same swap as for the directory vector. Allocator and the three range pointers must move
         /// together so each buffer is freed by the allocator that made it.
         /// </summary>
-        internal unsafe static void SwapDataInfoVector(eka.types.zn* vector, eka.types.zn* other)
+        internal unsafe static void SwapDataInfoVector(eka.types.DataInfoVector* vector, eka.types.DataInfoVector* other)
         {
-            cdy(((eka.abi_v1_allocator*)((vector)!=null ? ((nint)(vector)+12) : 0)), ((eka.abi_v1_allocator*)((other)!=null ? ((nint)(other)+12) : 0)));
+            SwapVectorAllocators(((eka.abi_v1_allocator*)((vector)!=null ? ((nint)(vector)+12) : 0)), ((eka.abi_v1_allocator*)((other)!=null ? ((nint)(other)+12) : 0)));
             int begin = *((int*)vector); *((int*)vector) = *((int*)other); *((int*)other) = begin;
             int end = *((int*)((nint)vector+4)); *((int*)((nint)vector+4)) = *((int*)((nint)other+4)); *((int*)((nint)other+4)) = end;
             int capacityEnd = *((int*)((nint)vector+8)); *((int*)((nint)vector+8)) = *((int*)((nint)other+8)); *((int*)((nint)other+8)) = capacityEnd;
@@ -2230,7 +2230,7 @@ using Enterprise.Antiphishing.Interop;
         /// <summary>
         /// Moves the IIO pointer out and leaves the holder empty, so it will not release it again.
         /// </summary>
-        internal unsafe static eka.IIO* DetachIO(eka.zp* ptr)
+        internal unsafe static eka.IIO* DetachIO(eka.IOPtr* ptr)
         {
             eka.IIO* io = *((eka.IIO**)((nint)ptr));
             *((int*)((nint)ptr)) = 0;
@@ -2241,7 +2241,7 @@ using Enterprise.Antiphishing.Interop;
         /// Returns the slot address for out-parameter style filling. An existing pointer there is
         /// overwritten without release.
         /// </summary>
-        internal unsafe static eka.IIO** GetIOAddress(eka.zp* ptr)
+        internal unsafe static eka.IIO** GetIOAddress(eka.IOPtr* ptr)
         {
             return ((eka.IIO**)(ptr));
         }
@@ -2249,7 +2249,7 @@ using Enterprise.Antiphishing.Interop;
         /// <summary>
         /// Zero marks the IO holder as empty.
         /// </summary>
-        internal unsafe static eka.zp* InitEmptyIOPtr(eka.zp* ptr)
+        internal unsafe static eka.IOPtr* InitEmptyIOPtr(eka.IOPtr* ptr)
         {
             *((int*)((nint)ptr)) = 0;
             return ptr;
