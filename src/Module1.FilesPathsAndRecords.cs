@@ -31,7 +31,7 @@ internal static unsafe int SeekWindowsFile(eka.windows.File* file, eka.file_flag
     return SetFilePointerEx((void*)*(int*)file, distance, (long*)newPos, ToMoveMethod(seekMethod)) != 0 ? 0 : LastErrorToResult();
 }
 internal static unsafe int GetWindowsFilePosition(eka.windows.File* file, ulong* pos) {
-    return SeekWindowsFile(file, (eka.file_flags.SeekMethod)1, 0, pos);
+    return SeekWindowsFile(file, eka.file_flags.SeekMethod.Current, 0, pos);
 }
 /// <summary>
 /// The end of file is set at size; the position the file had is then restored.
@@ -40,11 +40,11 @@ internal static unsafe int SetWindowsFileSize(eka.windows.File* file, ulong size
     ulong pos;
     int result = GetWindowsFilePosition(file, &pos);
     if (result == 0) {
-        result = SeekWindowsFile(file, (eka.file_flags.SeekMethod)0, (long)size, null);
+        result = SeekWindowsFile(file, eka.file_flags.SeekMethod.Begin, (long)size, null);
     }
     if (result == 0) {
         result = SetEndOfFile((void*)*(int*)file) != 0 ? 0 : LastErrorToResult();
-        SeekWindowsFile(file, (eka.file_flags.SeekMethod)0, (long)pos, null);
+        SeekWindowsFile(file, eka.file_flags.SeekMethod.Begin, (long)pos, null);
     }
     return result;
 }

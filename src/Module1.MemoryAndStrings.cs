@@ -6,22 +6,22 @@ internal partial class Module1 {
 /// </summary>
 internal static unsafe void* AllocateAligned(uint bytes, uint alignment)
 {
-return HeapAllocAligned((uint)(bytes), (uint)(alignment));
+return HeapAllocAligned(bytes, alignment);
 }
 internal static unsafe void FreeAligned(void* ptr, uint bytes, uint alignment)
 {
-HeapFreeAligned((void*)(ptr), (uint)(bytes), (uint)(alignment));
+HeapFreeAligned(ptr, bytes, alignment);
 }
 internal static unsafe void* OperatorNew(uint bytes)
 {
-return @new((uint)(bytes));
+return @new(bytes);
 }
 /// <summary>
 /// Large blocks (4096 bytes or more) come from the aligned path, as in AllocateWideChars, AllocateTreeNodes and EightByteAllocatorAllocate.
 /// </summary>
 internal static unsafe void* AllocateLargeBlock(uint bytes)
 {
-return AllocateAligned((uint)(bytes));
+return AllocateAligned(bytes);
 }
 /// <summary>
 /// A count whose byte size does not fit in 32 bits (std::bad_array_new_length, a bad_alloc).
@@ -54,11 +54,11 @@ internal static unsafe void DeallocateSized(void* ptr, uint bytes)
 {
 if (bytes >= 4096u)
 {
-delete(*(void**)(nint.Add((nint)ptr, -4)), (uint)(bytes + 35));
+delete(*(void**)(nint.Add((nint)ptr, -4)), bytes + 35);
 }
 else
 {
-delete((void*)(ptr), (uint)(bytes));
+delete(ptr, bytes);
 }
 }
 /// <summary>
@@ -67,22 +67,22 @@ delete((void*)(ptr), (uint)(bytes));
 /// </summary>
 internal static unsafe char* AllocateChars(eka.abi_v1_allocator* allocator, uint count)
 {
-return (char*)(AllocateBytes(allocator, (uint)(count * sizeof(char))));
+return (char*)(AllocateBytes(allocator, count * sizeof(char)));
 }
 internal static unsafe void FreeBytes(eka.abi_v1_allocator* allocator, void* data, uint count)
 {
-HeapFreeDefault((void*)(data));
+HeapFreeDefault(data);
 }
 /// <summary>
 /// Journal items are 36 bytes each.
 /// </summary>
 internal static unsafe storage.JournalItemInfo* AllocateJournalItems(eka.abi_v1_allocator* allocator, uint n)
 {
-return (storage.JournalItemInfo*)(AllocateBytes((eka.abi_v1_allocator*)(allocator), (uint)(n * 36u)));
+return (storage.JournalItemInfo*)(AllocateBytes(allocator, n * 36u));
 }
 internal static unsafe void FreeJournalItems(eka.abi_v1_allocator* allocator, uint first, uint n)
 {
-FreeBytes((eka.abi_v1_allocator*)(allocator), (void*)(first), (uint)(n));
+FreeBytes(allocator, (void*)(first), n);
 }
 /// <summary>
 /// Copies the IAllocator pointer held in the slot; the module keeps no reference counts.
@@ -94,7 +94,7 @@ return self;
 }
 internal static unsafe void AssignAllocatorRef(eka.AllocatorRef* self, eka.AllocatorRef* other)
 {
-CopyAllocatorRef((eka.AllocatorRef*)(self), (eka.AllocatorRef*)(other));
+CopyAllocatorRef(self, other);
 }
 internal static unsafe void AssignAllocatorSlot(eka.AllocatorSlot* self, eka.AllocatorSlot* other)
 {
@@ -120,8 +120,8 @@ return self;
 internal static unsafe void DestroyTree(std.TreeHead* self, std.TreeAllocator* allocator)
 {
 std.TreeNode* head = (std.TreeNode*)(*(int*)(self));
-DestroyTreeNodes((std.TreeHead*)(self), (std.TreeAllocator*)(allocator), (std.TreeNode*)(*(int*)(nint.Add((nint)head, 4))));
-DeallocateTreeNode((std.TreeAllocator*)(allocator), (std.TreeNode*)(head));
+DestroyTreeNodes(self, allocator, (std.TreeNode*)(*(int*)(nint.Add((nint)head, 4))));
+DeallocateTreeNode(allocator, head);
 }
 /// <summary>
 /// Steps an iterator to the next node in order: the leftmost node of the right subtree, or else the
