@@ -1735,7 +1735,7 @@ using Enterprise.Antiphishing.Interop;
         internal static uint ToDesiredAccess(eka.file_flags.AccessMode accessMode)
         {
             uint desiredAccess = 0;
-            if ((((accessMode & ((eka.file_flags.AccessMode)1)) == 0)))
+            if ((((accessMode & eka.file_flags.AccessMode.Read) == 0)))
             {
                 desiredAccess = 0;
             }
@@ -1744,12 +1744,12 @@ using Enterprise.Antiphishing.Interop;
                 desiredAccess = 0x80000000;
             }
             
-            if ((((accessMode & ((eka.file_flags.AccessMode)2)) != 0)))
+            if ((((accessMode & eka.file_flags.AccessMode.Write) != 0)))
             {
                 desiredAccess |= ((uint)(1073741824));
             }
             
-            if ((((accessMode & ((eka.file_flags.AccessMode)4)) != 0)))
+            if ((((accessMode & eka.file_flags.AccessMode.Execute) != 0)))
             {
                 desiredAccess |= ((uint)(536870912));
             }
@@ -1765,7 +1765,7 @@ using Enterprise.Antiphishing.Interop;
         internal static uint ToShareMode(eka.file_flags.AccessMode accessMode)
         {
             uint shareMode = 0;
-            if ((((accessMode & ((eka.file_flags.AccessMode)65536)) == 0)))
+            if ((((accessMode & eka.file_flags.AccessMode.ShareRead) == 0)))
             {
                 shareMode = 0;
             }
@@ -1774,12 +1774,12 @@ using Enterprise.Antiphishing.Interop;
                 shareMode = 1;
             }
             
-            if ((((accessMode & ((eka.file_flags.AccessMode)131072)) != 0)))
+            if ((((accessMode & eka.file_flags.AccessMode.ShareWrite) != 0)))
             {
                 shareMode |= 2;
             }
             
-            if ((((accessMode & ((eka.file_flags.AccessMode)262144)) != 0)))
+            if ((((accessMode & eka.file_flags.AccessMode.ShareDelete) != 0)))
             {
                 shareMode |= 4;
             }
@@ -1841,7 +1841,7 @@ using Enterprise.Antiphishing.Interop;
         internal static uint ToFlagsAndAttributes(eka.file_flags.FileFlags fileFlags)
         {
             uint flags = 0;
-            if ((((fileFlags & ((eka.file_flags.FileFlags)1)) == 0)))
+            if ((((fileFlags & eka.file_flags.FileFlags.ReadOnly) == 0)))
             {
                 flags = 0;
             }
@@ -1850,32 +1850,32 @@ using Enterprise.Antiphishing.Interop;
                 flags = 1;
             }
             
-            if ((((fileFlags & ((eka.file_flags.FileFlags)2)) != 0)))
+            if ((((fileFlags & eka.file_flags.FileFlags.Archive) != 0)))
             {
                 flags |= 32;
             }
             
-            if ((((fileFlags & ((eka.file_flags.FileFlags)4)) != 0)))
+            if ((((fileFlags & eka.file_flags.FileFlags.Hidden) != 0)))
             {
                 flags |= ((uint)(0x00000002));
             }
             
-            if ((((fileFlags & ((eka.file_flags.FileFlags)8)) != 0)))
+            if ((((fileFlags & eka.file_flags.FileFlags.System) != 0)))
             {
                 flags |= ((uint)(0x00000004));
             }
             
-            if ((((fileFlags & ((eka.file_flags.FileFlags)65536)) != 0)))
+            if ((((fileFlags & eka.file_flags.FileFlags.NoBuffering) != 0)))
             {
                 flags |= 536870912;
             }
             
-            if ((((fileFlags & ((eka.file_flags.FileFlags)131072)) != 0)))
+            if ((((fileFlags & eka.file_flags.FileFlags.RandomAccess) != 0)))
             {
                 flags |= 268435456;
             }
             
-            if ((((fileFlags & ((eka.file_flags.FileFlags)262144)) != 0)))
+            if ((((fileFlags & eka.file_flags.FileFlags.SequentialScan) != 0)))
             {
                 flags |= 134217728;
             }
