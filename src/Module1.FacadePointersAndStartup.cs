@@ -793,9 +793,9 @@ internal partial class Module1
 	internal static bool NeedsManagedInitialization()
 	{
 		uint result;
-		// Initialization is needed when IsILOnlyModule holds and bqm is not yet set, or when IsMixedModule holds, bqt
+		// Initialization is needed when IsILOnlyModule holds and InitializedPerProcess is not yet set, or when IsMixedModule holds, InitializedNative
 		// is not set and native startup has not begun.
-		if ((IsILOnlyModule() && !bqm) || (IsMixedModule() && !bqt && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized))
+		if ((IsILOnlyModule() && !InitializedPerProcess) || (IsMixedModule() && !InitializedNative && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized))
 		{
 			result = 1u;
 		}
@@ -809,42 +809,42 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool GetModuleFlag()
 	{
-		return bqk;
+		return Entered;
 	}
 
 	internal static void ClearInitializedFlag()
 	{
-		bqo = 0;
+		Initialized = 0;
 	}
 
 	internal static void ClearUninitializeStartedFlag()
 	{
-		bqi = 0;
+		Uninitialized = 0;
 	}
 
 	internal static void ClearEntrypointFlag()
 	{
-		bqr = false;
+		IsDefaultDomain = false;
 	}
 
 	internal static void ResetNativeProgress()
 	{
-		bqs = Progress.NotStarted;
+		NativeProgress = Progress.NotStarted;
 	}
 
 	internal static void ResetVtablesProgress()
 	{
-		bqp = Progress.NotStarted;
+		VtablesProgress = Progress.NotStarted;
 	}
 
 	internal static void ResetPerAppDomainProgress()
 	{
-		bqg = Progress.NotStarted;
+		PerAppDomainProgress = Progress.NotStarted;
 	}
 
 	internal static void ResetPerProcessProgress()
 	{
-		bqj = Progress.NotStarted;
+		PerProcessProgress = Progress.NotStarted;
 	}
 
 	[SecuritySafeCritical]
@@ -874,16 +874,16 @@ internal partial class Module1
 		_exit_callback();
 		// Flags are cleared after the exit callback, so NeedsManagedInitialization reports true
 		// again and a later load repeats the initialization.
-		bqm = false;
-		// The native CRT is shut down and its startup state reset only when bqq is set, and bqq is
+		InitializedPerProcess = false;
+		// The native CRT is shut down and its startup state reset only when OwnsNativeStartup is set, and OwnsNativeStartup is
 		// cleared so this runs at most once.
-		if (bqq)
+		if (OwnsNativeStartup)
 		{
 			_cexit();
 			__scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
-			bqq = false;
+			OwnsNativeStartup = false;
 		}
-		bqt = false;
+		InitializedNative = false;
 		return 0;
 	}
 
@@ -892,14 +892,14 @@ internal partial class Module1
 	[PrePrepareMethod]
 	internal static void DomainUnload(object sender, EventArgs e)
 	{
-		// bqo must be set and bqi is claimed atomically, so unload work runs at most once even
-		// when several unload events arrive; ClearUninitializeStartedFlag resets bqi for a later
+		// Initialized must be set and Uninitialized is claimed atomically, so unload work runs at most once even
+		// when several unload events arrive; ClearUninitializeStartedFlag resets Uninitialized for a later
 		// load.
-		if (bqo != 0 && Interlocked.Exchange(ref bqi, 1) == 0)
+		if (Initialized != 0 && Interlocked.Exchange(ref Uninitialized, 1) == 0)
 		{
 			// The decrement happens before the exit callback so exactly one caller sees zero and
 			// runs UninitializeProcess, even if the callback throws.
-			bool isLast = Interlocked.Decrement(ref bqn) == 0;
+			bool isLast = Interlocked.Decrement(ref LoadCount) == 0;
 			InvokeAppExitCallback();
 			if (isLast)
 			{
@@ -917,7 +917,7 @@ internal partial class Module1
 		{
 			// This undoes the increment made in LanguageSupportInitialize; it is reached only when
 			// registered is true, so the count never drops for a load that never counted itself.
-			bool isLast = Interlocked.Decrement(ref bqn) == 0;
+			bool isLast = Interlocked.Decrement(ref LoadCount) == 0;
 			InvokeAppExitCallback();
 			if (isLast)
 			{
@@ -966,7 +966,7 @@ internal partial class Module1
 			}
 			finally
 			{
-				Interlocked.Increment(ref bqn);
+				Interlocked.Increment(ref LoadCount);
 				registered = true;
 			}
 			// The message is set before each stage, so a failure here reports the text of
@@ -1038,10 +1038,10 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static ValueType GetLockHandle()
 	{
-		// A null brf returns null instead of building a GCHandle from a zero pointer.
-		if (brf != null)
+		// A null LockHandle returns null instead of building a GCHandle from a zero pointer.
+		if (LockHandle != null)
 		{
-			IntPtr handle = new IntPtr(brf);
+			IntPtr handle = new IntPtr(LockHandle);
 			return (ValueType)GCHandle.FromIntPtr(handle);
 		}
 		return null;
@@ -1051,9 +1051,9 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static void SetLockObject(object value)
 	{
-		// brf is cleared before StoreLockObject stores the new object, so GetLockHandle returns null until a
+		// LockHandle is cleared before StoreLockObject stores the new object, so GetLockHandle returns null until a
 		// new handle is recorded.
-		brf = null;
+		LockHandle = null;
 		StoreLockObject(value);
 	}
 
@@ -1074,9 +1074,9 @@ internal partial class Module1
 		if (!IsLockAllocated())
 		{
 			SetLockObject(new object());
-			brg = 0;
+			LockRefCount = 0;
 		}
-		brg = brg + 1;
+		LockRefCount = LockRefCount + 1;
 	}
 
 	[SecurityCritical]
@@ -1085,8 +1085,8 @@ internal partial class Module1
 	{
 		// The lock is released only when the count reaches exactly zero; each ReleaseLockReference
 		// must pair with one AddLockReference or the count goes out of step.
-		brg = brg - 1;
-		if (brg == 0)
+		LockRefCount = LockRefCount - 1;
+		if (LockRefCount == 0)
 		{
 			FreeLockObject();
 		}

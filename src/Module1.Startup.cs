@@ -19,38 +19,38 @@ namespace System.Runtime.CompilerServices
 
 internal partial class Module1
 {
-	/// <summary>Set to 1 once the start-up of the module has finished (Initialized).</summary>
-	internal static int bqo;
+	/// <summary>Set to 1 once the start-up of the module has finished.</summary>
+	internal static int Initialized;
 
-	/// <summary>Claimed (set to 1) by the first unload event, so the unload work runs once (Uninitialized).</summary>
-	internal static int bqi;
+	/// <summary>Claimed (set to 1) by the first unload event, so the unload work runs once.</summary>
+	internal static int Uninitialized;
 
 	/// <summary>How many loads of the module are counted and not yet unloaded.</summary>
-	internal static int bqn;
+	internal static int LoadCount;
 
-	/// <summary>The per-process start-up has run (InitializedPerProcess).</summary>
-	internal static bool bqm;
+	/// <summary>The per-process start-up has run.</summary>
+	internal static bool InitializedPerProcess;
 
-	/// <summary>The native start-up stage has run (InitializedNative).</summary>
-	internal static bool bqt;
+	/// <summary>The native start-up stage has run.</summary>
+	internal static bool InitializedNative;
 
 	/// <summary>The native start-up state was moved on by this module, so _cexit undoes it at exit.</summary>
-	internal static bool bqq;
+	internal static bool OwnsNativeStartup;
 
-	/// <summary>The module runs in the default application domain (IsDefaultDomain).</summary>
-	internal static bool bqr;
+	/// <summary>The module runs in the default application domain.</summary>
+	internal static bool IsDefaultDomain;
 
-	/// <summary>The default domain was entered at start-up, so the unload work must leave it (Entered).</summary>
-	internal static bool bqk;
+	/// <summary>The default domain was entered at start-up, so the unload work must leave it.</summary>
+	internal static bool Entered;
 
 	/// <summary>Progress of the native, vtable, per-appdomain and per-process stages.</summary>
-	internal static Progress bqs, bqp, bqg, bqj;
+	internal static Progress NativeProgress, VtablesProgress, PerAppDomainProgress, PerProcessProgress;
 
 	/// <summary>The GCHandle (as a pointer) of the lock object; null when no lock is allocated.</summary>
-	internal static unsafe void* brf;
+	internal static unsafe void* LockHandle;
 
 	/// <summary>References held on the lock object.</summary>
-	internal static int brg;
+	internal static int LockRefCount;
 
 	/// <summary>
 	/// The module's start, run by the runtime when the module loads, as a C++/CLI module
@@ -82,16 +82,16 @@ internal partial class Module1
 	internal static unsafe void RunStartupStages(LanguageSupport* self)
 	{
 		MessageGcRoot* message = (MessageGcRoot*)self;
-		bqr = AppDomain.CurrentDomain.IsDefaultAppDomain();
+		IsDefaultDomain = AppDomain.CurrentDomain.IsDefaultAppDomain();
 		LanguageSupportSetMessage(message, "The C++ module failed to load during vtable initialization.\n");
-		bqp = Progress.Started;
-		bqp = Progress.Finished;
+		VtablesProgress = Progress.Started;
+		VtablesProgress = Progress.Finished;
 		if (NeedsManagedInitialization())
 		{
 			InitializeDefaultDomain(self);
 		}
 		LanguageSupportSetMessage(message, "The C++ module failed to load during native initialization.\n");
-		bqt = true;
+		InitializedNative = true;
 		// Native start-up may not run inside the native DllMain, nor twice at once.
 		if (!__scrt_is_safe_for_managed_code() || __scrt_current_native_startup_state == __scrt_native_startup_state.initializing)
 		{
@@ -99,20 +99,20 @@ internal partial class Module1
 		}
 		if (__scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized)
 		{
-			bqs = Progress.Started;
+			NativeProgress = Progress.Started;
 			__scrt_current_native_startup_state = __scrt_native_startup_state.initializing;
 			__scrt_current_native_startup_state = __scrt_native_startup_state.initialized;
-			bqq = true;
-			bqs = Progress.Finished;
+			OwnsNativeStartup = true;
+			NativeProgress = Progress.Finished;
 		}
 		LanguageSupportSetMessage(message, "The C++ module failed to load during process initialization.\n");
-		bqj = Progress.Started;
-		bqm = true;
-		bqj = Progress.Finished;
+		PerProcessProgress = Progress.Started;
+		InitializedPerProcess = true;
+		PerProcessProgress = Progress.Finished;
 		LanguageSupportSetMessage(message, "The C++ module failed to load during appdomain initialization.\n");
-		bqg = Progress.Started;
-		bqg = Progress.Finished;
-		bqo = 1;
+		PerAppDomainProgress = Progress.Started;
+		PerAppDomainProgress = Progress.Finished;
+		Initialized = 1;
 		RegisterUninitializer(self);
 	}
 
@@ -124,7 +124,7 @@ internal partial class Module1
 	internal static unsafe void EnterDefaultDomain()
 	{
 		DefaultDomainCallback(null);
-		bqk = true;
+		Entered = true;
 	}
 
 	/// <summary>
@@ -157,14 +157,14 @@ internal partial class Module1
 		return !IsILOnlyModule();
 	}
 
-	/// <summary>Gives the lock object: a new GCHandle is recorded in brf, or the existing one retargeted.</summary>
+	/// <summary>Gives the lock object: a new GCHandle is recorded in LockHandle, or the existing one retargeted.</summary>
 	[SecurityCritical]
 	internal static unsafe void StoreLockObject(object value)
 	{
 		ValueType handle = GetLockHandle();
 		if (handle == null)
 		{
-			brf = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+			LockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 		}
 		else
 		{
@@ -181,7 +181,7 @@ internal partial class Module1
 		return handle != null ? ((GCHandle)handle).Target : null;
 	}
 
-	/// <summary>Frees the lock object's handle and clears brf.</summary>
+	/// <summary>Frees the lock object's handle and clears LockHandle.</summary>
 	[SecurityCritical]
 	internal static unsafe void FreeLockObject()
 	{
@@ -189,7 +189,7 @@ internal partial class Module1
 		if (handle != null)
 		{
 			((GCHandle)handle).Free();
-			brf = null;
+			LockHandle = null;
 		}
 	}
 

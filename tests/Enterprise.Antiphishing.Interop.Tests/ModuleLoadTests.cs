@@ -63,28 +63,28 @@ namespace Enterprise.Antiphishing.Interop.Tests
         /// <summary>The module's start-up and unload state, put back after each test.</summary>
         private sealed class ModuleState : IDisposable
         {
-            private readonly int bqo = Module1.bqo, bqi = Module1.bqi, bqn = Module1.bqn, brg = Module1.brg;
-            private readonly bool bqm = Module1.bqm, bqt = Module1.bqt, bqq = Module1.bqq, bqr = Module1.bqr, bqk = Module1.bqk;
-            private readonly Progress bqs = Module1.bqs, bqp = Module1.bqp, bqg = Module1.bqg, bqj = Module1.bqj;
+            private readonly int Initialized = Module1.Initialized, Uninitialized = Module1.Uninitialized, LoadCount = Module1.LoadCount, LockRefCount = Module1.LockRefCount;
+            private readonly bool InitializedPerProcess = Module1.InitializedPerProcess, InitializedNative = Module1.InitializedNative, OwnsNativeStartup = Module1.OwnsNativeStartup, IsDefaultDomain = Module1.IsDefaultDomain, Entered = Module1.Entered;
+            private readonly Progress NativeProgress = Module1.NativeProgress, VtablesProgress = Module1.VtablesProgress, PerAppDomainProgress = Module1.PerAppDomainProgress, PerProcessProgress = Module1.PerProcessProgress;
             private readonly __scrt_native_startup_state state = Module1.__scrt_current_native_startup_state;
-            private readonly IntPtr brf = (IntPtr)Module1.brf;
+            private readonly IntPtr LockHandle = (IntPtr)Module1.LockHandle;
 
             /// <summary>Saves the state, then sets it as a fresh load finds it.</summary>
             internal ModuleState()
             {
-                Module1.bqo = Module1.bqi = Module1.bqn = 0;
-                Module1.bqm = Module1.bqt = Module1.bqq = Module1.bqk = false;
-                Module1.bqs = Module1.bqp = Module1.bqg = Module1.bqj = Progress.NotStarted;
+                Module1.Initialized = Module1.Uninitialized = Module1.LoadCount = 0;
+                Module1.InitializedPerProcess = Module1.InitializedNative = Module1.OwnsNativeStartup = Module1.Entered = false;
+                Module1.NativeProgress = Module1.VtablesProgress = Module1.PerAppDomainProgress = Module1.PerProcessProgress = Progress.NotStarted;
                 Module1.__scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
             }
 
             public void Dispose()
             {
-                Module1.bqo = bqo; Module1.bqi = bqi; Module1.bqn = bqn; Module1.brg = brg;
-                Module1.bqm = bqm; Module1.bqt = bqt; Module1.bqq = bqq; Module1.bqr = bqr; Module1.bqk = bqk;
-                Module1.bqs = bqs; Module1.bqp = bqp; Module1.bqg = bqg; Module1.bqj = bqj;
+                Module1.Initialized = Initialized; Module1.Uninitialized = Uninitialized; Module1.LoadCount = LoadCount; Module1.LockRefCount = LockRefCount;
+                Module1.InitializedPerProcess = InitializedPerProcess; Module1.InitializedNative = InitializedNative; Module1.OwnsNativeStartup = OwnsNativeStartup; Module1.IsDefaultDomain = IsDefaultDomain; Module1.Entered = Entered;
+                Module1.NativeProgress = NativeProgress; Module1.VtablesProgress = VtablesProgress; Module1.PerAppDomainProgress = PerAppDomainProgress; Module1.PerProcessProgress = PerProcessProgress;
                 Module1.__scrt_current_native_startup_state = state;
-                Module1.brf = (void*)brf;
+                Module1.LockHandle = (void*)LockHandle;
             }
         }
 
@@ -92,24 +92,24 @@ namespace Enterprise.Antiphishing.Interop.Tests
         public void ModuleStartsAndUnloads()
         {
             // The module ran its start when it was loaded.
-            Assert.Equal(1, Module1.bqo);
-            Assert.Equal(Progress.Finished, Module1.bqg);
+            Assert.Equal(1, Module1.Initialized);
+            Assert.Equal(Progress.Finished, Module1.PerAppDomainProgress);
             using (new ModuleState())
             {
                 int slot = 0;
                 LanguageSupport* self = Module1.LanguageSupportInit((LanguageSupport*)&slot);
                 Module1.LanguageSupportInitialize(self);
                 Module1.LanguageSupportDestroy(self);
-                Assert.Equal(1, Module1.bqn);
-                Assert.Equal(1, Module1.bqo);
-                Assert.True(Module1.bqk && Module1.bqm && Module1.bqt && Module1.bqq);
-                Assert.Equal(new[] { Progress.Finished, Progress.Finished, Progress.Finished, Progress.Finished }, new[] { Module1.bqp, Module1.bqs, Module1.bqj, Module1.bqg });
+                Assert.Equal(1, Module1.LoadCount);
+                Assert.Equal(1, Module1.Initialized);
+                Assert.True(Module1.Entered && Module1.InitializedPerProcess && Module1.InitializedNative && Module1.OwnsNativeStartup);
+                Assert.Equal(new[] { Progress.Finished, Progress.Finished, Progress.Finished, Progress.Finished }, new[] { Module1.VtablesProgress, Module1.NativeProgress, Module1.PerProcessProgress, Module1.PerAppDomainProgress });
                 Assert.Equal(__scrt_native_startup_state.initialized, Module1.__scrt_current_native_startup_state);
                 Assert.False(Module1.NeedsManagedInitialization());
 
                 Module1.DomainUnload(null, EventArgs.Empty);
-                Assert.Equal(0, Module1.bqn);
-                Assert.False(Module1.bqm || Module1.bqt || Module1.bqq);
+                Assert.Equal(0, Module1.LoadCount);
+                Assert.False(Module1.InitializedPerProcess || Module1.InitializedNative || Module1.OwnsNativeStartup);
                 Assert.Equal(__scrt_native_startup_state.uninitialized, Module1.__scrt_current_native_startup_state);
                 Assert.True(Module1.NeedsManagedInitialization());
             }
@@ -120,7 +120,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
         {
             using (new ModuleState())
             {
-                Module1.bqn = 1;
+                Module1.LoadCount = 1;
                 Module1.__scrt_current_native_startup_state = __scrt_native_startup_state.initializing;
                 IntPtr slot = Marshal.AllocHGlobal(4);
                 LanguageSupport* self = Module1.LanguageSupportInit((LanguageSupport*)slot);
@@ -129,8 +129,8 @@ namespace Enterprise.Antiphishing.Interop.Tests
                 Marshal.FreeHGlobal(slot);
                 Assert.Equal("The C++ module failed to load during native initialization.\n", e.Message);
                 Assert.IsType<InvalidOperationException>(e.InnerException);
-                Assert.Equal(1, Module1.bqn);
-                Assert.Equal(Progress.NotStarted, Module1.bqj);
+                Assert.Equal(1, Module1.LoadCount);
+                Assert.Equal(Progress.NotStarted, Module1.PerProcessProgress);
             }
         }
 
@@ -139,16 +139,16 @@ namespace Enterprise.Antiphishing.Interop.Tests
         {
             using (new ModuleState())
             {
-                Module1.bqo = 1;
-                Module1.bqn = 2;
-                Module1.bqm = true;
-                Module1.bqk = true;
+                Module1.Initialized = 1;
+                Module1.LoadCount = 2;
+                Module1.InitializedPerProcess = true;
+                Module1.Entered = true;
                 Module1.DomainUnload(null, EventArgs.Empty);
                 Module1.DomainUnload(null, EventArgs.Empty);
                 Module1.DomainUnload(null, EventArgs.Empty);
-                Assert.Equal(1, Module1.bqn);
-                Assert.Equal(1, Module1.bqi);
-                Assert.True(Module1.bqm);
+                Assert.Equal(1, Module1.LoadCount);
+                Assert.Equal(1, Module1.Uninitialized);
+                Assert.True(Module1.InitializedPerProcess);
             }
         }
 
@@ -157,7 +157,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
         {
             using (new ModuleState())
             {
-                Module1.brf = null;
+                Module1.LockHandle = null;
                 Assert.False(Module1.TryEnterLock());
                 Module1.AddLockReference();
                 object lockObject = Module1.GetLockObject();
