@@ -589,7 +589,7 @@ internal static unsafe void _vector_swap(storage.DataInfo** _Left, storage.DataI
 internal static unsafe uint _release(Enterprise.Eka.Common.HashMD5Provider* obj, uint refs, void* __unnamed002) {
     return refs;
 }
-internal static unsafe eka.NoServiceStrategy* del(eka.NoServiceStrategy* a, eka.IServiceLocator** A_0) {
+internal static unsafe eka.NoServiceStrategy* init(eka.NoServiceStrategy* a, eka.IServiceLocator** A_0) {
     return a;
 }
 /// <summary>
@@ -643,10 +643,10 @@ internal static unsafe eka.aam* _exchange(eka.aam** val, eka.aam* newVal) {
     *val = newVal;
     return a;
 }
-internal static unsafe int stat(eka.types.WideString* a, g.PathSeparatorChars* b) {
+internal static unsafe int find_last_path_separator(eka.types.WideString* a, g.PathSeparatorChars* b) {
     return last_path_symbol(a, (char*)b);
 }
-internal static unsafe int stat(eka.types.WideString* a, g.PathSeparatorCharsAlt* b) {
+internal static unsafe int find_last_path_separator(eka.types.WideString* a, g.PathSeparatorCharsAlt* b) {
     return last_path_symbol(a, (char*)b);
 }
 internal static unsafe int append(sbyte** @in, eka.types.WideString* @out, uint outOffset) {
