@@ -645,7 +645,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static eka.detail.TraceStream2* WriteStringToTrace(eka.detail.TraceStream2* os, std.NarrowString* str)
+	internal unsafe static eka.detail.TraceStream* WriteStringToTrace(eka.detail.TraceStream* os, std.NarrowString* str)
 	{
 		// The length is read at offset 16 and the capacity at offset 20; a capacity of 16 or more
 		// means the text is stored elsewhere through the pointer in the first field, otherwise it

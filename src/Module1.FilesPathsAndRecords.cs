@@ -273,13 +273,13 @@ internal static unsafe void __grow_records(nint a, int source, uint n, int strid
 /// Writes n chars of str, after prefix_len chars of the prefix at address prefix, padded as the
 /// stream's options say.
 /// </summary>
-internal static unsafe void OutputTraceHelper_Wchars(eka.detail.TraceStream2* os, int prefix, uint prefix_len, char* str, uint n) {
+internal static unsafe void OutputTraceHelper_Wchars(eka.detail.TraceStream* os, int prefix, uint prefix_len, char* str, uint n) {
     FormatWideWithPadding(*(eka.types.BasicString**)os, (eka.stream.format_options_t*)((nint)os + 4), str, n, (char*)prefix, prefix_len);
 }
 /// <summary>
 /// The same for n narrow chars at address str.
 /// </summary>
-internal static unsafe void OutputTraceHelperNarrowChars(eka.detail.TraceStream2* os, int prefix, uint prefix_len, int str, uint n) {
+internal static unsafe void OutputTraceHelperNarrowChars(eka.detail.TraceStream* os, int prefix, uint prefix_len, int str, uint n) {
     FormatNarrowWithPadding(*(eka.types.BasicString**)os, (eka.stream.format_options_t*)((nint)os + 4), (sbyte*)str, n, (char*)prefix, prefix_len);
 }
 }

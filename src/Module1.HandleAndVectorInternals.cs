@@ -499,7 +499,7 @@ internal static unsafe eka.types.WideCharRange* init(eka.types.WideCharRange* a,
     *(int*)((nint)a + 4) = (int)end;
     return a;
 }
-internal static unsafe void OutputTraceHelper_Wchars(eka.detail.TraceStream2* os, char* str, uint n) {
+internal static unsafe void OutputTraceHelper_Wchars(eka.detail.TraceStream* os, char* str, uint n) {
     OutputTraceHelper_Wchars(os, 0, 0, str, n);
 }
 internal static unsafe void _verify(char* condition, sbyte* message) {
@@ -529,7 +529,7 @@ internal static unsafe int GetFileSize(eka.types.WideString* path, ulong* size) 
     return windows_get_file_size(path, size);
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool ends_with_slash(eka.types.WideString* a, g.PathSeparatorChars* b) {
+internal static unsafe bool ends_with_slash(eka.types.WideString* a, native_arrays.PathSeparatorChars* b) {
     int c;
     // A nonzero result from last_path_symbol is read as the path ending in a separator.
     if (last_path_symbol(a, (char*)b) == 0) {
@@ -541,7 +541,7 @@ internal static unsafe bool ends_with_slash(eka.types.WideString* a, g.PathSepar
     return (byte)c != 0;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool ends_with_slash(eka.types.WideString* a, g.PathSeparatorCharsAlt* b) {
+internal static unsafe bool ends_with_slash(eka.types.WideString* a, native_arrays.PathSeparatorCharsAlt* b) {
     int c;
     if (last_path_symbol(a, (char*)b) == 0) {
         c = 0;
@@ -551,7 +551,7 @@ internal static unsafe bool ends_with_slash(eka.types.WideString* a, g.PathSepar
     }
     return (byte)c != 0;
 }
-internal static unsafe eka.detail.TraceStream2* OutputTraceHelper(eka.detail.TraceStream2* os, eka.types.WideString* str) {
+internal static unsafe eka.detail.TraceStream* OutputTraceHelper(eka.detail.TraceStream* os, eka.types.WideString* str) {
     // The data pointer is at offset 0 and the length at offset 4, so no terminator scan is needed.
     OutputTraceHelper_Wchars(os, 0, 0, (char*)*(int*)str, (uint)(*(int*)((nint)str + 4)));
     return os;
@@ -643,16 +643,16 @@ internal static unsafe eka.aam* _exchange(eka.aam** val, eka.aam* newVal) {
     *val = newVal;
     return a;
 }
-internal static unsafe int find_last_path_separator(eka.types.WideString* a, g.PathSeparatorChars* b) {
+internal static unsafe int find_last_path_separator(eka.types.WideString* a, native_arrays.PathSeparatorChars* b) {
     return last_path_symbol(a, (char*)b);
 }
-internal static unsafe int find_last_path_separator(eka.types.WideString* a, g.PathSeparatorCharsAlt* b) {
+internal static unsafe int find_last_path_separator(eka.types.WideString* a, native_arrays.PathSeparatorCharsAlt* b) {
     return last_path_symbol(a, (char*)b);
 }
 internal static unsafe int append(sbyte** @in, eka.types.WideString* @out, uint outOffset) {
     return append_shorten_path(@in, @out, outOffset);
 }
-internal static unsafe eka.detail.TraceStream2* OutputTraceHelperNarrowString(eka.detail.TraceStream2* os, eka.types.NarrowString* str) {
+internal static unsafe eka.detail.TraceStream* OutputTraceHelperNarrowString(eka.detail.TraceStream* os, eka.types.NarrowString* str) {
     OutputTraceHelperNarrowChars(os, 0, 0, *(int*)str, (uint)(*(int*)((nint)str + 4)));
     return os;
 }
@@ -863,10 +863,10 @@ internal static unsafe void resize(eka.types.ResizableWideString* a, uint new_si
         *(int*)((nint)a + 4) = (int)new_size;
     }
 }
-internal static unsafe int _normalize_common(eka.du __unnamed000, eka.types.WideString* a, g.PathSeparatorChars* b) {
+internal static unsafe int _normalize_common(eka.du __unnamed000, eka.types.WideString* a, native_arrays.PathSeparatorChars* b) {
     return last_path_symbol(a, (char*)b);
 }
-internal static unsafe int _normalize_common(eka.du __unnamed000, eka.types.WideString* a, g.PathSeparatorCharsAlt* b) {
+internal static unsafe int _normalize_common(eka.du __unnamed000, eka.types.WideString* a, native_arrays.PathSeparatorCharsAlt* b) {
     return last_path_symbol(a, (char*)b);
 }
 internal static unsafe int get_full_path_name_old(char* inPath, eka.types.WideString* outPath) {

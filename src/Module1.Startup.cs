@@ -393,7 +393,7 @@ internal partial class Module1
 	}
 
 	/// <summary>Writes n narrow chars to the trace stream, after prefix_len chars of the prefix.</summary>
-	internal static unsafe void WriteNarrowCharsToTrace(eka.detail.TraceStream2* os, int prefix, uint prefix_len, sbyte* str, uint n)
+	internal static unsafe void WriteNarrowCharsToTrace(eka.detail.TraceStream* os, int prefix, uint prefix_len, sbyte* str, uint n)
 	{
 		OutputTraceHelperNarrowChars(os, prefix, prefix_len, (int)str, n);
 	}

@@ -84,7 +84,7 @@ internal partial class Module1
     /// <summary>
     /// The range covers exactly one uint, starting at r and ending 4 bytes later.
     /// </summary>
-    internal static unsafe pelnelix.types.PointerRange* InitRangeFromPointer(pelnelix.types.PointerRange* self, g.SingleUintArray* r)
+    internal static unsafe pelnelix.types.PointerRange* InitRangeFromPointer(pelnelix.types.PointerRange* self, native_arrays.SingleUintArray* r)
     {
         *(uint**)self = (uint*)r;
         *(uint**)((byte*)self + 4) = (uint*)((byte*)r + 4);
@@ -280,7 +280,7 @@ internal partial class Module1
     /// <summary>
     /// The stream holds the string pointer at offset 0 and its format options at offset 4.
     /// </summary>
-    internal static unsafe pelnelix.stream.FormatStream* FormatCStringToStream(pelnelix.stream.FormatStream* os, g.NarrowCharArray* arg)
+    internal static unsafe pelnelix.stream.FormatStream* FormatCStringToStream(pelnelix.stream.FormatStream* os, native_arrays.NarrowCharArray* arg)
     {
         FormatCString(*(pelnelix.types.BasicString**)os, (pelnelix.stream.format_options_t*)((byte*)os + 4), (sbyte*)arg);
         return os;
@@ -317,7 +317,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe pelnelix.types.PointerRange* InitRangeCopy(pelnelix.types.PointerRange* self, g.SingleUintArray* r)
+    internal static unsafe pelnelix.types.PointerRange* InitRangeCopy(pelnelix.types.PointerRange* self, native_arrays.SingleUintArray* r)
     {
         *(uint**)self = (uint*)r;
         *(uint**)((byte*)self + 4) = (uint*)((byte*)r + 4);
@@ -488,12 +488,12 @@ internal partial class Module1
         return @object;
     }
 
-    internal static unsafe uint* GetRangeBeginPointer(g.SingleUintArray* r)
+    internal static unsafe uint* GetRangeBeginPointer(native_arrays.SingleUintArray* r)
     {
         return (uint*)r;
     }
 
-    internal static unsafe uint* GetRangeEndPointer(g.SingleUintArray* r)
+    internal static unsafe uint* GetRangeEndPointer(native_arrays.SingleUintArray* r)
     {
         return (uint*)((byte*)r + 4);
     }
@@ -664,12 +664,12 @@ internal partial class Module1
         return @object;
     }
 
-    internal static unsafe uint* GetRangeFirstPointer(g.SingleUintArray* r)
+    internal static unsafe uint* GetRangeFirstPointer(native_arrays.SingleUintArray* r)
     {
         return (uint*)r;
     }
 
-    internal static unsafe uint* GetRangeLastPointer(g.SingleUintArray* r)
+    internal static unsafe uint* GetRangeLastPointer(native_arrays.SingleUintArray* r)
     {
         return (uint*)((byte*)r + 4);
     }
@@ -732,12 +732,12 @@ internal partial class Module1
         return wc > 0x10FFFFu ? 0u : 2u;
     }
 
-    internal static unsafe uint* GetRangeFirstAddress(g.SingleUintArray* range)
+    internal static unsafe uint* GetRangeFirstAddress(native_arrays.SingleUintArray* range)
     {
         return (uint*)range;
     }
 
-    internal static unsafe uint* GetRangeLastAddress(g.SingleUintArray* range)
+    internal static unsafe uint* GetRangeLastAddress(native_arrays.SingleUintArray* range)
     {
         return (uint*)((byte*)range + 4);
     }

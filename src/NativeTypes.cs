@@ -163,7 +163,7 @@ namespace eka
         [StructLayout(LayoutKind.Sequential, Size = 8)] public struct FileIO { } // File at 4
         [StructLayout(LayoutKind.Sequential, Size = 4)] public struct RefCounter { }
         [StructLayout(LayoutKind.Sequential, Size = 12)] public struct TraceExceptionProcessor { } // tracer, header, level
-        public struct TraceStream2 { }
+        public struct TraceStream { }
         public struct VoidExceptionProcessor { }
         public struct aaq { }
         [StructLayout(LayoutKind.Explicit, Size = 8)]
@@ -359,7 +359,7 @@ namespace eka
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IOPtr { }
     public struct zw { }
 }
-namespace g
+namespace native_arrays
 {
     public struct PathSeparatorChars { }
     public struct PathSeparatorCharsAlt { }

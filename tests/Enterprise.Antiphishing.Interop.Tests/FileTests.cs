@@ -173,9 +173,9 @@ namespace Enterprise.Antiphishing.Interop.Tests
             Assert.Equal("file", Join(toBlock, otherBlock, "", "file"));
             fixed (char* separators = "\\/")
             {
-                Assert.True(Module1.ends_with_slash(NewPath(toBlock, "C:\\dir/"), (g.PathSeparatorChars*)separators));
+                Assert.True(Module1.ends_with_slash(NewPath(toBlock, "C:\\dir/"), (native_arrays.PathSeparatorChars*)separators));
                 Module1.DestroyDirectoryInfo((storage.DirectoryInfo*)toBlock);
-                Assert.False(Module1.ends_with_slash(NewPath(toBlock, "C:\\dir"), (g.PathSeparatorChars*)separators));
+                Assert.False(Module1.ends_with_slash(NewPath(toBlock, "C:\\dir"), (native_arrays.PathSeparatorChars*)separators));
             }
             fixed (char* full = "C:\\a\\long\\path.txt")
             {

@@ -7,12 +7,12 @@ namespace Enterprise.Antiphishing.Interop.Tests
     /// <summary>Text written to a trace stream (its wide buffer at 0, format options at 4) and the trace exception processor.</summary>
     public unsafe class TracingTests
     {
-        private static eka.detail.TraceStream2* NewTraceStream(byte* os, byte* buffer)
+        private static eka.detail.TraceStream* NewTraceStream(byte* os, byte* buffer)
         {
             FileTests.NewPath(buffer, "");
             *(byte**)os = buffer;
             Module1.ResetFormatOptions((eka.stream.format_options_t*)(os + 4));
-            return (eka.detail.TraceStream2*)os;
+            return (eka.detail.TraceStream*)os;
         }
 
         private static void Narrow(byte* narrow, string text)
@@ -28,7 +28,7 @@ namespace Enterprise.Antiphishing.Interop.Tests
         public void TextOfEveryWriterReachesTheTraceStreamWhole()
         {
             byte* os = stackalloc byte[28], buffer = stackalloc byte[32], wide = stackalloc byte[32], narrow = stackalloc byte[32], std = stackalloc byte[24];
-            eka.detail.TraceStream2* trace = NewTraceStream(os, buffer);
+            eka.detail.TraceStream* trace = NewTraceStream(os, buffer);
             Module1.OutputTraceHelper(trace, FileTests.NewPath(wide, "wide path C:\\dir\\file; "));
             Narrow(narrow, "narrow text on the heap; ");
             Module1.OutputTraceHelperNarrowString(trace, (eka.types.NarrowString*)narrow);
