@@ -85,7 +85,7 @@ namespace eka
     [StructLayout(LayoutKind.Sequential, Size = 24)] public struct CriticalSection { } // a CRITICAL_SECTION
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct DataStorageRef { }
     public struct DefaultMemoryResource { }
-    [StructLayout(LayoutKind.Explicit, Size = 4)] // layout of et
+    [StructLayout(LayoutKind.Explicit, Size = 4)] // layout of ServiceStrategyBase
     public unsafe struct DirectServiceStrategy { [FieldOffset(0)] public IServiceLocator* serviceLocator; }
     // Message pointer 12, result 16, message string 24, inner exception 56.
     [StructLayout(LayoutKind.Sequential, Size = 60)] public struct Exception { }
@@ -127,8 +127,8 @@ namespace eka
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct aan { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] public struct DirectoryInfoRangeGuard { } // DirectoryInfo begin, end
     [StructLayout(LayoutKind.Sequential, Size = 12)] public struct DirectoryInfoBlockGuard { } // DirectoryInfo begin, end, allocator
-    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct DataInfoRangeGuard { } // layout of aax, for DataInfo
-    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct DataInfoBlockGuard { } // layout of aay, for DataInfo
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct DataInfoRangeGuard { } // layout of DirectoryInfoRangeGuard, for DataInfo
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct DataInfoBlockGuard { } // layout of DirectoryInfoBlockGuard, for DataInfo
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct abi_v1_allocator { } // an IAllocator*
     public struct ach { }
     public struct ZeroCounterD { }
@@ -144,7 +144,7 @@ namespace eka
     public struct ChangeStatusValue { [FieldOffset(0)] public int _Value; }
     [StructLayout(LayoutKind.Explicit, Size = 8)]
     public unsafe struct JournalItemRangeGuard { [FieldOffset(0)] public storage.JournalItemInfo* Ptr; [FieldOffset(4)] public storage.JournalItemInfo* End; }
-    [StructLayout(LayoutKind.Explicit, Size = 12)] // layout of aay: begin, end, allocator
+    [StructLayout(LayoutKind.Explicit, Size = 12)] // layout of DirectoryInfoBlockGuard: begin, end, allocator
     public struct JournalItemBlockGuard { [FieldOffset(0)] public int p_0; [FieldOffset(4)] public int p_1; [FieldOffset(8)] public int a_1; }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct UrlNormalizerPtr { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct NormalizeModeValue { }
@@ -179,7 +179,7 @@ namespace eka
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct error_code_t { }
     [StructLayout(LayoutKind.Explicit, Size = 4)]
     public unsafe struct ServiceStrategyBase { [FieldOffset(0)] public IServiceLocator* _serviceLocator; }
-    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct SerObjHolder { } // layout of wx
+    [StructLayout(LayoutKind.Sequential, Size = 12)] public struct SerObjHolder { } // layout of SettingsSerObjHolder
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct AllocatorSlot { } // an allocator slot
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct TracerPtr { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct VoidPointer { }
@@ -205,7 +205,7 @@ namespace eka
         [StructLayout(LayoutKind.Sequential, Size = 596)] public struct FileFind { } // layout of windows.filesystem.FileFind
     }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct format_iid { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ServiceLocatorStrategy { } // layout of et
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ServiceLocatorStrategy { } // layout of ServiceStrategyBase
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ObjectPtr { }
     namespace memory_detail
     {
@@ -270,20 +270,20 @@ namespace eka
     {
         [StructLayout(LayoutKind.Sequential, Size = 16)] public struct AllocatedBuffer { } // allocator at 12
         [StructLayout(LayoutKind.Sequential, Size = 16)] public struct AllocatedRange { } // allocator at 12
-        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct BasicString { } // layout of gg
+        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct BasicString { } // layout of InlineWideStorage
         [StructLayout(LayoutKind.Sequential, Size = 12)] public struct CountedRange { }
-        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct InlineStorage { } // layout of gg
+        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct InlineStorage { } // layout of InlineWideStorage
         [StructLayout(LayoutKind.Sequential, Size = 8)] public struct PointerRange { }
         [StructLayout(LayoutKind.Sequential, Size = 8)] public struct PointerRangeCopy { }
         public struct RawBlock { }
-        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct SpanRange { } // layout of fp
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct SpanRange { } // layout of ByteVector
         [StructLayout(LayoutKind.Sequential, Size = 12)] public struct SpanStorage { }
-        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct StorageBlock { } // layout of gv
-        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct StringView { } // layout of gw
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct StorageBlock { } // layout of CharBlockDeleter
+        [StructLayout(LayoutKind.Sequential, Size = 12)] public struct StringView { } // layout of RawWideString
         [StructLayout(LayoutKind.Sequential, Size = 16)] public struct DataInfoVectorAllocatorPart { } // allocator at 12
         [StructLayout(LayoutKind.Sequential, Size = 12)] public struct DirectoryInfoVectorPointers { } // DirectoryInfo begin, end, capacity end
         [StructLayout(LayoutKind.Sequential, Size = 12)] public struct DataInfoVectorPointers { } // DataInfo begin, end, capacity end
-        // JournalItemInfo vector, with adj and ado as its views.
+        // JournalItemInfo vector, with JournalItemVectorStorage and JournalItemVectorPointers as its views.
         [StructLayout(LayoutKind.Explicit, Size = 16)]
         public unsafe struct JournalItemVector
         {
@@ -301,12 +301,12 @@ namespace eka
             [FieldOffset(4)] public storage.JournalItemInfo* _InteriorLast;
             [FieldOffset(8)] public storage.JournalItemInfo* _ContainerLast;
         }
-        [StructLayout(LayoutKind.Explicit, Size = 32)] // layout of gg
+        [StructLayout(LayoutKind.Explicit, Size = 32)] // layout of InlineWideStorage
         public unsafe struct WideString { [FieldOffset(0)] public char* Offset; [FieldOffset(4)] public uint Size; }
         public struct empty_t { }
         [StructLayout(LayoutKind.Sequential, Size = 16)] public struct ByteVector { } // byte vector
-        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct ResizableWideString { } // layout of gg
-        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct NarrowString { } // layout of gg, narrow chars
+        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct ResizableWideString { } // layout of InlineWideStorage
+        [StructLayout(LayoutKind.Sequential, Size = 32)] public struct NarrowString { } // layout of InlineWideStorage, narrow chars
         [StructLayout(LayoutKind.Sequential, Size = 32)] public struct InlineWideStorage { } // 7 chars and terminator inline
         public struct gj { }
         [StructLayout(LayoutKind.Sequential, Size = 16)] public struct gl { } // allocator at 12
@@ -323,8 +323,8 @@ namespace eka
         public struct wa { }
         [StructLayout(LayoutKind.Sequential, Size = 16)] public struct DataInfoVector { } // DataInfo vector
         [StructLayout(LayoutKind.Sequential, Size = 16)] public struct DirectoryInfoVector { } // DirectoryInfo vector
-        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct DirectoryInfoVectorStorage { } // layout of zo
-        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct DataInfoVectorStorage { } // layout of zn
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct DirectoryInfoVectorStorage { } // layout of DirectoryInfoVector
+        [StructLayout(LayoutKind.Sequential, Size = 16)] public struct DataInfoVectorStorage { } // layout of DataInfoVector
         [StructLayout(LayoutKind.Sequential, Size = 16)] public struct DirectoryInfoVectorAllocatorPart { } // allocator at 12
     }
     namespace vector_detail
@@ -392,24 +392,24 @@ namespace std
     [StructLayout(LayoutKind.Sequential, Size = 64)] public struct BufferHandle { } // StreamBuffer, then mode word at 60
     public struct ErrorState { }
     [StructLayout(LayoutKind.Sequential, Size = 56)] public struct LocaleHolder { } // layout of StreamBuffer, locale at 52
-    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct MapContainer { } // layout of he
-    [StructLayout(LayoutKind.Sequential, Size = 36)] public struct NodeValue { } // layout of jd
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct MapContainer { } // layout of StringMap
+    [StructLayout(LayoutKind.Sequential, Size = 36)] public struct NodeValue { } // layout of StringMapEntry
     [StructLayout(LayoutKind.Sequential, Size = 168)] public struct OutputStream { } // stream buffer (BufferHandle) at 104
-    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct SetContainer { } // layout of hh
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct SetContainer { } // layout of StringMapTree
     [StructLayout(LayoutKind.Sequential, Size = 56)] public struct StreamBuffer { } // area pointers 12 to 48, locale at 52
     [StructLayout(LayoutKind.Sequential, Size = 16)] public struct StreamPosition { }
-    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct StringCompact { } // layout of fh
+    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct StringCompact { } // layout of NarrowString
     public struct StringHandle { }
     public struct StringProxy { }
-    [StructLayout(LayoutKind.Sequential, Size = 24)] // layout of fh
+    [StructLayout(LayoutKind.Sequential, Size = 24)] // layout of NarrowString
     public struct StringStorage
     {
         [StructLayout(LayoutKind.Sequential, Size = 16)] public struct StorageBuffer { }
     }
     public struct TreeAllocator { }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct TreeAllocatorBase { } // layout of hl
-    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct TreeHead { } // layout of hi
-    [StructLayout(LayoutKind.Sequential, Size = 52)] public struct TreeNode { } // layout of iy
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct TreeAllocatorBase { } // layout of StringMapAllocatorValPair
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct TreeHead { } // layout of StringMapTreeVal
+    [StructLayout(LayoutKind.Sequential, Size = 52)] public struct TreeNode { } // layout of StringMapNode
     public struct _Container_base0 { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct _Container_base12 { }
     public struct _Fake_allocator { }
@@ -435,7 +435,7 @@ namespace std
     public unsafe struct StringMapNodeBoolPair { [FieldOffset(0)] public StringMapNode* _Ptr; [FieldOffset(4)] public bool _Val; }
     [StructLayout(LayoutKind.Explicit, Size = 8)]
     public unsafe struct StringMapTempNodeAlloc { [FieldOffset(0)] public StringMapNodeAllocator* _Mypair; [FieldOffset(4)] public StringMapNode* _Tptr; }
-    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct StringMapTempNode { } // layout of adw
+    [StructLayout(LayoutKind.Sequential, Size = 8)] public struct StringMapTempNode { } // layout of StringMapTempNodeAlloc
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct ScopedOneBytePtr { }
     public struct IdentityCastTag { }
     public struct bad_alloc { }
@@ -461,19 +461,19 @@ namespace std
         [StructLayout(LayoutKind.Sequential, Size = 8)] public struct sentry { } // state byte at 4
     }
     public struct CharAllocator { }
-    // Tree node of 52 bytes: links, two flag bytes at 12 and 13, value (jd) at 16.
+    // Tree node of 52 bytes: links, two flag bytes at 12 and 13, value (StringMapEntry) at 16.
     [StructLayout(LayoutKind.Explicit, Size = 52)]
     public unsafe struct StringMapNode { [FieldOffset(0)] public StringMapNode* _Left; [FieldOffset(4)] public StringMapNode* _Parent; [FieldOffset(8)] public StringMapNode* _Right; }
     [StructLayout(LayoutKind.Sequential, Size = 36)] public struct StringMapEntry { }
     public struct length_error { }
-    [StructLayout(LayoutKind.Explicit, Size = 24)] // layout of hw
+    [StructLayout(LayoutKind.Explicit, Size = 24)] // layout of WideString
     public struct WideStringVal
     {
         [FieldOffset(20)] public uint _Myres;
         [StructLayout(LayoutKind.Sequential, Size = 16)] public struct _Bxty { }
     }
     public struct WideCharAllocator { }
-    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct WideStringAllocatorPair { } // layout of hw
+    [StructLayout(LayoutKind.Sequential, Size = 24)] public struct WideStringAllocatorPair { } // layout of WideString
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct CharVectorIterator { }
     [StructLayout(LayoutKind.Sequential, Size = 12)] public struct EightByteVector { } // vectors: first, last, end
     public struct EightByteAllocator { }
